@@ -1,0 +1,16 @@
+using System;
+using DRARITEC.Generic.Routines;
+using PatrolCafe.Cafe.Components;
+using PatrolCafe.Cafe.Components.Starkiteki;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+/// <summary>
+/// Default is zero, the value any unassigned FreezerState field holds.
+/// </summary>
+public enum FreezerState
+{
+    Default,
+    MoveDown,
+    MoveUp,
+}

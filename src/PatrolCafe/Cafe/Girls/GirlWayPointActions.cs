@@ -1,0 +1,18 @@
+using DRARITEC.Generic.Config.Templates;
+using DRARITEC.Generic.Routines;
+using PatrolCafe.Cafe.Locs;
+using UnityEngine;
+
+namespace PatrolCafe.Cafe.Girls
+{
+    public enum GirlWayPointActions
+    {
+        /// <summary>
+        /// JumpToNext is zero, the default action for an unset field.
+        /// </summary>
+        JumpToNext,
+        Rotate,
+        InstantRotate,
+        Wait
+    }
+}

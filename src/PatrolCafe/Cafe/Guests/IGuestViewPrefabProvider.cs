@@ -1,0 +1,13 @@
+using DRARITEC.Model.Data;
+using UnityEngine;
+
+namespace PatrolCafe.Cafe.Guests
+{
+    /// <summary>
+    /// Returns the prefab for a standard guest.
+    /// </summary>
+    public interface IGuestViewPrefabProvider
+    {
+        GameObject GetGuestView();
+    }
+}

@@ -1,0 +1,19 @@
+using DRARITEC.MVC;
+using PatrolCafe.Cafe.Environment;
+using PatrolCafe.Cafe.Locs;
+using PatrolCafe.Cafe.Props;
+using PatrolCafe.Environment;
+using PatrolCafe.Orders;
+
+namespace PatrolCafe.Cafe
+{
+    public interface ICafeModel: IEnvironmentModel
+    {
+        IOrder Order { get; }
+
+        /// <summary>
+        /// Pauses the Order exposed above; no resume is declared on this interface.
+        /// </summary>
+        void PauseOrder();
+    }
+}

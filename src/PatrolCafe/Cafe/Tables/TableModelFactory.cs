@@ -1,0 +1,11 @@
+using Zenject;
+
+namespace PatrolCafe.Cafe.Tables
+{
+    /// <summary>
+    /// Creates table models through the container.
+    /// </summary>
+    public class TableModelFactory : Factory<ITableModel>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace PatrolCafe.Chars
+{
+  public class CharacterControllerFactory: Factory<CharacterModel, CharacterView, CharacterController>
+  {
+    
+  }
+}

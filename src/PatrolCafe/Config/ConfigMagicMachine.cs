@@ -1,0 +1,8 @@
+namespace PatrolCafe.Config {
+    public class ConfigMagicMachine : BaseMachineConfig {
+        /// <summary>
+        /// Delay before cooking completes.
+        /// </summary>
+        public float CompleteCookingDelay = 5f;
+    }
+}

@@ -1,0 +1,10 @@
+namespace PatrolCafe.Config
+{
+    /// <summary>
+    /// Returns the localized strings.
+    /// </summary>
+    public interface ILocalizationDataProvider
+    {
+        string[] GetLocalValues();
+    }
+}

@@ -1,0 +1,9 @@
+namespace PatrolCafe.Machines.Drinks
+{
+	[System.Serializable]
+	public class DrinksWaterLevel
+	{
+		public DrinksWaterZone Zone;
+		public float Length;
+	}
+}

@@ -1,0 +1,10 @@
+namespace PatrolCafe.Orders
+{
+    public interface IOrderRecipesProvider
+    {
+        /// <summary>
+        /// Exposed as an array.
+        /// </summary>
+        IKitchenRecipe[] Recipes { get; }
+    }
+}

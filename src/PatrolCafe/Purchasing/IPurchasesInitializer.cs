@@ -1,0 +1,10 @@
+namespace PatrolCafe.Purchasing
+{
+    public interface IPurchasesInitializer
+    {
+        /// <summary>
+        /// Sets up purchasing.
+        /// </summary>
+        void Init();
+    }
+}

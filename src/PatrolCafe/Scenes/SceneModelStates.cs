@@ -1,0 +1,4 @@
+namespace PatrolCafe.Scenes 
+{    public enum SceneModelStates : int    {        LoadingEmpty,        Empty,        LoadingTarget,        Idle
+    }
+}

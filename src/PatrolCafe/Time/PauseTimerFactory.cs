@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace PatrolCafe.Time
+{
+    public class PauseTimerFactory : Factory<PauseTimer>
+    {
+		
+    }
+}

@@ -1,0 +1,8 @@
+namespace PatrolCafe.Ui
+{
+        /// <summary>
+        /// Default is 0.
+        /// </summary>
+        public enum AwardWindowElementViewTypes : int        {        Default,        MoneyMultiplyer,         SmileFace,         MagicIngredientsPlate
+    }
+}

@@ -1,0 +1,12 @@
+namespace PatrolCafe.Ui
+{
+    public enum ClothStatus : int
+    {
+        /// <summary>
+        /// Locked is 0 and is the default status.
+        /// </summary>
+        Locked,
+        PurchaseAvailable,
+        Purchased
+    }
+}
