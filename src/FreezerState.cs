@@ -1,7 +1,5 @@
 using System;
 using DRARITEC.Generic.Routines;
-using PatrolCafe.Cafe.Components;
-using PatrolCafe.Cafe.Components.Starkiteki;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,4 +1,3 @@
-using DRARITEC.Service;
 using UnityEngine;
 
 /// <summary>

@@ -86,5 +86,6 @@ namespace DRARITEC.Audio
         RoomUpgrade,
         CoinСounting,
         Correct,
+        SilentSound = 84,
     }
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DRARITEC.Generic.Routines;
-using DRARITEC.Config.Localization;
-using DRARITEC.Extensions;
 
 namespace DRARITEC.BuildUtils
 {

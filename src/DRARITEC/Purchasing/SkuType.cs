@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using DRARITEC.Extensions;
 
 namespace DRARITEC.Purchasing
 {

@@ -1,7 +1,4 @@
 using DRARITEC.MVC;
-using PatrolCafe.Cafe.Environment;
-using PatrolCafe.Cafe.Locs;
-using PatrolCafe.Cafe.Props;
 using PatrolCafe.Environment;
 using PatrolCafe.Orders;
 

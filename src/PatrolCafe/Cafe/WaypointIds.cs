@@ -1,7 +1,4 @@
-using DRARITEC.Generic.Config.Templates;
 using PatrolCafe.Cafe.Girls;
-using PatrolCafe.Cafe.Locs;
-using PatrolCafe.Cafe.Props;
 using PatrolCafe.Config;
 
 namespace PatrolCafe.Cafe

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PatrolCafe.QuestsDialogs;
 using UnityEngine;
 
 using System.Linq;

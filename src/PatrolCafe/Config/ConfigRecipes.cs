@@ -56,7 +56,7 @@ namespace PatrolCafe.Config
         {
             return System.Enum.GetValues(typeof (RecipeTypes))
                 .Cast<RecipeTypes>()
-                .Where(rt => rt != RecipeTypes.None)
+                .Where(rt => rt != Config.RecipeTypes.None)
                 .ToArray();
         }
     }

@@ -2,7 +2,6 @@ using PatrolCafe.Cafe.Rooms;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using DRARITEC.Localization;
 
 namespace PatrolCafe.Config
 {

@@ -1,5 +1,4 @@
 using System;
-using PatrolCafe.QuestsDialogs;
 using UnityEngine;
 
 namespace PatrolCafe.Config

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using DRARITEC.Localization;
 using PatrolCafe.Cafe.Items;
 using PatrolCafe.Cafe.Rooms;
-using PatrolCafe.Cafe.Sets;
 using Newtonsoft.Json;
 using PatrolCafe.Config.Quests;
 using UnityEngine;

@@ -9,7 +9,6 @@ using PatrolCafe.Kitchen;
 using PatrolCafe.Orders;
 using PatrolCafe.Purchasing;
 using PatrolCafe.Quests;
-using PatrolCafe.Tutorials.Dynamic;
 using PatrolCafe.Wardrobe;
 using Zenject;
 

@@ -13,7 +13,7 @@ namespace PatrolCafe.Kitchen
 	/// Moves girls between places with DOTween and passes outfit changes to every model of the
 	/// given girl.
 	/// </summary>
-	public class KitchenGirlsModel : BaseModelWithProperties, IKitchenGirlsModel
+	public class KitchenGirlsModel : BaseModelWithProperties, IKitchenGirlsModel, IWardrobeModel
 	{
 		public Dictionary<MachineTypes, IKitchenGirlModel> GirlsModels { get; private set; }
 

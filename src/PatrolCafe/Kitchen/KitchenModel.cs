@@ -366,7 +366,7 @@ namespace PatrolCafe.Kitchen {
       this._windowOrderProgress = this._windowsSpawner.CreateWithData<ProgressOrderWindowController, ProgressOrderWindowData>( new ProgressOrderWindowData( this.Order ) )
         .Model;
 
-      this._windowOrderTime = this._windowsSpawner.CreateWithData<OrderTimeWindow.OrderTimeWindowController, OrderTimeWindow.OrderTimeWindowData>( new OrderTimeWindow.OrderTimeWindowData( this.Order ) )
+      this._windowOrderTime = this._windowsSpawner.CreateWithData<Ui.OrderTimeWindow.OrderTimeWindowController, Ui.OrderTimeWindow.OrderTimeWindowData>( new Ui.OrderTimeWindow.OrderTimeWindowData( this.Order ) )
         .WindowModel;
 
       this._magicWindow = this._windowsSpawner.Create<MagicWindowController>( WindowPrefabNames.KitchenMagicWindow ).Model;

@@ -1,5 +1,4 @@
 using System.Linq;
-using DRARITEC.TimeUtilities;
 using PatrolCafe.Config;
 using PatrolCafe.PlayerProgress;
 using Zenject;

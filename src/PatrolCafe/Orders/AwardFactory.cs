@@ -1,6 +1,5 @@
 using System.Linq;
 using PatrolCafe.Config;
-using PatrolCafe.Contents.Wardrobe;
 using DRARITEC.Generic.Extensions;
 using PatrolCafe.Magic;
 using PatrolCafe.Quests;

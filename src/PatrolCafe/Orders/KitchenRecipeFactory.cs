@@ -19,13 +19,13 @@ namespace PatrolCafe.Orders
             _configIngredients = configIngredients;
         }
 
-        public KitchenRecipe Create(RecipeId recipeId)
+        public IKitchenRecipe Create(RecipeId recipeId)
         {
             var recipe = _configRecipes.GetRecipeById(recipeId);
             return Create(recipe);
         }
         
-        public KitchenRecipe Create(Recipe recipe)
+        public IKitchenRecipe Create(Recipe recipe)
         {
             var ingredients = GetIngredientsOfRecipe(recipe);
             return new KitchenRecipe(recipe, ingredients);

@@ -129,7 +129,7 @@ namespace PatrolCafe.Orders
             if (_freezeDelay.IsOn)
                 return;
 
-            DurationCooking += Time.deltaTime;
+            DurationCooking += UnityEngine.Time.deltaTime;
 
             // The award provider gets the fraction of the maximum duration used. 15 seconds of a
             // 30-second maximum gives 0.5.

@@ -30,7 +30,7 @@ namespace PatrolCafe.PlayerProgress
                     {
                         _rooms[i] = new RoomProgress( roomTypes[i] );
 
-                        if( _rooms[i].Type == RoomTypes.Cafe )
+                        if( _rooms[i].Type == RoomTypes.Hall )
                         {
                             _rooms[i].UpgradeRoom();
                         }

@@ -1,6 +1,4 @@
 using DRARITEC.MVC;
-using DRARITEC.MVC.Conditions;
-using DRARITEC.MVC.Events;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Cafe;
 using PatrolCafe.Kitchen;

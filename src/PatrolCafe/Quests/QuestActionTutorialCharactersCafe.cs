@@ -3,7 +3,6 @@ using PatrolCafe.PlayerProgress;
 using PatrolCafe.Statistics;
 using PatrolCafe.Time;
 using PatrolCafe.Ui;
-using PatrolCafe.Utils;
 
 namespace PatrolCafe.Quests
 {

@@ -140,7 +140,7 @@ namespace PatrolCafe.Quests {
             IOrder order = _orderFactoryFromIds.Create(ConfigQuestAction.Recipes.ToList());
             _guest = _guestsModel.SpawnGuestStandard(order);
             _state = TutorialCookingStates.GuestWalking;
-            _girlsController.DenyStates(GirlStates.Tray);
+            _girlsController.DenyStates(new[] { GirlStates.Tray });
         }
         
         /// <summary>
@@ -899,7 +899,7 @@ namespace PatrolCafe.Quests {
         TutorialFaderWindowModel GetTutorialFaderModel(TutorialFaderFocusScales type) {
             // A new fader is made when none exists or the current one is past Open, meaning it is
             // closing or closed. Otherwise the open one is reused and only refocused.
-            if (_tutorialFader == null || _tutorialFader.State > WindowStates.Open) {
+            if (_tutorialFader == null || _tutorialFader.State > WindowStates.Opened) {
                 _tutorialFader = _windowsSpawner
                     .Create<TutorialFaderWindowController>(WindowPrefabNames.TutorialFader,
                                                             WindowRoots.TutorialFader).Model;

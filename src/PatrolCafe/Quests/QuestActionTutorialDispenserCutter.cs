@@ -483,9 +483,9 @@ namespace PatrolCafe.Quests
         private TutorialFaderWindowModel GetTutorialFaderModel(TutorialFaderFocusScales type)
         {
             // The existing fader window is reused unless its state has gone past
-            // RemoveAfterCloseAnimation; then a new window is spawned. The focus scale and finger
+            // Closing (it is closed); then a new window is spawned. The focus scale and finger
             // are reapplied for the requested type either way.
-            if (_tutorialFader == null || _tutorialFader.State > DialogStates.RemoveAfterCloseAnimation)
+            if (_tutorialFader == null || _tutorialFader.State > WindowStates.Closing)
             {
                 _tutorialFader = _windowsSpawner
                     .Create<TutorialFaderWindowController>(WindowPrefabNames.TutorialFader, WindowRoots.TutorialFader)

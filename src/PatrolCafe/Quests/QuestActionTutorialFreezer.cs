@@ -286,7 +286,7 @@ namespace PatrolCafe.Quests
 
         private TutorialFaderWindowModel GetTutorialFaderModel(TutorialFaderFocusScales type)
         {
-            if (_tutorialFader == null || _tutorialFader.State > DialogStates.RemoveAfterCloseAnimation)
+            if (_tutorialFader == null || _tutorialFader.State > WindowStates.Closing)
             {
                 _tutorialFader = _windowsSpawner
                     .Create<TutorialFaderWindowController>(WindowPrefabNames.TutorialFader, WindowRoots.TutorialFader)

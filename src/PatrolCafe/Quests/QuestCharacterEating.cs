@@ -120,7 +120,7 @@ namespace PatrolCafe.Quests
 		{
 			UpdateWaitForActions(
 				ConfigQuest.ActionsBeforeStart,
-				ConfigQuest.Character == MachineTypes.None
+				ConfigQuest.Character == GuestCharacters.None
 					? CharacterQuestStates.AwaitAllStandartGuests
 					: CharacterQuestStates.AwaitGuestOrder,
 				afterActionsBody: () => { _guestsModel.IsAllowedToSpawnGuests = true; });

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PatrolCafe.Customers.Orders;
 using PatrolCafe.Statistic;
 
 namespace PatrolCafe.Statistics

@@ -1,6 +1,5 @@
 using System;
 using PatrolCafe.Config;
-using PatrolCafe.HelperClasses;
 using PatrolCafe.Orders;
 using UnityEngine;
 

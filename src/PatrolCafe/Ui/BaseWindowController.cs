@@ -57,11 +57,11 @@ namespace PatrolCafe.Ui
 
         /// <summary>
         /// These checks run in order in one pass, so an immediate opener or closer can take a
-        /// window from Default to Closed, and destroy it, in a single frame.
+        /// window from StartingToOpen to Closed, and destroy it, in a single frame.
         /// </summary>
         private void HandleChanges()
         {
-            if (Model.State == WindowStates.Default)
+            if (Model.State == WindowStates.StartingToOpen)
             {
                 Model.State = WindowStates.Opening;
                 View.Open();

@@ -1,13 +1,12 @@
 using DRARITEC.MVC;
 using PatrolCafe.Audio;
-using PatrolCafe.UiOwnersFrame;
 using UnityEngine;
 
 namespace PatrolCafe.Ui
 {
     public abstract class BaseWindowModel : BaseModelWithProperties, IWindowModel
     {
-        private WindowStates _state = WindowStates.Default;
+        private WindowStates _state = WindowStates.StartingToOpen;
 
         protected BaseWindowModel()
         {

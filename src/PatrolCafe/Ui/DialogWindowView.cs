@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
 using UnityUi.Localization;
 using DRARITEC.Generic.Extensions;
 using UnityEngine;
@@ -75,7 +76,7 @@ namespace PatrolCafe.Ui
 
             // Formatting is skipped for empty text, and for keys with no provider, so literal
             // braces in plain phrases are not treated as format items.
-            if (dialogSetting.DialogProviderType != DialogProviderType.None &&
+            if (dialogSetting.DialogProviderType != DialogProviderTypes.None &&
                 localizationText.IsNotEmpty())
             {
                 localizationText = string.Format(localizationText,

@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using DRARITEC.MVC;
 using DRARITEC.MVC.Properties;
-using PatrolCafe.Cafe.OrderChecking;
 using PatrolCafe.Config;
 using UnityEngine;
 using UnityEngine.UI;

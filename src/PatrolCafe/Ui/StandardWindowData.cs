@@ -1,5 +1,4 @@
 using PatrolCafe.Cafe.Items;
-using PatrolCafe.Quests.Rewards;
 
 namespace PatrolCafe.Ui
 {

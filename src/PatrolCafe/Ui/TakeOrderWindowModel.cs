@@ -32,7 +32,7 @@ namespace PatrolCafe.Ui
             _windowsSpawner = windowsSpawner;
             _iapStatisticksEvents = iapStatisticksEvents;
 
-            CanOnlyTakeOrder = CreateProperty<bool>(dataUpdateTime: UpdateTypes.LateUpdated);
+            CanOnlyTakeOrder = CreateProperty<bool>(updateType: UpdateTypes.LateUpdated);
             RecipesAtKitchen = windowData.Order.KitchenRecipes;
             // Starts true when any required machine is locked; the purchase button then replaces
             // the take-order button.

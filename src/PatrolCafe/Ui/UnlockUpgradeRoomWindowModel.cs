@@ -145,9 +145,9 @@ namespace PatrolCafe.Ui
                 Debug.LogErrorFormat("The item {0} does not set", _roomSettings.RequiredItem);
             }
 
-            // MagicItems.None means no item is required. A null sprite makes the view hide the
+            // Items.None means no item is required. A null sprite makes the view hide the
             // item icon.
-            if (_roomSettings.RequiredItem == MagicItems.None)
+            if (_roomSettings.RequiredItem == Cafe.Items.Items.None)
             {
                 ItemSprite = null;
             }

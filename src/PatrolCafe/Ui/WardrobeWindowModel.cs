@@ -190,16 +190,16 @@ namespace PatrolCafe.Ui
         }
 
         /// <summary>
-        /// Unknown means no toggle in that group is on this frame, so the previous choice is kept.
+        /// None means no toggle in that group is on this frame, so the previous choice is kept.
         /// </summary>
         public void UpdateChosenClothes(ClothesTypes dress, ClothesTypes hair)
         {
-            if (dress != ClothesTypes.Unknown)
+            if (dress != ClothesTypes.None)
             {
                 ChosenDress = dress;
             }
 
-            if (hair != ClothesTypes.Unknown)
+            if (hair != ClothesTypes.None)
             {
                 ChosenHair = hair;
             }
@@ -307,13 +307,13 @@ namespace PatrolCafe.Ui
         private void InitChosenClothes()
         {
             ChosenDress = _girlsProgress.GetGirlCloth(_girl);
-            if (ChosenDress == ClothesTypes.Unknown)
+            if (ChosenDress == ClothesTypes.None)
             {
                 ChosenDress = _configClothes.DefaultClothesType;
             }
 
             ChosenHair = _girlsProgress.GetGirlHair(_girl);
-            if (ChosenHair == ClothesTypes.Unknown)
+            if (ChosenHair == ClothesTypes.None)
             {
                 ChosenHair = _configClothes.DefaultClothesType;
             }
@@ -326,7 +326,7 @@ namespace PatrolCafe.Ui
                 ButtonInfo = new WardrobeWindowButtonInfo();
             }
 
-            // Both chosen types must be keys of ClothStatuses; Unknown is never a key, so
+            // Both chosen types must be keys of ClothStatuses; None is never a key, so
             // InitChosenClothes and UpdateChosenClothes keep it out.
             var dressStatus = ClothStatuses[ChosenDress];
             var hairStatus = ClothStatuses[ChosenHair];
@@ -350,9 +350,9 @@ namespace PatrolCafe.Ui
             var girlLevel = IsGirlLevelEnough(ChosenDress)
                 ? 0
                 : _configClothes.GetGirlLevelToUnlock(ChosenDress);
-            // An active room is reported as Unknown, which IsUnlocked treats as no room
+            // An active room is reported as None, which IsUnlocked treats as no room
             // requirement.
-            var room = IsRoomActive(ChosenDress) ? RoomTypes.Unknown
+            var room = IsRoomActive(ChosenDress) ? RoomTypes.None
                 : _configClothes.GetRoomTypeToUnlock(ChosenDress);
             var roomLocKey = _configRooms.GetLocalizationKey(room);
             // Once the full version is owned the requirement is dropped, matching
@@ -451,7 +451,7 @@ namespace PatrolCafe.Ui
             var allClothesTypes = Enum.GetValues(typeof(ClothesTypes));
             foreach (ClothesTypes clothType in allClothesTypes)
             {
-                // Skips Unknown, which CreateClothStatuses leaves out of the dictionary.
+                // Skips None, which CreateClothStatuses leaves out of the dictionary.
                 if (!ClothStatuses.ContainsKey(clothType))
                 {
                     continue;
@@ -521,7 +521,7 @@ namespace PatrolCafe.Ui
             var allClothesTypes = Enum.GetValues(typeof(ClothesTypes));
             foreach (ClothesTypes clothType in allClothesTypes)
             {
-                if (clothType == ClothesTypes.Unknown)
+                if (clothType == ClothesTypes.None)
                 {
                     continue;
                 }

@@ -38,12 +38,12 @@ namespace PatrolCafe.Ui
 
 
         /// <summary>
-        /// True only when nothing is missing: level 0, room Unknown and no full-version need.
+        /// True only when nothing is missing: level 0, room None and no full-version need.
         /// </summary>
         public bool IsUnlocked()
         {
             return GirlLevel == 0 
-                   && Room == RoomTypes.Unknown 
+                   && Room == RoomTypes.None 
                    && !IsFullVersionRequired;
         }
     }

@@ -1,5 +1,4 @@
 using Assets.Scripts.Ui;
-using PatrolCafe.Assets.Scripts.Ui.Window.Window.StoryBook;
 using PatrolCafe.TestMachines;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,4 @@
 using PatrolCafe.Cafe;
-using PatrolCafe.Cafe.Balance;
-using PatrolCafe.Cafe.Character.Avatars;
-using PatrolCafe.Cafe.Sticker;
-using PatrolCafe.Commands;
-using PatrolCafe.Common.Attributes;
 using UnityEngine;
 
 namespace PatrolCafe.Wardrobe

@@ -32,11 +32,11 @@ namespace PatrolCafe.Wardrobe
         {
             _clothesType = clothType;
             _kits = new List<ClothesKit>();
-            // Builds one empty kit per girl so every girl can be filled in; Girls.Zero is skipped
+            // Builds one empty kit per girl so every girl can be filled in; Girls.None is skipped
             // because it names no girl.
             foreach (Girls girl in Enum.GetValues(typeof(Girls)))
             {
-                if (girl == Girls.Zero) continue;
+                if (girl == Girls.None) continue;
                 var kit = new ClothesKit()
                 {
                     Girl = girl

@@ -15,7 +15,7 @@ namespace PatrolCafe.Wardrobe
         [SerializeField] private Transform _girlsRoot;
 
         [SerializeField] private Transform _startPoint;
-        [SerializeField] private Camera _cam;
+        [SerializeField] private UnityEngine.Camera _cam;
         
         private RenderTexture _renderTexture;
 

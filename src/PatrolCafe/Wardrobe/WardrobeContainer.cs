@@ -29,7 +29,7 @@ namespace PatrolCafe.Wardrobe
             // progress.
             foreach (Girls girl in Enum.GetValues(typeof(Girls)))
             {
-                if (girl == Girls.Zero) continue;
+                if (girl == Girls.None) continue;
 
                 var dress = girlsProgress.GetGirlCloth(girl);
                 var hair = girlsProgress.GetGirlHair(girl);

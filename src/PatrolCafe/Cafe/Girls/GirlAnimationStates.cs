@@ -3,7 +3,7 @@ namespace PatrolCafe.Cafe.Girls
     public enum GirlAnimationStates
     {
         /// <summary>
-        /// Values are explicit and grouped: 1-3 basic, 4-7 order, 8-15 tray.
+        /// Values are explicit and grouped: 1-3 basic, 4-7 order, 8-15 tray, 16-17 order pencil.
         /// </summary>
         None = 0,
         Idle = 1,
@@ -22,6 +22,9 @@ namespace PatrolCafe.Cafe.Girls
         TrayClean = 12,
         TrayWalkTableOut = 13,
         TrayPut = 14,
-        TrayExit = 15
+        TrayExit = 15,
+
+        OrderThrowPencil = 16,
+        OrderPickPencil = 17
     }
 }

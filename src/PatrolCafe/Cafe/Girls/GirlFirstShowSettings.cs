@@ -1,5 +1,4 @@
 using System;
-using DRARITEC.Generic.Config.Templates;
 using PatrolCafe.Config;
 using UnityEngine;
 

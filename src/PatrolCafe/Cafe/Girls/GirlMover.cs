@@ -87,7 +87,7 @@ namespace PatrolCafe.Cafe.Girls
             IsFinalRotationOn = !IsRotationComplete(transform.rotation, LastWayPoint.Rotation);
             if (IsFinalRotationOn)
             {
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, LastWayPoint.Rotation, _configGirls.RotationSpeed * Time.deltaTime);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, LastWayPoint.Rotation, _configGirls.RotationSpeed * UnityEngine.Time.deltaTime);
             }
         }
 

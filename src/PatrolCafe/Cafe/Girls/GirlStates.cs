@@ -1,12 +1,5 @@
-using DRARITEC.Generic.Collections;
-using DRARITEC.Generic.Collections.Extensions;
-using DRARITEC.Generic.Config.Templates;
 using DRARITEC.Generic.Routines;
-using DRARITEC.Generic.Routines.Extensions;
 using DRARITEC.MVC;
-using DRARITEC.Utilities.Extensions;
-using PatrolCafe.Cafe.Locs;
-using PatrolCafe.Cafe.Props;
 using PatrolCafe.Config;
 using PatrolCafe.Environment;
 using UnityEngine;

@@ -1,6 +1,4 @@
-using DRARITEC.Generic.Config.Templates;
 using DRARITEC.Generic.Routines;
-using PatrolCafe.Cafe.Locs;
 using UnityEngine;
 
 namespace PatrolCafe.Cafe.Girls

@@ -184,7 +184,7 @@ namespace PatrolCafe.Cafe.Girls
 
 		private void PeekNextAction(IGirlModel girl)
 		{			
-			var states = _configGirls.StateWeights;
+			IEnumerable<GirlStateWeight> states = _configGirls.StateWeights;
 			
 			// A girl just back from tray duty does not pick tray again immediately.
 			if (girl.PrevState == GirlStates.Tray)

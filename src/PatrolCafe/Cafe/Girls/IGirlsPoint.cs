@@ -1,4 +1,3 @@
-using DRARITEC.Model;
 using PatrolCafe.Cafe.Rooms;
 using PatrolCafe.Cafe.Tables;
 

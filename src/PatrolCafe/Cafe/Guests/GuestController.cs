@@ -168,7 +168,7 @@ namespace PatrolCafe.Cafe.Guests
                     // NONE means no eating animation is chosen yet, so nothing is checked this
                     // frame.
                     var eatingType = Model.CurrentEatingAnimationType;
-                    if (eatingType == EatingAnimationTypes.NONE)
+                    if (eatingType == EatingAnimationTypes.None)
                     {
                         break;
                     }
@@ -242,7 +242,7 @@ namespace PatrolCafe.Cafe.Guests
         private void HandleFood()
         {
             var eatingType = Model.CurrentEatingAnimationType;
-            if (eatingType == EatingAnimationTypes.NONE)
+            if (eatingType == EatingAnimationTypes.None)
             {
                 return;
             }

@@ -472,7 +472,7 @@ namespace PatrolCafe.Cafe.Guests
                 }
             }
 
-            if (_takeOrderWindow != null && _takeOrderWindow.State <= WindowStates.Showing)
+            if (_takeOrderWindow != null && _takeOrderWindow.State <= WindowStates.Opened)
             {
                 _takeOrderWindow.Close();
                 _takeOrderWindow = null;

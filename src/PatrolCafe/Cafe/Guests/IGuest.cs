@@ -1,7 +1,6 @@
 using DRARITEC.MVC;
 using PatrolCafe.Cafe.Tables;
 using UnityEngine;
-using Toy;
 using PatrolCafe.Orders;
 
 namespace PatrolCafe.Cafe.Guests

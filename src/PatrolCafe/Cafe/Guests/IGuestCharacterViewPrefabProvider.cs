@@ -1,4 +1,3 @@
-using DRARITEC.Model.Data;
 using PatrolCafe.Chars;
 using UnityEngine;
 

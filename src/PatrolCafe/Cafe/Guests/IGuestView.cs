@@ -1,5 +1,4 @@
 using DRARITEC.MVC;
-using Toy;
 using PatrolCafe.Cafe.Tables;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using DRARITEC.Model.Data;
 using UnityEngine;
 
 namespace PatrolCafe.Cafe.Guests

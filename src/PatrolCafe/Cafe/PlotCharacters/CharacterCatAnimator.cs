@@ -33,7 +33,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
         public override void DoUpdate()
         {
             base.DoUpdate();
-            if (_newState == CharacterCatAnimationStates.Undefined)
+            if (_newState == CharacterCatAnimationStates.None)
             { return; }
                 
             if (!_isChanged || Animator.IsInTransition(0))
@@ -54,7 +54,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
         public override void DoLateUpdate()
         {
             base.DoLateUpdate();
-            if (_lastState == CharacterCatAnimationStates.Undefined)
+            if (_lastState == CharacterCatAnimationStates.None)
             { return; }
             if (!_isAnimationSet)
             {

@@ -45,7 +45,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
         {
             base.DoUpdate();
             // Nothing has been requested yet, so there is no flag to set.
-            if (_newState == PlotCharacterAnimationStates.Undefined)
+            if (_newState == PlotCharacterAnimationStates.None)
             { return; }
             
             // A request made during a transition on layer 0 is held and retried on later frames
@@ -68,7 +68,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
         public override void DoLateUpdate()
         {
             base.DoLateUpdate();
-            if (_lastState == PlotCharacterAnimationStates.Undefined)
+            if (_lastState == PlotCharacterAnimationStates.None)
             { return; }
             
             if (!_isAnimationSet)

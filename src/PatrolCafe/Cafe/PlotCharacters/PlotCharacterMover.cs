@@ -66,7 +66,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
             var targetRotation =
                 Quaternion.LookRotation(new Vector3(targetPosition.x, 0, targetPosition.z));
             transform.rotation =
-                Quaternion.RotateTowards(transform.rotation, targetRotation, RotationSpeed * Time.deltaTime);
+                Quaternion.RotateTowards(transform.rotation, targetRotation, RotationSpeed * UnityEngine.Time.deltaTime);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace PatrolCafe.Cafe.PlotCharacters
         /// </summary>
         private void UpdateRotate()
         {
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, LastWayPoint.Rotation, RotationSpeed * Time.deltaTime);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, LastWayPoint.Rotation, RotationSpeed * UnityEngine.Time.deltaTime);
             // Quaternion equality is approximate, so this ends once RotateTowards has effectively
             // reached the target.
             if (transform.rotation == LastWayPoint.Rotation)

@@ -146,7 +146,7 @@ namespace PatrolCafe.Cafe.Rooms
             }
 
             if (_closedRoomObject != null &&
-                Type != RoomTypes.Undefined)
+                Type != RoomTypes.None)
             {
                 _closedRoomObject.SetActive(true);
             }
@@ -157,7 +157,7 @@ namespace PatrolCafe.Cafe.Rooms
             var currentLevel = upgradeLevel - 1;
 
             if (_closedRoomObject != null &&
-                Type != RoomTypes.Undefined)
+                Type != RoomTypes.None)
             {
                 _closedRoomObject.SetActive(false);
             }

@@ -93,9 +93,9 @@ namespace PatrolCafe.Cafe.Tables
                 view.SetBubbleProgress(model.CleanProgress);
             }
 
-            // The bubble hides only in the frame the state turns Clean.
+            // The bubble hides only in the frame the state turns Free.
             if (!model.State.IsChanged ||
-                model.State.Value != TableStates.Clean)
+                model.State.Value != TableStates.Free)
             {
                 return;
             }

@@ -1,5 +1,4 @@
 using PatrolCafe.Config;
-using PatrolCafe.DI;
 using UnityEngine;
 
 namespace PatrolCafe.Machines.Freezer
@@ -65,7 +64,7 @@ namespace PatrolCafe.Machines.Freezer
 
             // A scoop is spawned every late update in which the ingredients model reports a last
             // correct ingredient other than Null.
-            if (Model.LastCorrectIngredientId != IngredientId.Null)
+            if (Model.LastCorrectIngredientId != IngredientId.None)
             {
                 View.CreateIceCreamBall(Model.LastCorrectIngredientId);
             }

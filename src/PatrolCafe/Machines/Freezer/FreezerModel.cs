@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Stickes;
 using PatrolCafe.Kitchen;
-using PatrolCafe.Kitchen.Managers;
 using PatrolCafe.Statistics;
 using PatrolCafe.Time;
 using UnityEngine;

@@ -36,7 +36,7 @@ namespace PatrolCafe.Machines.Freezer
 			{
 				// Example: speed 0.9 at 60 fps adds 0.9 × (1/60) / 1.8 = 0.00833 per frame. The
 				// offset grows without bound.
-				_xOffset += _configFreezer.TrailHorizontalSpeed * Time.deltaTime / SpeedDivider;
+				_xOffset += _configFreezer.TrailHorizontalSpeed * UnityEngine.Time.deltaTime / SpeedDivider;
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 using DRARITEC.Audio;
 using PatrolCafe.Config;
-using PatrolCafe.DI;
 using PatrolCafe.Input;
 using PatrolCafe.Machines.Dispenser;
 using UnityEngine;

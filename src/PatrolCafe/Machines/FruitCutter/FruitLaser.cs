@@ -63,7 +63,7 @@ namespace PatrolCafe.Machines.FruitCutter
 
 			// Moves first, then folds any overshoot back so the head never ends a frame past the
 			// rail end.
-			_laserHead.transform.position += new Vector3( _velocity, 0, 0 ) * Time.deltaTime;
+			_laserHead.transform.position += new Vector3( _velocity, 0, 0 ) * UnityEngine.Time.deltaTime;
 
 			if( !LaserWorkSound.IsPlaying())
 			{

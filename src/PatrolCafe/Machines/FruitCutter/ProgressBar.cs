@@ -76,7 +76,7 @@ namespace PatrolCafe.Machines.FruitCutter
 			float visibleProgress = (_slider.value - _slider.minValue) / (_slider.maxValue - _slider.minValue);
 
 			// Rises at _fillSpeed per second: at 1.0 an empty bar fills in about one second.
-			visibleProgress += _fillSpeed * Time.deltaTime;
+			visibleProgress += _fillSpeed * UnityEngine.Time.deltaTime;
 
 			// Clamped to the target; the bar only moves up, so a lower target snaps the fill down
 			// immediately.

@@ -111,7 +111,7 @@ namespace PatrolCafe.Machines.Magic
                     ? _leastLiquidLayer
                     : _liquidComposite.Last().LayerSprite.sortingOrder;
 
-                _liquidComposite.Add(new LiquidLayer(layerSprite, ingredietId));
+                _liquidComposite.Add(new LiquidLayer(layerSprite, ingredietId, 0));
                 _liquidComposite.Last().LayerSprite.color = color;
                 _liquidComposite.Last().LayerSprite.sortingOrder = ++layerSortingOrderValue;
             }

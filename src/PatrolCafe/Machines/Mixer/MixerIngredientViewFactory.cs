@@ -2,7 +2,6 @@ using UnityEngine;
 
 using PatrolCafe.Config;
 using Zenject;
-using DRARITEC.Common;
 
 namespace PatrolCafe.Machines.Mixer {
 	public class MixerIngredientViewFactory : Factory<IngredientId, MixerIngredientView>{		

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using PatrolCafe.Camera;
 using DRARITEC.MVC;
-using DRARITEC.Common;
 
 namespace PatrolCafe.Machines.Mixer {
 	public class MixerInputModel : OldBaseModel {

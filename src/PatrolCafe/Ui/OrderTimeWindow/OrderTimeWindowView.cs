@@ -86,7 +86,7 @@ namespace PatrolCafe.Ui.OrderTimeWindow
 			
 			while (currentTime < _freezeInitTime)
 			{
-				currentTime += Time.deltaTime;
+				currentTime += UnityEngine.Time.deltaTime;
 				// The final step can pass 1, for example 1.02 of 1 s, which Lerp clamps to the end
 				// value.
 				var alpha = Mathf.Lerp(startAmount, endAmount, currentTime / _freezeInitTime);

@@ -1,0 +1,8 @@
+using DRARITEC.MVC;
+
+namespace PatrolCafe.Cafe.Guests
+{
+    public interface IGuestController : IOldController
+    {
+    }
+}

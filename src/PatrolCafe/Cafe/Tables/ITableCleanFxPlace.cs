@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PatrolCafe.Cafe.Tables
+{
+    public interface ITableCleanFxPlace
+    {
+        Transform Root { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using DRARITEC.MVC;
+
+namespace PatrolCafe.Kitchen
+{
+    public interface IKitchenController : IOldController
+    {
+    }
+}

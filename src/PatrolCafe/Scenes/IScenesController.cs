@@ -1,0 +1,8 @@
+using DRARITEC.MVC;
+
+namespace PatrolCafe.Scenes
+{
+    public interface IScenesController : IOldController
+    {
+    }
+}

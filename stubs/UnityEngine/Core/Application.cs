@@ -1,0 +1,114 @@
+// Stand-in for UnityEngine.Application (no engine here): paths, platform, language, reachability; Quit() only raises EngineLoop.QuitRequested; OpenURL records the URL.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
+        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, tvOS = 31, Switch = 32
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8, Dutch = 9,
+        English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17, Icelandic = 19,
+        Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27,
+        Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35,
+        Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42, Hungarian = 18
+    }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+    public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public delegate void LowMemoryCallback();
+
+        static string s_PersistentDataPath;
+
+        // Stand-in: settable. Default: env UNITY_PERSISTENT_DATA_PATH, else <temp>/unity-standin/persistent. Created on read.
+        public static string persistentDataPath
+        {
+            get
+            {
+                string p = s_PersistentDataPath;
+                if (string.IsNullOrEmpty(p)) p = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "unity-standin", "persistent");
+                Directory.CreateDirectory(p);
+                return p;
+            }
+            set { s_PersistentDataPath = value; PlayerPrefs.Unload(); }
+        }
+        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
+        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
+        public static string temporaryCachePath { get { var p = Path.Combine(Path.GetTempPath(), "unity-standin", "cache"); Directory.CreateDirectory(p); return p; } }
+
+        // Stand-in: the values below are settable by the host or a test.
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static string identifier { get; set; } = "com.company.product";
+        public static string version { get; set; } = "1.0";
+        public static string productName { get; set; } = "Product";
+        public static string companyName { get; set; } = "Company";
+        public static string unityVersion => "2019.4.0f1";
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
+        public static bool isConsolePlatform => false;
+        public static bool isFocused { get; set; } = true;
+        public static bool genuine => true;
+        public static bool genuineCheckAvailable => false;
+        public static ApplicationInstallMode installMode => ApplicationInstallMode.Store;
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static string absoluteURL => "";
+        public static string buildGUID => "";
+
+        // Stand-in API: every URL passed to OpenURL since the last EngineLoop.Reset().
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static event Action quitting;
+        public static event Func<bool> wantsToQuit;
+        public static event LowMemoryCallback lowMemory;
+        public static event Action<bool> focusChanged;
+
+        public static void Quit() => Quit(0);
+        public static void Quit(int exitCode)
+        {
+            if (wantsToQuit != null)
+                foreach (Func<bool> f in wantsToQuit.GetInvocationList()) if (!f()) return;
+            EngineLoop.QuitRequested = true;
+        }
+
+        public static void OpenURL(string url) { OpenedUrls.Add(url); }
+
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            logMessageReceived?.Invoke(condition, stackTrace, type);
+            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
+        }
+
+        internal static void RaiseQuitting()
+        {
+            try { quitting?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
+        }
+
+        internal static void ResetAll()
+        {
+            OpenedUrls.Clear();
+            isFocused = true;
+            quitting = null;
+            wantsToQuit = null;
+            lowMemory = null;
+            focusChanged = null;
+        }
+    }
+}

@@ -1,0 +1,256 @@
+// Stand-in for UnityEngine.SceneManagement (no engine here): scenes are built by what the host registered (stand-in API SceneManager.Register).
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
+
+    internal sealed class SceneRecord
+    {
+        static int s_NextHandle;
+        public readonly int handle = ++s_NextHandle;
+        public string name;
+        public int buildIndex;
+        public bool isLoaded;
+        public Scene Handle => new Scene { m_Handle = handle };
+    }
+
+    public struct Scene : IEquatable<Scene>
+    {
+        internal int m_Handle;
+
+        internal SceneRecord Record => SceneManager.Find(m_Handle);
+        public int handle => m_Handle;
+        public string name { get => Record?.name; set { var r = Record; if (r != null) r.name = value; } }
+        public string path => Record == null ? "" : "Assets/Scenes/" + Record.name + ".unity";
+        public int buildIndex => Record?.buildIndex ?? -1;
+        public bool isLoaded => Record?.isLoaded ?? false;
+        public bool isDirty => false;
+        public bool isSubScene { get; set; }
+        public int rootCount => GetRootGameObjects().Length;
+        public bool IsValid() => Record != null;
+
+        public GameObject[] GetRootGameObjects() { var l = new List<GameObject>(); GetRootGameObjects(l); return l.ToArray(); }
+        public void GetRootGameObjects(List<GameObject> rootGameObjects)
+        {
+            rootGameObjects.Clear();
+            var r = Record;
+            if (r == null) return;
+            foreach (var go in EngineLoop.s_Objects)
+                if (!go.m_Destroyed && go.m_Transform.m_Parent == null && go.m_Scene == r && !go.m_Asset) rootGameObjects.Add(go);
+        }
+
+        public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
+        public static bool operator !=(Scene a, Scene b) => a.m_Handle != b.m_Handle;
+        public bool Equals(Scene other) => m_Handle == other.m_Handle;
+        public override bool Equals(object other) => other is Scene s && s.m_Handle == m_Handle;
+        public override int GetHashCode() => m_Handle;
+    }
+
+    public struct LoadSceneParameters
+    {
+        public LoadSceneMode loadSceneMode { get; set; }
+        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; }
+    }
+
+    public static class SceneManager
+    {
+        sealed class Request { public string name; public LoadSceneMode mode; public AsyncOperation op; public SceneRecord unload; }
+
+        static readonly List<(string name, Action<Scene> build)> s_Registered = new List<(string, Action<Scene>)>();
+        static readonly Dictionary<int, SceneRecord> s_Records = new Dictionary<int, SceneRecord>();
+        static readonly List<SceneRecord> s_Loaded = new List<SceneRecord>();
+        static readonly List<Request> s_Queue = new List<Request>();
+        static readonly Stack<SceneRecord> s_Building = new Stack<SceneRecord>();
+        static SceneRecord s_Active, s_DontDestroy;
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityAction<Scene> sceneUnloaded;
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+        static SceneManager() { ResetAll(); }
+
+        // ---- stand-in API ----
+        // Registers (or replaces) how a scene is built: build creates the scene's objects. Build index = registration order.
+        public static void Register(string sceneName, Action<Scene> build)
+        {
+            int i = s_Registered.FindIndex(r => r.name == sceneName);
+            if (i >= 0) s_Registered[i] = (sceneName, build); else s_Registered.Add((sceneName, build));
+        }
+        public static IReadOnlyList<string> RegisteredScenes => s_Registered.ConvertAll(r => r.name);
+        public static void ClearRegistrations() => s_Registered.Clear();
+
+        internal static SceneRecord Find(int handle) => handle != 0 && s_Records.TryGetValue(handle, out var r) ? r : null;
+        internal static SceneRecord TargetRecordForNewObjects => s_Building.Count > 0 ? s_Building.Peek() : s_Active;
+        internal static SceneRecord DontDestroyOnLoadRecord
+        {
+            get
+            {
+                if (s_DontDestroy == null) { s_DontDestroy = new SceneRecord { name = "DontDestroyOnLoad", buildIndex = -1, isLoaded = true }; s_Records[s_DontDestroy.handle] = s_DontDestroy; }
+                return s_DontDestroy;
+            }
+        }
+
+        // ---- queries ----
+        public static int sceneCount => s_Loaded.Count;
+        public static int loadedSceneCount => s_Loaded.FindAll(r => r.isLoaded).Count;
+        public static int sceneCountInBuildSettings => s_Registered.Count;
+        public static Scene GetActiveScene() => s_Active.Handle;
+        public static bool SetActiveScene(Scene scene)
+        {
+            var r = scene.Record;
+            if (r == null || !r.isLoaded || r == s_DontDestroy) return false;
+            var old = s_Active;
+            s_Active = r;
+            if (old != r) Raise(() => activeSceneChanged?.Invoke(old.Handle, r.Handle));
+            return true;
+        }
+        public static Scene GetSceneAt(int index) => s_Loaded[index].Handle;
+        public static Scene GetSceneByName(string name) { var r = s_Loaded.Find(x => x.name == name); return r == null ? default : r.Handle; }
+        public static Scene GetSceneByBuildIndex(int buildIndex) { var r = s_Loaded.Find(x => x.buildIndex == buildIndex); return r == null ? default : r.Handle; }
+        public static Scene CreateScene(string sceneName)
+        {
+            var r = new SceneRecord { name = sceneName, buildIndex = -1, isLoaded = true };
+            s_Records[r.handle] = r;
+            s_Loaded.Add(r);
+            return r.Handle;
+        }
+        public static void MoveGameObjectToScene(GameObject go, Scene scene)
+        {
+            var r = scene.Record;
+            if (go == null || r == null || go.transform.parent != null) return;
+            go.m_Scene = r;
+        }
+
+        // ---- loading ----
+        static string NameOf(int buildIndex) => buildIndex >= 0 && buildIndex < s_Registered.Count ? s_Registered[buildIndex].name : null;
+        static bool Known(string name)
+        {
+            if (name != null && s_Registered.Exists(r => r.name == name)) return true;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return false;
+        }
+
+        // Loads at the start of the next frame (as Unity does).
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, mode);
+        public static Scene LoadScene(string sceneName, LoadSceneParameters parameters) { LoadScene(sceneName, parameters.loadSceneMode); return default; }
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            if (!Known(sceneName)) return;
+            s_Queue.Add(new Request { name = sceneName, mode = mode });
+        }
+
+        // Progress moves 0.3 a frame up to 0.9; the frame after, if allowSceneActivation, the scene loads and the operation is done.
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, mode);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) => LoadSceneAsync(sceneName, parameters.loadSceneMode);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            if (!Known(sceneName)) return null;
+            var op = new AsyncOperation();
+            s_Queue.Add(new Request { name = sceneName, mode = mode, op = op });
+            return op;
+        }
+
+        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
+        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
+        public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options) => UnloadSceneAsync(scene);
+        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        {
+            var r = scene.Record;
+            if (r == null || !s_Loaded.Contains(r) || s_Loaded.Count <= 1) { Debug.LogWarning("Unloading the last loaded scene or an invalid scene is not supported."); return null; }
+            var op = new AsyncOperation();
+            s_Queue.Add(new Request { unload = r, op = op });
+            return op;
+        }
+
+        // Called at the start of each frame by EngineLoop.RunFrame.
+        internal static void Tick()
+        {
+            while (s_Queue.Count > 0)
+            {
+                var q = s_Queue[0];
+                if (q.op != null && q.unload == null)
+                {
+                    if (q.op.m_Progress < 0.9f - 1e-4f) { q.op.m_Progress = Math.Min(0.9f, q.op.m_Progress + 0.3f); return; }
+                    if (!q.op.allowSceneActivation) return;
+                }
+                s_Queue.RemoveAt(0);
+                if (q.unload != null) Unload(q.unload); else Load(q.name, q.mode);
+                q.op?.Complete();
+                if (q.op != null) return;
+            }
+        }
+
+        static void Unload(SceneRecord r)
+        {
+            foreach (var go in EngineLoop.s_Objects.ToArray())
+                if (!go.m_Destroyed && go.m_Transform.m_Parent == null && go.m_Scene == r && !go.m_Asset) LifeCycle.DestroyGameObject(go);
+            r.isLoaded = false;
+            s_Loaded.Remove(r);
+            s_Records.Remove(r.handle);
+            Raise(() => sceneUnloaded?.Invoke(r.Handle));
+            if (s_Active == r && s_Loaded.Count > 0)
+            {
+                s_Active = s_Loaded[0];
+                Raise(() => activeSceneChanged?.Invoke(r.Handle, s_Active.Handle));
+            }
+        }
+
+        static void Load(string name, LoadSceneMode mode)
+        {
+            int index = s_Registered.FindIndex(x => x.name == name);
+            if (index < 0) return;
+            var build = s_Registered[index].build;
+            var old = s_Active;
+            if (mode == LoadSceneMode.Single)
+            {
+                foreach (var r in s_Loaded.ToArray())
+                {
+                    foreach (var go in EngineLoop.s_Objects.ToArray())
+                        if (!go.m_Destroyed && go.m_Transform.m_Parent == null && go.m_Scene == r && !go.m_Asset) LifeCycle.DestroyGameObject(go);
+                    r.isLoaded = false;
+                    s_Loaded.Remove(r);
+                    s_Records.Remove(r.handle);
+                    var h = r.Handle;
+                    Raise(() => sceneUnloaded?.Invoke(h));
+                }
+            }
+            var rec = new SceneRecord { name = name, buildIndex = index };
+            s_Records[rec.handle] = rec;
+            s_Loaded.Add(rec);
+            if (mode == LoadSceneMode.Single) { s_Active = rec; Time.MarkLevelLoad(); }
+            s_Building.Push(rec);
+            LifeCycle.BeginSuppress();
+            try { build?.Invoke(rec.Handle); }
+            catch (Exception e) { Debug.LogException(e); }
+            finally { s_Building.Pop(); LifeCycle.EndSuppress(); }
+            rec.isLoaded = true;
+            Raise(() => sceneLoaded?.Invoke(rec.Handle, mode));
+            if (mode == LoadSceneMode.Single) Raise(() => activeSceneChanged?.Invoke(old.Handle, rec.Handle));
+        }
+
+        static void Raise(Action a) { try { a(); } catch (Exception e) { Debug.LogException(e); } }
+
+        internal static void ResetAll()
+        {
+            s_Records.Clear();
+            s_Loaded.Clear();
+            s_Queue.Clear();
+            s_Building.Clear();
+            s_DontDestroy = null;
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            activeSceneChanged = null;
+            s_Active = new SceneRecord { name = "", buildIndex = -1, isLoaded = true };
+            s_Records[s_Active.handle] = s_Active;
+            s_Loaded.Add(s_Active);
+        }
+    }
+}

@@ -1,0 +1,275 @@
+// Stand-in for Zenject's contexts (no Zenject here): ProjectContext (one per run, DontDestroyOnLoad), SceneContext (child container, Run), ZenjectBinding, and the kernel that initializes, ticks and disposes what is bound.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Zenject
+{
+  public abstract class Context : MonoBehaviour
+  {
+    [SerializeField] private List<MonoInstaller> _monoInstallers = new List<MonoInstaller>();
+    [SerializeField] private List<ScriptableObjectInstaller> _scriptableObjectInstallers = new List<ScriptableObjectInstaller>();
+    private List<InstallerBase> _normalInstallers = new List<InstallerBase>();
+    private List<Type> _normalInstallerTypes = new List<Type>();
+
+    private readonly List<ITickable> _tickables = new List<ITickable>();
+    private readonly List<ILateTickable> _lateTickables = new List<ILateTickable>();
+    private readonly List<IFixedTickable> _fixedTickables = new List<IFixedTickable>();
+    private readonly List<IDisposable> _disposables = new List<IDisposable>();
+    private readonly List<IInitializable> _initialized = new List<IInitializable>();
+    private bool _disposed;
+
+    public DiContainer Container { get; protected set; }
+    public List<MonoInstaller> Installers { get => _monoInstallers; set => _monoInstallers = value ?? new List<MonoInstaller>(); }
+    public List<ScriptableObjectInstaller> ScriptableObjectInstallers { get => _scriptableObjectInstallers; set => _scriptableObjectInstallers = value ?? new List<ScriptableObjectInstaller>(); }
+    public List<InstallerBase> NormalInstallers { get => _normalInstallers; set => _normalInstallers = value ?? new List<InstallerBase>(); }
+    public List<Type> NormalInstallerTypes { get => _normalInstallerTypes; set => _normalInstallerTypes = value ?? new List<Type>(); }
+
+    public IReadOnlyList<ITickable> Tickables => _tickables;
+    public IReadOnlyList<ILateTickable> LateTickables => _lateTickables;
+
+    /// <summary>Zenject's order: plain installers, installer types, ScriptableObject installers, then MonoInstallers.</summary>
+    protected void InstallInstallers()
+    {
+      foreach (var installer in _normalInstallers.ToList()) InstallOne(installer, true);
+      foreach (var type in _normalInstallerTypes.ToList()) InstallOne(Container.Instantiate(type), false);
+      foreach (var installer in _scriptableObjectInstallers.ToList()) InstallOne(installer, true);
+      foreach (var installer in _monoInstallers.ToList()) InstallOne(installer, true);
+    }
+
+    protected void InstallOne(object installer, bool inject)
+    {
+      if (!(installer is IInstaller i))
+        throw new ZenjectException($"'{installer?.GetType().Name ?? "null"}' is not an installer.");
+      if (inject) Container.Inject(installer);
+      if (i.IsEnabled) i.InstallBindings();
+    }
+
+    /// <summary>After installing: resolves NonLazy bindings, then takes the ITickable/ILateTickable/IFixedTickable/IDisposable bound here and initializes new IInitializables.</summary>
+    protected void ResolveAndStart(Action beforeKernel = null)
+    {
+      Container.ResolveRoots();
+      beforeKernel?.Invoke();
+      Collect(_tickables); Collect(_lateTickables); Collect(_fixedTickables); Collect(_disposables);
+      var initializables = Container.ResolveAllLocal(typeof(IInitializable)).Cast<IInitializable>().ToList();
+      foreach (var i in initializables)
+      {
+        if (_initialized.Contains(i)) continue;
+        _initialized.Add(i);
+        i.Initialize();
+      }
+    }
+
+    private void Collect<T>(List<T> into)
+    {
+      foreach (T item in Container.ResolveAllLocal(typeof(T)))
+        if (!into.Contains(item)) into.Add(item);
+    }
+
+    protected void Tick() { foreach (var t in _tickables.ToList()) t.Tick(); }
+    protected void LateTick() { foreach (var t in _lateTickables.ToList()) t.LateTick(); }
+    protected void FixedTick() { foreach (var t in _fixedTickables.ToList()) t.FixedTick(); }
+
+    protected void DisposeAll()
+    {
+      if (_disposed) return;
+      _disposed = true;
+      foreach (var d in _disposables) d.Dispose();
+    }
+  }
+
+  /// <summary>
+  /// The project container, made on first use of Instance: a DontDestroyOnLoad GameObject. If Resources holds a
+  /// "ProjectContext" prefab carrying a ProjectContext, that prefab is instantiated and its installers run; then
+  /// every type in DefaultInstallerTypes is installed. The host may add more with Install(...). Its Update/LateUpdate
+  /// tick the ITickable/ILateTickable bound in the project container.
+  /// </summary>
+  public class ProjectContext : Context
+  {
+    public const string ProjectContextResourcePath = "ProjectContext";
+    public static readonly List<Type> DefaultInstallerTypes = new List<Type>();
+
+    private static ProjectContext _instance;
+
+    public static bool HasInstance => _instance != null;
+
+    public static ProjectContext Instance
+    {
+      get
+      {
+        if (_instance == null) Create();
+        return _instance;
+      }
+    }
+
+    private static void Create()
+    {
+      var prefab = Resources.Load<GameObject>(ProjectContextResourcePath);
+      ProjectContext context = null;
+      if (prefab != null)
+      {
+        var go = (GameObject)Instantiate(prefab);
+        go.name = "ProjectContext";
+        context = go.GetComponent<ProjectContext>();
+        if (context == null) Destroy(go);
+      }
+      if (context == null) context = new GameObject("ProjectContext").AddComponent<ProjectContext>();
+      DontDestroyOnLoad(context.gameObject);
+      _instance = context;
+      context.Container = new DiContainer();
+      context.Container.Bind(typeof(Context), typeof(ProjectContext)).FromInstance(context);
+      context.InstallInstallers();
+      context.Install(DefaultInstallerTypes.Cast<object>().ToArray());
+    }
+
+    /// <summary>
+    /// Installs into the project container, in order: installer instances (InstallerBase, MonoInstaller,
+    /// ScriptableObjectInstaller) are injected; types are made (MonoInstaller types are added to this GameObject,
+    /// ScriptableObjectInstaller types created). Then NonLazy bindings resolve and the kernel takes the new tickables.
+    /// </summary>
+    public void Install(params object[] installersOrTypes)
+    {
+      foreach (var item in installersOrTypes)
+      {
+        if (item is Type type)
+        {
+          if (typeof(Component).IsAssignableFrom(type)) InstallOne(gameObject.AddComponent(type), true);
+          else if (typeof(ScriptableObject).IsAssignableFrom(type)) InstallOne(ScriptableObject.CreateInstance(type), true);
+          else InstallOne(Container.Instantiate(type), false);
+        }
+        else InstallOne(item, true);
+      }
+      ResolveAndStart();
+    }
+
+    public void Install<TInstaller>() => Install(typeof(TInstaller));
+
+    /// <summary>Forgets (and destroys) the current instance, so the next use of Instance builds a new one (tests).</summary>
+    public static void Reset()
+    {
+      if (_instance != null)
+      {
+        _instance.DisposeAll();
+        Destroy(_instance.gameObject);
+      }
+      _instance = null;
+    }
+
+    private void Update() => Tick();
+    private void LateUpdate() => LateTick();
+    private void FixedUpdate() => FixedTick();
+
+    private void OnDestroy()
+    {
+      DisposeAll();
+      if (ReferenceEquals(_instance, this)) _instance = null;
+    }
+  }
+
+  /// <summary>
+  /// A scene's container, child of the project container. The host adds it to a GameObject of the scene, fills
+  /// Installers / ScriptableObjectInstallers (or NormalInstallers / NormalInstallerTypes) and calls Run(): it binds
+  /// the scene's ZenjectBinding components, runs the installers, resolves NonLazy bindings, injects the scene's
+  /// MonoBehaviours that have [Inject] members and initializes IInitializables. Then every frame its Update ticks
+  /// the ITickables bound in the scene container (LateUpdate: ILateTickable); OnDestroy disposes the bound IDisposables.
+  /// </summary>
+  public class SceneContext : Context
+  {
+    public static Action<DiContainer> ExtraBindingsEarlyInstallMethod;
+    public static Action<DiContainer> ExtraBindingsInstallMethod;
+    public static Action<DiContainer> ExtraBindingsLateInstallMethod;
+
+    public event Action PreInstall;
+    public event Action PostInstall;
+    public event Action PreResolve;
+    public event Action PostResolve;
+
+    /// <summary>The container the scene container hangs from; ProjectContext.Instance.Container when not set.</summary>
+    public DiContainer ParentContainer { get; set; }
+    public bool HasInstalled { get; private set; }
+    public bool HasResolved { get; private set; }
+
+    public void Run()
+    {
+      if (HasInstalled) throw new ZenjectException("SceneContext.Run was already called.");
+      Container = (ParentContainer ?? ProjectContext.Instance.Container).CreateSubContainer();
+      PreInstall?.Invoke();
+      Container.Bind(typeof(Context), typeof(SceneContext)).FromInstance(this);
+      ExtraBindingsEarlyInstallMethod?.Invoke(Container);
+      InstallZenjectBindings();
+      ExtraBindingsInstallMethod?.Invoke(Container);
+      InstallInstallers();
+      ExtraBindingsLateInstallMethod?.Invoke(Container);
+      HasInstalled = true;
+      PostInstall?.Invoke();
+      PreResolve?.Invoke();
+      ResolveAndStart(InjectSceneObjects);
+      HasResolved = true;
+      PostResolve?.Invoke();
+    }
+
+    private bool InThisScene(Component c) => c.gameObject.scene.Equals(gameObject.scene);
+
+    private void InstallZenjectBindings()
+    {
+      foreach (var binding in FindObjectsOfType<ZenjectBinding>(true))
+      {
+        if (!InThisScene(binding)) continue;
+        if (binding.Context != null && !ReferenceEquals(binding.Context, this)) continue;
+        binding.Install(Container);
+      }
+    }
+
+    private void InjectSceneObjects()
+    {
+      foreach (var behaviour in FindObjectsOfType<MonoBehaviour>(true))
+      {
+        if (behaviour is Context || behaviour is MonoInstallerBase || !InThisScene(behaviour)) continue;
+        if (InjectTypeInfo.Get(behaviour.GetType()).HasMembers) Container.Inject(behaviour);
+      }
+    }
+
+    private void Update() { if (HasResolved) Tick(); }
+    private void LateUpdate() { if (HasResolved) LateTick(); }
+    private void FixedUpdate() { if (HasResolved) FixedTick(); }
+    private void OnDestroy() { if (HasResolved) DisposeAll(); }
+  }
+
+  /// <summary>Binds components of a scene object into the scene container (FromInstance) when the SceneContext runs.</summary>
+  public class ZenjectBinding : MonoBehaviour
+  {
+    public enum BindTypes { Self, AllInterfaces, AllInterfacesAndSelf, BaseType }
+
+    [SerializeField] private Component[] _components = new Component[0];
+    [SerializeField] private string _identifier = string.Empty;
+    [SerializeField] private Context _context;
+    [SerializeField] private BindTypes _bindType = BindTypes.Self;
+    [SerializeField] private bool _ifNotBound;
+
+    public Component[] Components { get => _components; set => _components = value ?? new Component[0]; }
+    public string Identifier { get => _identifier; set => _identifier = value ?? string.Empty; }
+    public Context Context { get => _context; set => _context = value; }
+    public BindTypes BindType { get => _bindType; set => _bindType = value; }
+    public bool IfNotBound { get => _ifNotBound; set => _ifNotBound = value; }
+
+    internal void Install(DiContainer container)
+    {
+      object id = string.IsNullOrWhiteSpace(_identifier) ? null : _identifier;
+      foreach (var component in _components)
+      {
+        if (component == null) continue;
+        var type = component.GetType();
+        var contracts = _bindType switch
+        {
+          BindTypes.Self => new[] { type },
+          BindTypes.AllInterfaces => type.GetInterfaces(),
+          BindTypes.AllInterfacesAndSelf => type.GetInterfaces().Append(type).ToArray(),
+          _ => new[] { type.BaseType }
+        };
+        if (_ifNotBound) contracts = contracts.Where(t => !container.HasBindingId(t, id)).ToArray();
+        if (contracts.Length > 0) container.Bind(contracts).WithId(id).FromInstance(component);
+      }
+    }
+  }
+}
