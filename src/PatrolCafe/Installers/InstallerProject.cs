@@ -44,7 +44,8 @@ namespace PatrolCafe.Installers
                 .AsSingle();
 
             Container
-                .Bind<PauseTimersModel>()
+                .Bind<PauseTimersModel, ITickable>()
+                .To<PauseTimersModel>()
                 .AsSingle();
 
             // The controller is visible only to PauseTimersModel; resolving IOldController

@@ -7,7 +7,7 @@ namespace PatrolCafe.Time
     /// Hands out pause timers and, when the app resumes, gives each live timer the pause that just
     /// ended so it can skip that span.
     /// </summary>
-    public class PauseTimersModel : OldBaseModel
+    public class PauseTimersModel : OldBaseModel, Zenject.ITickable
     {
         private readonly ITimeProvider _timeProvider;
         private readonly PauseTimerFactory _pauseTimerFactory;
@@ -23,6 +23,8 @@ namespace PatrolCafe.Time
             _pauseTimers = new List<PauseTimer>();
         }
         
+        public void Tick() => Update();
+
         protected override void Updating()
         {
             base.Updating();

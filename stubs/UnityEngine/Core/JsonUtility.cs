@@ -185,7 +185,9 @@ namespace UnityEngine
             }
             if (!(tok is JObject obj)) return existing;
             // existing (a field's current value; for a struct, already a boxed copy) is filled in place
-            object target = existing ?? Activator.CreateInstance(type, true);
+            // Unity's serializer also makes [Serializable] classes that have no parameterless constructor (without running one)
+            object target = existing ?? (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
             return Populate(target, obj, resolver);
         }
     }

@@ -23,7 +23,7 @@ namespace DRARITEC.Purchasing.Demo {
         }
 
         public void CancelPromoPurchase() {
-            IAPManager.Instance.ContinuePromoPurchase(_product);
+            IAPManager.Instance.CancelPromoPurchase(_product);
             gameObject.SetActive(false);
         }
 

@@ -1,0 +1,210 @@
+// The Cafe scene as the host builds it: just the scene objects the game's code looks up or binds (blank placeholders
+// with their components and a ZenjectBinding each), then the SceneContext with InstallerSceneCafe and the
+// InstallerConfigs asset, and the SceneStarter.
+using System;
+using System.Linq;
+using System.Reflection;
+using DRARITEC.ExtendedNotifications;
+using PatrolCafe;
+using PatrolCafe.Notifications;
+using PatrolCafe.Cafe;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
+using PatrolCafe.Cafe.Items;
+using PatrolCafe.Cafe.Rooms;
+using PatrolCafe.Cafe.Tables;
+using PatrolCafe.Camera;
+using PatrolCafe.Installers;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Machines;
+using PatrolCafe.Machines.Bake;
+using PatrolCafe.Machines.Dispenser;
+using PatrolCafe.Machines.Drinks;
+using PatrolCafe.Machines.Freezer;
+using PatrolCafe.Machines.FruitCutter;
+using PatrolCafe.Machines.Magic;
+using PatrolCafe.Machines.Mixer;
+using PatrolCafe.Wardrobe;
+using Host;
+using PatrolCafe.Purchasing;
+using PatrolCafe.Scenes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityUi.Localization;
+using Zenject;
+using BindTypes = Zenject.ZenjectBinding.BindTypes;
+
+public static class CafeScene
+{
+    public static void Build(Scene scene)
+    {
+        // Opened directly (--scene Cafe, like pressing Play on this scene): the Start scene's initializers have not run
+        // and the scenes model did not load this scene, but the Cafe code relies on both (the HUD reads the full version's
+        // price, a finished day reloads the active scene): run them as SceneModelStart does, and name the active scene.
+        if (GameHost.LoadedScenes.Count == 0)
+        {
+            new LocalizationInitializer().Init();
+            ProjectContext.Instance.Container.Resolve<IPurchasesInitializer>().Init();
+            new ZPlayerPrefsInitializer().Init();
+            ProjectContext.Instance.Container.Resolve<IScenesModel>().SceneNameActive = scene.name;
+        }
+
+        var bubble = Resources.Load<BaseBubblePresenter>("Prefabs/Bubble");
+
+        // Cameras: one per CameraTypes member the code asks for.
+        foreach (var type in new[] { CameraTypes.Cafe, CameraTypes.Kitchen, CameraTypes.KitchenFocusedOnMachine })
+        {
+            var view = Obj<CameraView>(type + "Camera", null);
+            var cam = view.gameObject.AddComponent<UnityEngine.Camera>();
+            if (type == CameraTypes.Cafe) view.gameObject.tag = "MainCamera";
+            Set(view, "_camera", cam);
+            Set(view, "_cameraTypeType", type);
+            Bind(view);
+        }
+
+        // Cafe: the environment root, rooms, tables, waypoints, girls' places, guests' parent, magic items.
+        var cafe = Obj<CafeView>("Cafe", null);
+        Bind(cafe, BindTypes.BaseType);
+        var cafeRoot = cafe.transform;
+
+        var hall = Obj<RoomView>("Hall", cafeRoot);
+        Set(hall, "_roomType", RoomTypes.Hall);
+        Set(hall, "_prefabBubblePresenter", bubble);
+        Set(hall, "_objectsPerUpgradeLevel", Enumerable.Range(1, 2).Select(level => Obj<Transform>("Level" + level, hall.transform).gameObject).ToList());
+        Bind(hall);
+
+        for (int i = 0; i < 2; i++)
+        {
+            var table = Obj<TableView>("Table" + i, cafeRoot, new Vector3(2f * i, 0f, 3f));
+            Set(table, "_roomType", RoomTypes.Hall);
+            Set(table, "_prefabBubblePresenter", bubble);
+            Bind(table);
+        }
+        var characterTable = Obj<TableCharacterView>("CharacterTable", cafeRoot, new Vector3(-2f, 0f, 3f));
+        Set(characterTable, "_roomType", RoomTypes.Hall);
+        Set(characterTable, "_prefabBubblePresenter", bubble);
+        Set(characterTable, "_characters", Enum.GetValues(typeof(GuestCharacters)).Cast<GuestCharacters>().Where(c => c != GuestCharacters.None).ToArray());
+        Bind(characterTable);
+
+        foreach (var id in new[] { WaypointIds.Default, WaypointIds.Entrance, WaypointIds.CatTalking, WaypointIds.AlyonkaTalking })
+        {
+            var wp = Obj<WayPointMonobehaviour>("WayPoint" + id, cafeRoot);
+            Set(wp, "_id", id);
+            Bind(wp);
+        }
+
+        var navigation = Obj<GirlsNavigationView>("GirlsNavigation", cafeRoot);
+        var idle = Obj<GirlsPoint>("IdlePoint", navigation.transform, new Vector3(0f, 0f, 1f));
+        Set(idle, "_room", RoomTypes.Hall);
+        Set(navigation, "_idlePoints", new[] { idle });
+        Bind(navigation);
+
+        var initPoints = Obj<InitPoints>("InitPoints", cafeRoot);
+        Set(initPoints, "_points", Enum.GetValues(typeof(Girls)).Cast<Girls>().Where(g => g != Girls.None)
+            .Select(g => { var p = Obj<InitPoint>("InitPoint" + g, initPoints.transform); Set(p, "_girl", g); return p; }).ToArray());
+        Bind(initPoints, BindTypes.AllInterfacesAndSelf);
+
+        Bind(Obj<ParentGuests>("Guests", cafeRoot));
+        Bind(Obj<TableCleanFxPlace>("TableCleanFx", cafeRoot), BindTypes.AllInterfacesAndSelf);
+        Bind(Obj<TableCleanRewardsPlace>("TableCleanRewards", cafeRoot), BindTypes.AllInterfacesAndSelf);
+        Bind(Obj<DressroomView>("Dressroom", cafeRoot), BindTypes.AllInterfacesAndSelf);
+
+        // Kitchen: the environment root, the kitchen girls' places and every machine view InstallerKitchen binds.
+        var kitchen = Obj<KitchenView>("Kitchen", null);
+        Bind(kitchen, BindTypes.BaseType);
+        var kitchenRoot = kitchen.transform;
+        Set(kitchen, "_kitchenPlaceProviders", Enum.GetValues(typeof(KitchenPlaceTypes)).Cast<KitchenPlaceTypes>().Where(t => t != KitchenPlaceTypes.None)
+            .Select(t => New<KitchenPlaceProvider>("_type", t, "_transform", Obj<Transform>("Place" + t, kitchenRoot))).ToArray());
+        var kitchenGirls = Obj<KitchenGirlsView>("KitchenGirls", kitchenRoot);
+        Set(kitchenGirls, "_places", Enum.GetValues(typeof(KitchenGirlPlaceTypes)).Cast<KitchenGirlPlaceTypes>().Where(t => t != KitchenGirlPlaceTypes.None)
+            .Select(t => New<KitchenGirlPlaceProvider>("_placeType", t, "_place", Obj<Transform>("GirlPlace" + t, kitchenGirls.transform))).ToArray());
+        Bind(kitchenGirls, BindTypes.AllInterfacesAndSelf);
+
+        Bind(Machine<BakeView>("Bakery", kitchenRoot));
+        Bind(Machine<DrinksView>("Drinks", kitchenRoot));
+        Bind(Obj<DrinksArmView>("DrinksArm", kitchenRoot));
+        Bind(Obj<DrinksBarView>("DrinksBar", kitchenRoot));
+        Bind(Obj<DrinksWaterView>("DrinksWater", kitchenRoot));
+        Bind(Machine<FreezerView>("Freezer", kitchenRoot));
+        Bind(Obj<FreezerTrailView>("FreezerTrail", kitchenRoot));
+        Bind(Machine<MixerView>("Mixer", kitchenRoot));
+        Bind(Obj<MixerInputView>("MixerInput", kitchenRoot));
+        Bind(Obj<MixerDividerView>("MixerDivider", kitchenRoot));
+        var fruitCutter = Machine<FruitCutterView>("FruitCutter", kitchenRoot);
+        fruitCutter.gameObject.AddComponent<Animator>();
+        Obj<Button>("Button", fruitCutter.transform);
+        Bind(fruitCutter);
+        Bind(Obj<FruitScanner>("FruitScanner", kitchenRoot), BindTypes.AllInterfacesAndSelf);
+        Bind(Obj<ProgressBarView>("FruitCutterProgress", kitchenRoot));
+        Bind(Machine<DispenserView>("Dispenser", kitchenRoot));
+        Bind(Obj<DispenserCupView>("DispenserCup", kitchenRoot));
+        Bind(Obj<DispenserInputView>("DispenserInput", kitchenRoot));
+        Bind(Machine<MagicMachineView>("MagicMachine", kitchenRoot));
+        Bind(Obj<MixerIngredientRoot>("MixerIngredients", kitchenRoot), BindTypes.AllInterfacesAndSelf);
+        Bind(Obj<DispenserIngredientRoot>("DispenserIngredients", kitchenRoot), BindTypes.AllInterfacesAndSelf);
+        Bind(Obj<FreezerSpawnPointHolder>("FreezerSpawnPoint", kitchenRoot));
+        Bind(Obj<FreezerItemIngredientIndicator>("FreezerIndicator", kitchenRoot));
+        Bind(Obj<FruitView>("Fruit", kitchenRoot));
+
+        // Notifications: the manager and the listener NotificationSpawner takes.
+        Bind(Obj<ExtendedNotificationsManger>("ExtendedNotificationsManger", null));
+        Bind(Obj<NotificationListener>("NotificationListener", null));
+
+        // The context: the scene installer, the configs asset, and the starter it injects.
+        var context = new GameObject("SceneContext");
+        var sceneContext = context.AddComponent<SceneContext>();
+        sceneContext.Installers.Add(context.AddComponent<InstallerSceneCafe>());
+        sceneContext.ScriptableObjectInstallers.Add(Resources.Load<InstallerConfigs>("InstallerConfigs"));
+        context.AddComponent<SceneStarter>();
+        // Zenject's SceneKernel is bound before the installers run, so its TickableManager takes the scene's
+        // ITickables (SceneModelCafe and the whole graph behind it) before the installers' NonLazy bindings
+        // (WardrobeContainer reads the dressroom models that DressroomController fills); same order here.
+        sceneContext.PreResolve += () => sceneContext.Container.ResolveAll(typeof(ITickable));
+        sceneContext.Run();
+    }
+
+    static T Obj<T>(string name, Transform parent, Vector3 position = default) where T : Component
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        go.transform.localPosition = position;
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    static T Bind<T>(T component, BindTypes bindType = BindTypes.Self) where T : Component
+    {
+        var binding = component.GetComponent<ZenjectBinding>() ?? component.gameObject.AddComponent<ZenjectBinding>();
+        binding.Components = binding.Components.Append(component).ToArray();
+        binding.BindType = bindType;
+        return component;
+    }
+
+    // A machine view with the progress view its base reads.
+    static T Machine<T>(string name, Transform parent) where T : BaseMachineView
+    {
+        var view = Obj<T>(name, parent);
+        Set(view, "_progressView", Obj<StandardProgressView>("Progress", view.transform));
+        return view;
+    }
+
+    // A [Serializable] data object of the game with the given field values (name, value, name, value ...).
+    static T New<T>(params object[] fields)
+    {
+        var o = (T)Activator.CreateInstance(typeof(T), true);
+        for (int i = 0; i < fields.Length; i += 2) Set(o, (string)fields[i], fields[i + 1]);
+        return o;
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (f == null) continue;
+            f.SetValue(target, value);
+            return;
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Ui;
+using DRARITEC.Purchasing;
+using Host;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Purchasing;
+using PatrolCafe.Scenes;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityUi.Localization;
+using Xunit;
+
+namespace Game.Tests.Host
+{
+    // Jobs 1, 2, 3, 5 and 6: the start of the game, booted through the host's scene setup as the program does.
+    public class StartTests
+    {
+        private static void Boot(string scene)
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot(scene);
+        }
+
+        private static IScenesModel Scenes => GameHost.ProjectContainer.Resolve<IScenesModel>();
+
+        // Job 1
+        [Fact]
+        public void StartRunsLocalizationPurchasesAndPrefsInitializersThenAsksForLogo()
+        {
+            Application.systemLanguage = SystemLanguage.Russian;
+            ZPlayerPrefs.Initialize("not the game's", "password");
+            try
+            {
+                Boot("Start");
+                GameHost.RunFrames(1);
+
+                Assert.Equal(new[] { "Start" }, GameHost.LoadedScenes);
+                Assert.Equal("Logo", Scenes.SceneNameTarget);
+                Assert.Equal("Russian", Localization.language);
+                Assert.True(IAPManager.Instance.Inited);
+                Assert.False(GameHost.ProjectContainer.Resolve<IPurchaseInfoProvider>().IsFullVersionPurchased);
+                ZPlayerPrefs.SetString("probe", "written");
+                ZPlayerPrefs.Initialize("YOUR_PREFS_PASSWORD", "YOUR_PREFS_SALT");
+                Assert.Equal("written", ZPlayerPrefs.GetString("probe"));
+
+                Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Logo"), 20));
+                Assert.Equal(new[] { "Start", "Empty", "Logo" }, GameHost.LoadedScenes);
+            }
+            finally
+            {
+                Application.systemLanguage = SystemLanguage.English;
+            }
+        }
+
+        // Job 2
+        [Fact]
+        public void ScenesLoadThroughEmptyWithProgressAndTheLoadingWindowFollowsIt()
+        {
+            Boot("Start");
+            var reports = new List<float>();
+            Scenes.OnProgressChanged += reports.Add;
+            var windowFrames = 0;
+            int? reportsAtOpen = null;
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                // Once a progress is reported after the loading window opened, the window shows the scenes model's progress.
+                var window = UnityEngine.Object.FindObjectOfType<LoadingWindowView>();
+                if (window != null) reportsAtOpen ??= reports.Count;
+                if (window != null && reports.Count > reportsAtOpen)
+                {
+                    windowFrames++;
+                    Assert.Equal(Scenes.LoadingProgress, window.LoadingProgress, 4);
+                }
+                return GameHost.HasLoaded("Cafe");
+            }, 600));
+
+            Assert.Equal(new[] { "Start", "Empty", "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
+            // Each hop: Empty fills the first half of the bar, the target the second, and the load ends at 1.
+            var hop = new[] { 0.15f, 0.3f, 0.45f, 0.65f, 0.8f, 0.95f, 1f };
+            Assert.Equal(hop.Concat(hop), reports.Select(p => (float)Math.Round(p, 4)));
+            Assert.True(windowFrames >= hop.Length);
+            Assert.Equal(1f, UnityEngine.Object.FindObjectOfType<LoadingWindowView>().LoadingProgress);
+            Assert.False(Scenes.IsLoading);
+        }
+
+        // Job 3
+        [Fact]
+        public void LogoPlaysItsVideoThenOpensTheLoadingWindowAndLoadsCafe()
+        {
+            Boot("Logo");
+            GameHost.RunFrames(2);
+            var video = UnityEngine.Object.FindObjectOfType<MediaPlayerCtrl>();
+            Assert.Equal("Videos/logo_en.mp4", video.m_strFileName);
+            Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, video.GetCurrentState());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingWindowView>());
+
+            Assert.True(GameHost.RunUntil(() => Scenes.SceneNameTarget == "Cafe", 600));
+            Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.END, video.GetCurrentState());
+            Assert.True(video.PlayedSeconds >= video.StandInDuration - 0.01f);
+            var window = UnityEngine.Object.FindObjectOfType<LoadingWindowView>();
+            Assert.NotNull(window);
+            Assert.Equal("Loader", window.transform.parent.name);
+
+            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 20));
+            Assert.Equal(new[] { "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
+        }
+
+        // Job 5
+        [Fact]
+        public void ProgressChangedInPlayIsSavedAndReadBackByANewRun()
+        {
+            Boot("Start");
+            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 600));
+            var money = GameHost.SceneContainer.Resolve<Money>();
+            var settings = GameHost.SceneContainer.Resolve<GameSettings>();
+            money.Add(25);
+            settings.SetMusic(true);
+            GameHost.RunFrames(1);
+            Assert.False(money.IsChanged);
+            Assert.True(ZPlayerPrefs.HasKey("KeyProgressMoney"));
+            var saved = money.Count;
+
+            GameHost.Boot("Start");
+            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 600));
+            Assert.Equal(saved, GameHost.SceneContainer.Resolve<Money>().Count);
+            Assert.True(GameHost.SceneContainer.Resolve<GameSettings>().IsMusicOff);
+        }
+
+        // Job 6
+        [Fact]
+        public void LocalizationAnswersPerLanguageAndTheUiLocalizersSetTheirTexts()
+        {
+            Application.systemLanguage = SystemLanguage.Russian;
+            try
+            {
+                Boot("Start");
+                Assert.True(GameHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoadingWindowView>() != null, 600));
+            }
+            finally
+            {
+                Application.systemLanguage = SystemLanguage.English;
+            }
+            var title = UnityEngine.Object.FindObjectOfType<LoadingWindowView>().GetComponentInChildren<UiTextLocalizer>();
+            Assert.Equal("Загрузка...", title.GetComponent<Text>().text);
+            Assert.Equal("logo_ru.mp4", Localization.Get("VIDEO_LOGO"));
+
+            Localization.language = "English";
+            Assert.Equal("logo_en.mp4", Localization.Get("VIDEO_LOGO"));
+            Assert.Equal("NO_SUCH_KEY", Localization.Get("NO_SUCH_KEY"));
+            title.UpdateText();
+            Assert.Equal("Loading...", title.GetComponent<Text>().text);
+
+            var price = new GameObject("Price").AddComponent<UiTextCodeLocalizer>();
+            JsonUtility.FromJsonOverwrite("{\"_localizedKey\": \"FULL_VERSION_PRICE\"}", price);
+            price.Localize("$1.99");
+            Assert.Equal("Full version $1.99", price.GetComponent<Text>().text);
+
+            var texture = new Texture2D(100, 100);
+            var english = Sprite.Create(texture, new Rect(0, 0, 100, 100), Vector2.zero);
+            var russian = Sprite.Create(texture, new Rect(0, 0, 100, 100), Vector2.zero);
+            english.name = "logo_en.mp4";
+            russian.name = "logo_ru.mp4";
+            var logo = new GameObject("LogoImage", typeof(Image));
+            var image = logo.AddComponent<UiImageLocalizer>();
+            JsonUtility.FromJsonOverwrite("{\"_key\": \"VIDEO_LOGO\", \"_sprites\": [{\"instanceID\": " + russian.GetInstanceID() +
+                                          "}, {\"instanceID\": " + english.GetInstanceID() + "}]}", image);
+            GameHost.RunFrames(1);
+            Assert.Same(english, logo.GetComponent<Image>().sprite);
+        }
+    }
+}

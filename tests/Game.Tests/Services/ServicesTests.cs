@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DarkTonic.MasterAudio;
+using DRARITEC.Audio;
+using DRARITEC.Purchasing;
+using Host;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Magic;
+using PatrolCafe.Notifications;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Purchasing;
+using PatrolCafe.Scenes;
+using PatrolCafe.Statistics;
+using PatrolCafe.Time;
+using PatrolCafe.Ui;
+using PatrolCafe.Wardrobe;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Services
+{
+    // Jobs 31-35 and 43-45: purchases, statistics, notifications, audio, pause timers, rating, agreement and alert.
+    public class ServicesTests
+    {
+        private static void Boot(string scene)
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot(scene);
+            GameHost.RunFrames(3);
+        }
+
+        private static DiContainer Scene => GameHost.SceneContainer;
+
+        // A tap lands after the scripts' Update, as the event system delivers it.
+        private static void Tap(Button button)
+        {
+            Action tap = null;
+            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
+            EngineLoop.Updated += tap;
+            GameHost.RunFrames(1);
+        }
+
+        private static string[] Calls(string method) => AndroidJavaObject.CallLog.Where(c => c.method == method).Select(c => string.Join(",", c.args.Take(1))).ToArray();
+
+        // Job 31
+        [Fact]
+        public void TheFullVersionStaysUnpaidUntilTheStoreMarksItAndThenTheGatesOpen()
+        {
+            Boot("Cafe");
+            var info = Scene.Resolve<IPurchaseInfoProvider>();
+            var windows = Scene.Resolve<WindowsContainer>();
+            var magics = Scene.Resolve<IMagicsModel>();
+            Scene.Resolve<ConfigPurchase>().OfferQuestId = QuestIds.Tutorial01;
+            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
+            var hudOffer = Scene.Resolve<CafeHudPurchaseModel>();
+            Assert.True(hudOffer.ShowPurchaseView);
+            Assert.False(info.IsFullVersionPurchased);
+
+            // A locked purchasable girl opens the offer; buying from it fails in the store: fader, then the message.
+            magics.Cast(Girls.Varya);
+            GameHost.RunFrames(2);
+            var offer = windows.GetWindow<OfferWindowController>();
+            Tap(UnityEngine.Object.FindObjectOfType<OfferWindowView>().transform.Find("Purchase").GetComponent<Button>());
+            Assert.NotNull(windows.GetWindow<StandardWindowController>());
+            GameHost.RunFrames(2);
+            Assert.Null(windows.GetWindow<StandardWindowController>());
+            Assert.Equal("The purchase could not be completed.", windows.GetWindow<MessageWindowController>().Model.Message);
+            Assert.False(info.IsFullVersionPurchased);
+            Assert.Same(offer, windows.GetWindow<OfferWindowController>());
+
+            GooglePlayIAPManager.Current.MarkPurchased(Purchases.ProductIdFullVersion);
+            GameHost.RunFrames(3);
+            Assert.True(info.IsFullVersionPurchased);
+            Assert.Null(windows.GetWindow<OfferWindowController>());
+            hudOffer.Update();
+            Assert.False(hudOffer.ShowPurchaseView);
+            Assert.Contains(AppMetrica.ReportedEvents, e => e.ToString() == "IAP Buy=Magic");
+            magics.Cast(Girls.Varya);
+            GameHost.RunFrames(2);
+            Assert.Null(windows.GetWindow<OfferWindowController>());
+        }
+
+        // Job 32
+        [Fact]
+        public void TheKitchenStatisticsHandlersReportThroughAppMetrica()
+        {
+            Boot("Cafe");
+            AppMetrica.ReportedEvents.Clear();
+            Scene.Resolve<GuestStatisticsEventHandler>().SendStarsResultEvent(2);
+            Scene.Resolve<DialogsStatisticsEventsHandler>().SendPhraseTap("STORY_TUTORIAL1_DIALOG_5");
+            Scene.Resolve<IAPStatisticksEventsHandler>().SendShowFromOfferEvent();
+            Scene.Resolve<DayCompleteStatisticsEventHandler>().SendEventDayComplete(QuestIds.Tutorial01);
+            var machine = Scene.Resolve<MachineGameCompleteStatisticksEventHandler>();
+            machine.SendStartEvent();
+            machine.SendEndEvent(MachineTypes.Machine6_Mixer);
+            Scene.Resolve<Money>().Add(500 - Scene.Resolve<Money>().Count);
+            Scene.Resolve<MoneyAchiveStatisticsEventsHandler>().SendMoneyEvents();
+            Scene.Resolve<MoneySpendStatisticsEventHandler>().SendPurhaseHatEvent(ClothesTypes.Pullover);
+            Scene.Resolve<TutorialCookingStatisticsEventsHandler>().SendBakeryEvents(TutorialCookingStatisticsEventsHandler.StatisticBakeryTap);
+            Scene.Resolve<TutorialMachinesStatisticsEventHandler>().SendCompleteEvent(MachineTypes.Machine5_Freezer);
+            Scene.Resolve<TutorialMagicCookingStatisticsEventsHandler>().SendEremaOrderEvent(2);
+            Scene.Resolve<TutorialRoomUpgradeStatisticsHandler>().SendEvent(TutorialRoomUpgradeStatisticsHandler.Start);
+            Scene.Resolve<TutorialUnlockRoomStatisticsEventHandler>().SendEvent(TutorialUnlockRoomStatisticsEventHandler.SealTap);
+
+            var day = Scene.Resolve<QuestsProgress>().GetCompletedQuests(StorylineIds.Tutorial).Length;
+            Assert.Equal(new[]
+            {
+                "Base Clients=3Star_serve", "Tutorial1 Cat_dialog_=Phrase5_tap", "Tutorial1 Cat_dialog_=Done", "IAP Show=Offer",
+                "Story Main=Day " + day + " complete", "Minigame_complete_time Mixer=0", "Gold Saved=500", "Gold_Spend Costumes=Hat_pullover_buy",
+                "Tutorial1 Kitchen_stove=Tap", "Tutorial4 Icecream=Complete", "Tutorial2 Erema_order=Pheonix_tap",
+                "Tutorial5 Cosmetick=Start", "Tutorial3 Unlock=Seal_tap"
+            }, AppMetrica.ReportedEvents.Select(e => e.ToString()));
+        }
+
+        // Job 33
+        [Fact]
+        public void TheSpawnerSchedulesGiftAndReminderOnPauseFocusLossAndQuitAndClearsThemOnReturn()
+        {
+            Boot("Cafe");
+            var girls = Scene.Resolve<IGirlsProgress>();
+            girls.SetGirlAvailable(Girls.Varya);
+            girls.SetLastGiftCallTime(Girls.Varya, DateTime.UtcNow);
+            Scene.Resolve<ConfigNotifications>().BaseNotifications.Add(new BaseNotification { Id = 100, DelayHours = 24, RepeatHours = 24 });
+            AndroidJavaObject.CallLog.Clear();
+
+            EngineLoop.ApplicationPause(true);
+            Assert.Equal(new[] { "0" }, Calls("SetNotification"));
+            Assert.Equal(new[] { "100" }, Calls("SetRepeatingNotification"));
+            EngineLoop.ApplicationPause(false);
+            Assert.Equal(new[] { "0", "100" }, Calls("CancelPendingNotification").OrderBy(id => id));
+            EngineLoop.ApplicationFocus(false);
+            EngineLoop.ApplicationFocus(true);
+            EngineLoop.Quit();
+            Assert.Equal(new[] { "0", "0", "0" }, Calls("SetNotification"));
+            Assert.Equal(4, Calls("CancelPendingNotification").Length);
+
+            // The notifications test screen schedules from its buttons and clears what it scheduled.
+            EngineLoop.Reset();
+            var screen = new GameObject("TestWindow").AddComponent<TestWindow>();
+            GameHost.RunFrames(1);
+            void Press(string name) => screen.transform.Find(name).GetComponent<Button>().onClick.Invoke();
+            screen.transform.Find("timerText").GetComponent<InputField>().text = "60";
+            Press("simpleNotificationButton");
+            Press("actionsNotificationButton");
+            Assert.Equal(3, AndroidJavaObject.CallLog.Count(c => c.className == "java.util.ArrayList" && c.method == "add"));
+            // A tapped action comes back from Java to the manager's object by its id.
+            Assert.Equal("notificationsManger", Calls("setGameObject").Distinct().Single());
+            screen.transform.Find("notificationsManger").SendMessage("ReciveActionNotificationHandler", Calls("setIdentifier")[1]);
+            Assert.Equal("Action2 Pressed", Debug.Messages.Last().message);
+            var scheduled = Calls("SetNotification");
+            Assert.Equal(2, scheduled.Length);
+            Press("clearAllNotificationButton");
+            Assert.Equal(scheduled.OrderBy(id => id), Calls("CancelPendingNotification").OrderBy(id => id));
+        }
+
+        // Job 34
+        [Fact]
+        public void SoundsPlayThroughMasterAudioAndTheMuteSettingsAreKept()
+        {
+            Boot("Cafe");
+            var playlist = UnityEngine.Object.FindObjectOfType<PlaylistController>();
+            Assert.Equal("Cafe", playlist.PlaylistName);
+            Assert.Equal(PlaylistController.PlaylistStates.Playing, playlist.PlaylistState);
+            Sound.Tap.Play();
+            Sound.None.Play();
+            Assert.Equal("Tap", MasterAudio.PlayedSounds.Last().GroupName);
+            Assert.True(MasterAudio.PlayedSounds.Last().Audible);
+
+            var settings = Scene.Instantiate<SettingsWindowModel>();
+            settings.SetMusic(true);
+            settings.SetSounds(true);
+            Assert.True(MasterAudio.PlaylistsMuted && playlist.PlaylistIsMuted && MasterAudio.MixerMuted);
+            Sound.drink.Play();
+            Assert.False(MasterAudio.PlayedSounds.Last().Audible);
+            GameHost.RunFrames(1);
+
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(3);
+            Assert.True(MasterAudio.PlaylistsMuted && MasterAudio.MixerMuted);
+            Scene.Resolve<AudioManager>().SetSounds(false);
+            Assert.False(MasterAudio.MixerMuted);
+            Assert.True(Scene.Instantiate<SettingsWindowModel>().IsMusicOff);
+        }
+
+        // Job 35
+        [Fact]
+        public void PauseTimersLeaveOutTheTimeTheApplicationWasPaused()
+        {
+            Boot("Start");
+            var timers = GameHost.ProjectContainer.Resolve<PauseTimersModel>();
+            var clock = GameHost.ProjectContainer.Resolve<PatrolCafe.Time.ITimeProvider>();
+            var start = clock.Now;
+            var running = timers.GetPauseTimer();
+            var disabled = timers.GetPauseTimer();
+            disabled.Disable();
+            GameHost.RunFrames(1);
+
+            EngineLoop.ApplicationPause(true);
+            Thread.Sleep(200);
+            EngineLoop.ApplicationPause(false);
+            var full = clock.Now - start;
+            Assert.InRange((full - running.GetUnPausedTimeSince(start)).TotalMilliseconds, 190, full.TotalMilliseconds);
+            Assert.True(disabled.GetUnPausedTimeSince(start) >= full);
+        }
+
+        // Job 43
+        [Fact]
+        public void AtTheNextDayAfterTheTargetQuestThePlayerIsAskedToRateTheGame()
+        {
+            Boot("Cafe");
+            Scene.Resolve<ConfigUserRating>().TargetQuest = QuestIds.Tutorial01;
+            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
+            Assert.Empty(Calls("ShowAlertOkCancel"));
+
+            // The day's end reloads the active scene, whose new day asks for the rating.
+            var scenes = GameHost.ProjectContainer.Resolve<IScenesModel>();
+            scenes.SceneNameTarget = scenes.SceneNameActive;
+            GameHost.LoadedScenes.Clear();
+            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 60));
+            GameHost.RunFrames(2);
+            var alert = AndroidJavaObject.CallLog.Single(c => c.method == "ShowAlertOkCancel");
+            Assert.Equal("com.fenbemex.AlertManager", alert.className);
+            Assert.Equal(new object[] { "Rate the game", "Do you enjoy the game? Please rate it in the store.", "Rate", "Later" }, alert.args.Take(4));
+
+            GameObject.Find("AndroidAlert").SendMessage("OnOkButtonPressed");
+            Assert.Equal("market://details?id=" + Application.identifier, Application.OpenedUrls.Single());
+            Assert.False(DRARITEC.UserRating.UserRatingMain.Instance.TryToShow());
+        }
+
+        // Jobs 44 and 45
+        [Fact]
+        public void SettingsOpenTheAgreementAndPolicyAndTheAlertCallsTheJavaBridge()
+        {
+            Boot("Cafe");
+            var settings = Scene.Instantiate<SettingsWindowModel>();
+            settings.ShowAgreement();
+            settings.ShowPolicy();
+            Assert.Equal(new[] { EvvoRo.EvvoRoMain.UserAgreementUrl, EvvoRo.EvvoRoMain.PrivacyPolicyUrl }, Application.OpenedUrls);
+
+            var alert = AndroidAlertMain.Instance;
+            Assert.Same(alert, AndroidAlertMain.Instance);
+            var answers = new List<string>();
+            alert.CancelButtonPressed += () => answers.Add("cancel");
+            alert.ShowAlertOkCancelNeutral("Title", "Message", "Ok", "Cancel", "Later");
+            var call = AndroidJavaObject.CallLog.Single(c => c.className == "com.fenbemex.AlertManager");
+            Assert.Equal("ShowAlertOkCancelNeutral", call.method);
+            Assert.Equal(new object[] { "Title", "Message", "Ok", "Cancel", "Later" }, call.args.Take(5));
+            Assert.IsType<AndroidJavaObject>(call.args[5]);
+            alert.gameObject.SendMessage("OnCancelButtonPressed");
+            Assert.Equal(new[] { "cancel" }, answers);
+        }
+    }
+}
