@@ -5,8 +5,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using DRARITEC.ExtendedNotifications;
+using Host;
 using PatrolCafe;
-using PatrolCafe.Notifications;
 using PatrolCafe.Cafe;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Cafe.Guests;
@@ -24,10 +24,10 @@ using PatrolCafe.Machines.Freezer;
 using PatrolCafe.Machines.FruitCutter;
 using PatrolCafe.Machines.Magic;
 using PatrolCafe.Machines.Mixer;
-using PatrolCafe.Wardrobe;
-using Host;
+using PatrolCafe.Notifications;
 using PatrolCafe.Purchasing;
 using PatrolCafe.Scenes;
+using PatrolCafe.Wardrobe;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -87,9 +87,9 @@ public static class CafeScene
         Set(characterTable, "_characters", Enum.GetValues(typeof(GuestCharacters)).Cast<GuestCharacters>().Where(c => c != GuestCharacters.None).ToArray());
         Bind(characterTable);
 
-        foreach (var id in new[] { WaypointIds.Default, WaypointIds.Entrance, WaypointIds.CatTalking, WaypointIds.AlyonkaTalking })
+        foreach (var (id, z) in new[] { (WaypointIds.Default, 0f), (WaypointIds.Entrance, -6f), (WaypointIds.CatTalking, 1f), (WaypointIds.AlyonkaTalking, 1f) })
         {
-            var wp = Obj<WayPointMonobehaviour>("WayPoint" + id, cafeRoot);
+            var wp = Obj<WayPointMonobehaviour>("WayPoint" + id, cafeRoot, new Vector3(0f, 0f, z));
             Set(wp, "_id", id);
             Bind(wp);
         }
@@ -102,10 +102,14 @@ public static class CafeScene
 
         var initPoints = Obj<InitPoints>("InitPoints", cafeRoot);
         Set(initPoints, "_points", Enum.GetValues(typeof(Girls)).Cast<Girls>().Where(g => g != Girls.None)
-            .Select(g => { var p = Obj<InitPoint>("InitPoint" + g, initPoints.transform); Set(p, "_girl", g); return p; }).ToArray());
+            .Select((g, i) => { var p = Obj<InitPoint>("InitPoint" + g, initPoints.transform, new Vector3(i - 1.5f, 0f, 0f)); Set(p, "_girl", g); return p; }).ToArray());
         Bind(initPoints, BindTypes.AllInterfacesAndSelf);
 
-        Bind(Obj<ParentGuests>("Guests", cafeRoot));
+        var magicItem = Obj<MagicItemView>("MagicItem" + Items.SevenColorFlower, cafeRoot, new Vector3(3f, 0f, 0f));
+        Set(magicItem, "_type", Items.SevenColorFlower);
+        Bind(magicItem);
+
+        Bind(Obj<ParentGuests>("Guests", cafeRoot, new Vector3(0f, 0f, -6f)));
         Bind(Obj<TableCleanFxPlace>("TableCleanFx", cafeRoot), BindTypes.AllInterfacesAndSelf);
         Bind(Obj<TableCleanRewardsPlace>("TableCleanRewards", cafeRoot), BindTypes.AllInterfacesAndSelf);
         Bind(Obj<DressroomView>("Dressroom", cafeRoot), BindTypes.AllInterfacesAndSelf);

@@ -83,6 +83,8 @@ namespace Game.Tests.Host
             Assert.Equal(hop.Concat(hop), reports.Select(p => (float)Math.Round(p, 4)));
             Assert.True(windowFrames >= hop.Length);
             Assert.Equal(1f, UnityEngine.Object.FindObjectOfType<LoadingWindowView>().LoadingProgress);
+            // At 1 the window closes itself (the Cafe scene ticks the windows).
+            Assert.True(GameHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoadingWindowView>() == null, 5));
             Assert.False(Scenes.IsLoading);
         }
 
