@@ -161,10 +161,6 @@ public static class CafeScene
         sceneContext.Installers.Add(context.AddComponent<InstallerSceneCafe>());
         sceneContext.ScriptableObjectInstallers.Add(Resources.Load<InstallerConfigs>("InstallerConfigs"));
         context.AddComponent<SceneStarter>();
-        // Zenject's SceneKernel is bound before the installers run, so its TickableManager takes the scene's
-        // ITickables (SceneModelCafe and the whole graph behind it) before the installers' NonLazy bindings
-        // (WardrobeContainer reads the dressroom models that DressroomController fills); same order here.
-        sceneContext.PreResolve += () => sceneContext.Container.ResolveAll(typeof(ITickable));
         sceneContext.Run();
     }
 

@@ -46,12 +46,13 @@ namespace Zenject
       if (i.IsEnabled) i.InstallBindings();
     }
 
-    /// <summary>After installing: resolves NonLazy bindings, then takes the ITickable/ILateTickable/IFixedTickable/IDisposable bound here and initializes new IInitializables.</summary>
+    /// <summary>After installing, in Zenject's order: the kernel takes the ITickable/ILateTickable/IFixedTickable/IDisposable bound here
+    /// (its binding comes before the installers'), NonLazy bindings resolve, then new IInitializables are initialized.</summary>
     protected void ResolveAndStart(Action beforeKernel = null)
     {
+      Collect(_tickables); Collect(_lateTickables); Collect(_fixedTickables); Collect(_disposables);
       Container.ResolveRoots();
       beforeKernel?.Invoke();
-      Collect(_tickables); Collect(_lateTickables); Collect(_fixedTickables); Collect(_disposables);
       var initializables = Container.ResolveAllLocal(typeof(IInitializable)).Cast<IInitializable>().ToList();
       foreach (var i in initializables)
       {
