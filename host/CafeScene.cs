@@ -57,7 +57,9 @@ public static class CafeScene
         {
             var view = Obj<CameraView>(type + "Camera", null);
             var cam = view.gameObject.AddComponent<UnityEngine.Camera>();
-            if (type == CameraTypes.Cafe) view.gameObject.tag = "MainCamera";
+            // Jobs 15-16: the cafe camera looks down on the hall from inside ConfigCamera's bounds.
+            if (type == CameraTypes.Cafe) { view.gameObject.tag = "MainCamera"; cam.transform.SetPositionAndRotation(new Vector3(0f, 10f, -6f), Quaternion.Euler(45f, 0f, 0f)); }
+            if (type != CameraTypes.Cafe) KitchenSetup.PlaceCamera(cam.transform, cam, type); // jobs 17-24: the kitchen cameras look at the kitchen
             Set(view, "_camera", cam);
             Set(view, "_cameraTypeType", type);
             Bind(view);
@@ -73,6 +75,14 @@ public static class CafeScene
         Set(hall, "_prefabBubblePresenter", bubble);
         Set(hall, "_objectsPerUpgradeLevel", Enumerable.Range(1, 2).Select(level => Obj<Transform>("Level" + level, hall.transform).gameObject).ToList());
         Bind(hall);
+
+        // Job 10: the terrace, a room a quest makes ready to unlock: closed until level 1, one object per upgrade level.
+        var terrace = Obj<RoomView>("Terrace", cafeRoot, new Vector3(8f, 0f, 0f));
+        Set(terrace, "_roomType", RoomTypes.Terrace);
+        Set(terrace, "_prefabBubblePresenter", bubble);
+        Set(terrace, "_closedRoomObject", Obj<Transform>("Closed", terrace.transform).gameObject);
+        Set(terrace, "_objectsPerUpgradeLevel", Enumerable.Range(1, 2).Select(level => Obj<Transform>("Level" + level, terrace.transform).gameObject).ToList());
+        Bind(terrace);
 
         for (int i = 0; i < 2; i++)
         {
@@ -97,7 +107,11 @@ public static class CafeScene
         var navigation = Obj<GirlsNavigationView>("GirlsNavigation", cafeRoot);
         var idle = Obj<GirlsPoint>("IdlePoint", navigation.transform, new Vector3(0f, 0f, 1f));
         Set(idle, "_room", RoomTypes.Hall);
-        Set(navigation, "_idlePoints", new[] { idle });
+        // Job 8: a second idle point to roam between, and the bar counter the tray errands start and end at.
+        var idle2 = Obj<GirlsPoint>("IdlePoint2", navigation.transform, new Vector3(-3f, 0f, 1f));
+        Set(idle2, "_room", RoomTypes.Hall);
+        Set(navigation, "_idlePoints", new[] { idle, idle2 });
+        Set(navigation, "_barCounter", Obj<Transform>("BarCounter", navigation.transform, new Vector3(3f, 0f, -1f)));
         Bind(navigation);
 
         var initPoints = Obj<InitPoints>("InitPoints", cafeRoot);
@@ -112,44 +126,12 @@ public static class CafeScene
         Bind(Obj<ParentGuests>("Guests", cafeRoot, new Vector3(0f, 0f, -6f)));
         Bind(Obj<TableCleanFxPlace>("TableCleanFx", cafeRoot), BindTypes.AllInterfacesAndSelf);
         Bind(Obj<TableCleanRewardsPlace>("TableCleanRewards", cafeRoot), BindTypes.AllInterfacesAndSelf);
-        Bind(Obj<DressroomView>("Dressroom", cafeRoot), BindTypes.AllInterfacesAndSelf);
+        // Job 13: the dressroom's girls stand on a circle around its root, the first at its start point.
+        var dressroom = Bind(Obj<DressroomView>("Dressroom", cafeRoot, new Vector3(0f, 0f, 20f)), BindTypes.AllInterfacesAndSelf);
+        dressroom.StartPoint.localPosition = new Vector3(0f, 0f, -1.5f);
 
-        // Kitchen: the environment root, the kitchen girls' places and every machine view InstallerKitchen binds.
-        var kitchen = Obj<KitchenView>("Kitchen", null);
-        Bind(kitchen, BindTypes.BaseType);
-        var kitchenRoot = kitchen.transform;
-        Set(kitchen, "_kitchenPlaceProviders", Enum.GetValues(typeof(KitchenPlaceTypes)).Cast<KitchenPlaceTypes>().Where(t => t != KitchenPlaceTypes.None)
-            .Select(t => New<KitchenPlaceProvider>("_type", t, "_transform", Obj<Transform>("Place" + t, kitchenRoot))).ToArray());
-        var kitchenGirls = Obj<KitchenGirlsView>("KitchenGirls", kitchenRoot);
-        Set(kitchenGirls, "_places", Enum.GetValues(typeof(KitchenGirlPlaceTypes)).Cast<KitchenGirlPlaceTypes>().Where(t => t != KitchenGirlPlaceTypes.None)
-            .Select(t => New<KitchenGirlPlaceProvider>("_placeType", t, "_place", Obj<Transform>("GirlPlace" + t, kitchenGirls.transform))).ToArray());
-        Bind(kitchenGirls, BindTypes.AllInterfacesAndSelf);
-
-        Bind(Machine<BakeView>("Bakery", kitchenRoot));
-        Bind(Machine<DrinksView>("Drinks", kitchenRoot));
-        Bind(Obj<DrinksArmView>("DrinksArm", kitchenRoot));
-        Bind(Obj<DrinksBarView>("DrinksBar", kitchenRoot));
-        Bind(Obj<DrinksWaterView>("DrinksWater", kitchenRoot));
-        Bind(Machine<FreezerView>("Freezer", kitchenRoot));
-        Bind(Obj<FreezerTrailView>("FreezerTrail", kitchenRoot));
-        Bind(Machine<MixerView>("Mixer", kitchenRoot));
-        Bind(Obj<MixerInputView>("MixerInput", kitchenRoot));
-        Bind(Obj<MixerDividerView>("MixerDivider", kitchenRoot));
-        var fruitCutter = Machine<FruitCutterView>("FruitCutter", kitchenRoot);
-        fruitCutter.gameObject.AddComponent<Animator>();
-        Obj<Button>("Button", fruitCutter.transform);
-        Bind(fruitCutter);
-        Bind(Obj<FruitScanner>("FruitScanner", kitchenRoot), BindTypes.AllInterfacesAndSelf);
-        Bind(Obj<ProgressBarView>("FruitCutterProgress", kitchenRoot));
-        Bind(Machine<DispenserView>("Dispenser", kitchenRoot));
-        Bind(Obj<DispenserCupView>("DispenserCup", kitchenRoot));
-        Bind(Obj<DispenserInputView>("DispenserInput", kitchenRoot));
-        Bind(Machine<MagicMachineView>("MagicMachine", kitchenRoot));
-        Bind(Obj<MixerIngredientRoot>("MixerIngredients", kitchenRoot), BindTypes.AllInterfacesAndSelf);
-        Bind(Obj<DispenserIngredientRoot>("DispenserIngredients", kitchenRoot), BindTypes.AllInterfacesAndSelf);
-        Bind(Obj<FreezerSpawnPointHolder>("FreezerSpawnPoint", kitchenRoot));
-        Bind(Obj<FreezerItemIngredientIndicator>("FreezerIndicator", kitchenRoot));
-        Bind(Obj<FruitView>("Fruit", kitchenRoot));
+        // Jobs 17-25: the kitchen (its places, the kitchen girls' view and every machine view with its parts), as host/KitchenSetup.cs builds it.
+        KitchenSetup.Build();
 
         // Notifications: the manager and the listener NotificationSpawner takes.
         Bind(Obj<ExtendedNotificationsManger>("ExtendedNotificationsManger", null));
@@ -178,14 +160,6 @@ public static class CafeScene
         binding.Components = binding.Components.Append(component).ToArray();
         binding.BindType = bindType;
         return component;
-    }
-
-    // A machine view with the progress view its base reads.
-    static T Machine<T>(string name, Transform parent) where T : BaseMachineView
-    {
-        var view = Obj<T>(name, parent);
-        Set(view, "_progressView", Obj<StandardProgressView>("Progress", view.transform));
-        return view;
     }
 
     // A [Serializable] data object of the game with the given field values (name, value, name, value ...).

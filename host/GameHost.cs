@@ -47,7 +47,7 @@ namespace Host
             SceneManager.Register("Logo", BuildLogo);
             SceneManager.Register("Cafe", CafeScene.Build);
             SceneManager.Register(IapDemoScene.Name, IapDemoScene.Build);
-            // TestMachines: SceneManager.Register("TestMachines", ...) goes here (its scene setup is added separately).
+            SceneManager.Register(TestMachinesScene.Name, TestMachinesScene.Build);
         }
 
         /// <summary>
@@ -62,6 +62,7 @@ namespace Host
             ResetStatic("DRARITEC.Purchasing.IAPManager", "_instance");
             ResetStatic("UnityUi.Localization.Localization", "_texts");
             if (!SceneManager.RegisteredScenes.Contains(StartScene)) Register();
+            AnimatorControllers.Install();
             if (!SceneManager.RegisteredScenes.Contains(scene))
                 throw new ArgumentException("Unknown scene '" + scene + "'; registered: " + string.Join(", ", SceneManager.RegisteredScenes));
 

@@ -34,9 +34,9 @@ namespace PatrolCafe.Ui
 
         private void InitilizeView()
         {
-            // Every RoomTypes value is filled in, including ones with no button. Those are looked
-            // up and skipped or logged.
-            foreach (RoomTypes room in Enum.GetValues(typeof(RoomTypes)).Cast<RoomTypes>())
+            // Every room is filled in (None names no room), including ones with no button. Those are
+            // looked up and skipped or logged.
+            foreach (RoomTypes room in Enum.GetValues(typeof(RoomTypes)).Cast<RoomTypes>().Where(r => r != RoomTypes.None))
             {
                 View.InitializePreview(room, Model.GetRoomPreview(room));
                 View.InitializeName(room, Model.GetRoomName(room));

@@ -21,6 +21,7 @@ namespace PatrolCafe.Ui
         [SerializeField] private RectTransform _recipesLayout;
         [SerializeField] private RecipeReadyView[] _recipesViewAtKitchen;
         [SerializeField] private Animator _animator;
+        [SerializeField] private Button _magicButton;
 
         public bool IsActive
         {
@@ -49,6 +50,7 @@ namespace PatrolCafe.Ui
             }
 
             RecipeClickedIndex = new ChangableProperty<int>(-1);
+            _magicButton.onClick.AddListener(OnMagicButtonClick);
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace PatrolCafe.Ui
 
             var roomType = info.Room;
             var roomLoc = info.RoomLocalized;
-            // The room line is hidden only for Hall, so an Unknown room, meaning met, still shows
-            // its line.
+            // Hall, the room that is always open, stands for a met room requirement: its line is
+            // hidden.
             _room.gameObject.SetActive(roomType != RoomTypes.Hall);
             _room.Localize(roomLoc);
 

@@ -128,7 +128,8 @@ namespace UnityEngine
             else
             {
                 try { copy = Activator.CreateInstance(t, true); }
-                catch (MissingMethodException) { return v; }
+                // A [Serializable] class without a parameterless constructor is made as Unity's serializer makes it (no constructor run).
+                catch (MissingMethodException) { if (!t.IsSerializable) return v; copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
             }
             foreach (var f in SerializationRules.FieldsOf(t, engineAllFields))
                 f.SetValue(copy, CopyValue(f.GetValue(v), map, engineAllFields, depth + 1));

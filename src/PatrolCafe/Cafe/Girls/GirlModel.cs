@@ -94,6 +94,12 @@ namespace PatrolCafe.Cafe.Girls
             GirlGiftModel.Update();
         }
 
+        public override void LateUpdate()
+        {
+            base.LateUpdate();
+            GirlGiftModel.LateUpdate();
+        }
+
         public void SetState(GirlStates state)
         {
             if (State.Value == state) { return; }

@@ -1,0 +1,98 @@
+using System.Linq;
+using Host;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
+using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Orders;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Quests;
+using PatrolCafe.Ui;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.Cafe.CafeDay;
+
+namespace Game.Tests.Cafe
+{
+    // Job 8: a free waitress is made from her prefab at her init point, roams between the idle points, takes a seated
+    // guest's order, opens her window when tapped, hands over her gift through the gift window, shows the level-up window,
+    // and a girl a quest frees gets the new-girl window. (Her tray errand is driven in TablesTests.)
+    public class WaitressesTests
+    {
+        [Fact]
+        public void AWaitressRoamsTakesAnOrderGivesHerGiftLevelsUpAndANewGirlIsShown()
+        {
+            Start(Girls.Aloynka);
+            var girls = Scene.Resolve<GirlsController>();
+            var view = Find<GirlView>();
+            var animator = view.GetComponent<Animator>();
+            Assert.Same(Scene.Resolve<IInitPoints>().Root, view.transform.parent);
+            Assert.Single(Object.FindObjectsOfType<GirlView>());
+
+            // Roaming: she walks to one idle point, then to the other.
+            girls.DenyStates(new[] { GirlStates.Order, GirlStates.Tray });
+            var idle = Find<GirlsNavigationView>().IdlePoints.Select(p => p.WayPoint.Position).ToArray();
+            bool At(Vector3 point) => Vector3.Distance(view.transform.position, point) < 0.1f;
+            Assert.True(GameHost.RunUntil(() => idle.Any(At), 300));
+            var other = idle.Single(p => !At(p));
+            Assert.True(GameHost.RunUntil(() => At(other), 600));
+
+            // Taking the order of the guest who came: at the guest's table she writes it down, then goes.
+            girls.DenyStates(new[] { GirlStates.Roam, GirlStates.Tray });
+            var guest = Scene.Resolve<IGuestsModel>().Guests.First();
+            Assert.True(GameHost.RunUntil(() => animator.GetCurrentAnimatorStateInfo(0).IsName("Order"), 900));
+            Assert.True(At(guest.Table.GirlsTablePoint.Position));
+            Assert.True(guest.Table.IsServedByGirl);
+            girls.DenyStates(new[] { GirlStates.Order, GirlStates.Tray });
+            Assert.True(GameHost.RunUntil(() => !At(guest.Table.GirlsTablePoint.Position), 120));
+
+            // A tap on her opens her window.
+            view.Click();
+            Assert.True(GameHost.RunUntil(() => Find<GirlWindowView>() != null, 5));
+            Assert.Equal("Alyonka", Find<GirlWindowView>().transform.Find("Name").GetComponent<Text>().text);
+            Tap(Find<GirlWindowView>(), "Close");
+
+            // Her gift is due: its bubble opens the gift window, and taking the gift adds her magic ingredient.
+            var ingredients = Scene.Resolve<MagicIngredientsProgress>();
+            var gift = view.transform.Find("GiftBubble").GetComponent<GirlBubbleView>();
+            Assert.True(gift.IsShowing);
+            var stones = ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone);
+            gift.Click();
+            Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() != null, 5));
+            Tap(Find<GiftWindowView>(), "Buttons/GetGift");
+            Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() == null, 5));
+            Assert.Equal(stones + 1, ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone));
+            Assert.True(GameHost.RunUntil(() => !gift.IsShowing, 3));
+
+            // Ten awards raise the level: the level-up bubble opens the level-up window; closing it lifts her level.
+            for (var award = 0; award < 10; award++) Scene.Resolve<LevelHandler>().HandleExp();
+            var levelUp = view.transform.Find("LevelUpBubble").GetComponent<GirlBubbleView>();
+            Assert.True(GameHost.RunUntil(() => levelUp.IsShowing, 5));
+            levelUp.Click();
+            Assert.True(GameHost.RunUntil(() => Find<LevelUpWindowView>() != null, 5));
+            Assert.Equal("2", Find<LevelUpWindowView>().transform.Find("Level").GetComponent<Text>().text);
+            Tap(Find<LevelUpWindowView>(), "Close");
+            GameHost.RunFrames(2);
+            Assert.Equal(2, Scene.Resolve<IGirlsProgress>().GetGirlLevel(Girls.Aloynka));
+            Assert.True(GameHost.RunUntil(() => !levelUp.IsShowing, 3));
+
+            // A quest frees Varya: the new-girl window shows her until closed, then the quest action is done.
+            var config = ScriptableObject.CreateInstance<ConfigQuestActionGirlsActivator>();
+            config.Girl = Girls.Varya;
+            var action = Scene.Resolve<QuestActionFactory>().Create(config);
+            action.Start();
+            GameHost.RunFrames(2);
+            var window = Find<NewGirlWindowView>();
+            Assert.Equal("Varya joins the cafe!", window.transform.Find("Title").GetComponent<Text>().text);
+            action.Update();
+            Assert.False(action.IsCompleted);
+            Tap(window, "Close");
+            GameHost.RunFrames(1);
+            action.Update();
+            Assert.True(action.IsCompleted);
+            Assert.True(Scene.Resolve<IGirlsProgress>().IsGirlAvailable(Girls.Varya));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+    }
+}

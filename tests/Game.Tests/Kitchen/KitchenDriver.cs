@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using PatrolCafe.Cafe.Guests;
+using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Machines;
+using PatrolCafe.Machines.Bake;
+using PatrolCafe.Orders;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Ui;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.KitchenJobs
+{
+    // What the kitchen tests share: a cafe day past the story (no tutorial drives the kitchen), an order taken from a
+    // guest, the kitchen's state, taps as the player makes them, and the bakery played as a player holds its heat.
+    internal static class KitchenDriver
+    {
+        public static DiContainer Scene => GameHost.SceneContainer;
+        public static KitchenModel Kitchen => (KitchenModel)Scene.Resolve<IKitchenModel>();
+        public static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
+        public static T Window<T>() where T : class, IWindowController => Windows.GetWindow<T>();
+        public static T Machine<T>() where T : IMachineModel => (T)Scene.Resolve<MachinesContainer>().Machines.Single(m => m is T);
+
+        /// <summary>A saved game whose storylines are all told, opened on its next day (the standard guests' day).</summary>
+        public static void BootPastTheStory()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            var progress = Scene.Resolve<IQuestsProgress>();
+            foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
+                foreach (var quest in storyline.Quests.Where(q => !progress.IsQuestCompleted(q.Id)))
+                    progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
+            GameHost.RunFrames(1);
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+        }
+
+        /// <summary>A guest comes with the order; the player takes it (the take-order window's part: the guest hides its bubble).</summary>
+        public static IGuest TakeOrder(IOrder order)
+        {
+            var guest = Scene.Resolve<IGuestsModel>().SpawnGuestStandard(order);
+            guest.State = GuestStates.HidingOrder;
+            return guest;
+        }
+
+        public static IOrder Order(params RecipeId[] recipes) => Scene.Resolve<OrderFactoryFromRecipeIds>().Create(recipes.ToList());
+
+        /// <summary>Taken order, kitchen entered behind the fade, the recipe's machine on the table.</summary>
+        public static IOrder EnterKitchenWith(IOrder order)
+        {
+            TakeOrder(order);
+            Assert.True(GameHost.RunUntil(() => Kitchen.IsActive && Kitchen.State == KitchenModelStates.Idle && Window<FaderWindowController>() == null, 300));
+            return order;
+        }
+
+        /// <summary>The player taps the machine on the table: it slides to the centre under the zooming camera and starts.</summary>
+        public static T Play<T>() where T : IMachineModel
+        {
+            var machine = Machine<T>();
+            Assert.Equal(machine.MachineType, Kitchen.SelectedMachine);
+            View(machine.MachineType).transform.Find("Clickable").GetComponent<PatrolCafe.Input.ClickableMonoBehaviour>().Click();
+            Assert.True(GameHost.RunUntil(() => Kitchen.State == KitchenModelStates.PlayingMachine, 300));
+            return machine;
+        }
+
+        static readonly Dictionary<MachineTypes, string> ViewNames = new Dictionary<MachineTypes, string>
+        {
+            { MachineTypes.Machine2_Bakery, "Bakery" }, { MachineTypes.Machine1_Drinks, "Drinks" }, { MachineTypes.Machine3_FruitCutter, "FruitCutter" },
+            { MachineTypes.Machine6_Mixer, "Mixer" }, { MachineTypes.Machine4_Dispenser, "Dispenser" }, { MachineTypes.Machine5_Freezer, "Freezer" },
+            { MachineTypes.Machine7_Magic, "MagicMachine" },
+        };
+
+        public static BaseMachineView View(MachineTypes machine) => UnityEngine.Object.FindObjectsOfType<BaseMachineView>().Single(v => v.name == ViewNames[machine]);
+
+        /// <summary>A tap on a button lands after the scripts' Update, as the event system delivers it.</summary>
+        public static void Tap(Button button)
+        {
+            Action tap = null;
+            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
+            EngineLoop.Updated += tap;
+            GameHost.RunFrames(1);
+        }
+
+        /// <summary>Taps the stove whenever the heat sinks under the middle of the green band, until the bakery has cooked.</summary>
+        public static void HoldTheHeat(BakeryModel bakery)
+        {
+            var button = View(bakery.MachineType).transform.Find("BakeButton").GetComponent<Button>();
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                if (Kitchen.State == KitchenModelStates.MachineCooked) return true;
+                if (bakery.Temperature < bakery.TargetTemperature) Tap(button);
+                return false;
+            }, 1200));
+        }
+
+        /// <summary>The cooked window (ingredient or dish) is accepted.</summary>
+        public static void Accept<T>() where T : class, IWindowController
+        {
+            Assert.True(GameHost.RunUntil(() => Window<T>()?.WindowModel.State == WindowStates.Opened, 120));
+            Tap(((Component)Window<T>().WindowView).transform.Find("Accept").GetComponent<Button>());
+        }
+
+        /// <summary>The machine's game is over: its dish is accepted, the order is ready with its recipe full and scored by its cooking time
+        /// (ConfigAwards: level 2, the best, within the first 30% of the order's time; level 1 within the next 30%; else 0).</summary>
+        public static void AssertCookedAndScored(IOrder order)
+        {
+            Accept<CookedRecipeWindowController>();
+            Assert.True(GameHost.RunUntil(() => Kitchen.State == KitchenModelStates.OrderIsReady, 120));
+            Assert.Equal(OrderProgressState.Ready, order.State);
+            Assert.All(Window<ProgressOrderWindowController>().Model.ProgressRecipes, r => Assert.Equal(1f, r.Progress));
+            var used = order.DurationCooking / order.DurationCookingMax;
+            Assert.InRange(used, 0.001f, 0.9f);
+            Assert.Equal(used <= 0.3f ? 2 : used <= 0.6f ? 1 : 0, order.LevelAwardNum);
+            Assert.NotNull(Window<CookedOrderWindowController>());
+        }
+
+        public static void AssertNoErrors() =>
+            Assert.True(!Debug.Messages.Any(m => m.type == LogType.Exception || m.type == LogType.Error),
+                string.Join("\n", Debug.Messages.Where(m => m.type == LogType.Exception || m.type == LogType.Error).Take(3).Select(m => m.message)));
+
+        /// <summary>The physics' part: the next falling ingredient of the kind lands on the collider (its OnCollisionEnter handlers run).</summary>
+        public static T Land<T>(Func<T, bool> falling, Collider on) where T : Component
+        {
+            T ingredient = null;
+            Assert.True(GameHost.RunUntil(() => (ingredient = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(falling)) != null, 20000));
+            Physics.SimulateCollision(on, ingredient.GetComponent<Collider>(), Vector3.down);
+            return ingredient;
+        }
+    }
+}

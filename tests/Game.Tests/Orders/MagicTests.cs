@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Items;
+using PatrolCafe.Cafe.Tables;
+using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Magic;
+using PatrolCafe.Orders;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Time;
+using PatrolCafe.Ui;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Orders
+{
+    // Job 11: magic items shown in the cafe; the girls' magics cast from the magic windows, with their effects and cooldowns.
+    public class MagicTests
+    {
+        // The device clock, held still so a test steps the magics' seconds itself.
+        private class Clock : ITimeProvider
+        {
+            public DateTime Now { get; set; } = DateTime.UtcNow;
+        }
+
+        private static DiContainer Scene => GameHost.SceneContainer;
+
+        // The first quest opens the magics (ConfigMagic.OpenQuestId): once it is saved as done, the app is launched again,
+        // with a held clock.
+        private static Clock LaunchDay2()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            var quests = Scene.Resolve<QuestsProgress>();
+            if (!quests.IsQuestCompleted(QuestIds.Tutorial01)) quests.SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
+            GameHost.RunFrames(1);
+            GameHost.Boot("Cafe");
+            var clock = new Clock();
+            GameHost.ProjectContainer.Rebind<ITimeProvider>().FromInstance(clock);
+            GameHost.RunFrames(1);
+            Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
+            Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
+            return clock;
+        }
+
+        // A tap lands after the scripts' Update, as the event system delivers it.
+        private static void Tap(Component window, string button)
+        {
+            var target = window.transform.Find(button).GetComponent<Button>();
+            Action tap = null;
+            tap = () => { EngineLoop.Updated -= tap; target.onClick.Invoke(); };
+            EngineLoop.Updated += tap;
+            GameHost.RunFrames(1);
+        }
+
+        private static IMagic Magic(Girls girl) => Scene.ResolveAll<IMagic>().Single(m => m.Girl == girl);
+
+        [Fact]
+        public void MagicsCastFromTheMagicWindowsWithTheirEffectsAndCooldownsAndOwnedItemsShow()
+        {
+            var clock = LaunchDay2();
+
+            // The flower is in the scene but shows only once owned.
+            var flower = Scene.Resolve<System.Collections.Generic.List<MagicItemView>>().Single();
+            Assert.False(flower.gameObject.activeSelf);
+            Scene.Resolve<IMagicItemsProgress>().AddItem(Items.SevenColorFlower);
+            GameHost.RunFrames(1);
+            Assert.True(flower.gameObject.activeSelf);
+
+            // The HUD's magic button opens the magic window; the purchasable girls' magics show locked.
+            Scene.Resolve<IGirlsProgress>().SetGirlAvailable(Girls.Aloynka);
+            var hud = UnityEngine.Object.FindObjectOfType<CafeHudWindowView>();
+            Assert.True(hud.transform.Find("MagicMenu").gameObject.activeSelf);
+            Tap(hud, "MagicMenu");
+            GameHost.RunFrames(1);
+            var window = UnityEngine.Object.FindObjectOfType<MagicWindowView>();
+            Assert.NotNull(window);
+            Assert.True(window.transform.Find("ProgressVarya/Lock").gameObject.activeSelf);
+            Assert.False(window.transform.Find("ProgressAloynka/Lock").gameObject.activeSelf);
+
+            // Charm: 10 s of doubled awards (20 for two recipes, twice for the top level, twice for the charm), then 30 s
+            // of cooldown in which a cast is refused.
+            var order = Scene.Resolve<IOrder>();
+            Tap(window, "MagicAloynka");
+            Assert.Equal(MagicState.Active, Magic(Girls.Aloynka).State);
+            Assert.Equal(80, Scene.Resolve<AwardFactory>().Create(order).MoneyTotal);
+            GameHost.RunFrames(1);
+            Assert.True(window.transform.Find("ProgressAloynka/Action").gameObject.activeSelf);
+            clock.Now += TimeSpan.FromSeconds(10);
+            GameHost.RunFrames(1);
+            Assert.Equal(MagicState.Cooldown, Magic(Girls.Aloynka).State);
+            Assert.Equal(40, Scene.Resolve<AwardFactory>().Create(order).MoneyTotal);
+            Tap(window, "MagicAloynka");
+            Assert.Equal(MagicState.Cooldown, Magic(Girls.Aloynka).State);
+            clock.Now += TimeSpan.FromSeconds(30);
+            GameHost.RunFrames(1);
+            Assert.True(Scene.Resolve<IMagicsModel>().GetMagicDuration(Girls.Aloynka).IsAvailable);
+            Tap(window, "MagicAloynka");
+            Assert.Equal(MagicState.Active, Magic(Girls.Aloynka).State);
+
+            // Varya is locked behind the full version: her teleport is refused and the offer opens.
+            Tap(window, "MagicVarya");
+            Assert.Equal(MagicState.NotActive, Magic(Girls.Varya).State);
+            Assert.NotNull(Scene.Resolve<WindowsContainer>().GetWindow<OfferWindowController>());
+
+            // Freeze from the order progress window's magic button (as a kitchen visit opens it): the order's timer holds
+            // while it lasts.
+            Scene.Resolve<IGirlsProgress>().SetGirlAvailable(Girls.Snejka);
+            var spawner = Scene.Resolve<WindowsSpawner>();
+            spawner.CreateWithData<ProgressOrderWindowController, ProgressOrderWindowData>(new ProgressOrderWindowData(order));
+            GameHost.RunFrames(1);
+            order.StartCooking();
+            Tap(UnityEngine.Object.FindObjectOfType<ProgressOrderWindowView>(), "Magic");
+            GameHost.RunFrames(1); // the controller reads the click in its next Update
+            Assert.True(Scene.Resolve<FreezeDelay>().IsOn);
+            for (var i = 0; i < 60; i++) order.Update();
+            Assert.Equal(0f, order.DurationCooking);
+            clock.Now += TimeSpan.FromSeconds(10);
+            GameHost.RunFrames(1);
+            Assert.False(Scene.Resolve<FreezeDelay>().IsOn);
+            order.Update();
+            Assert.True(order.DurationCooking > 0f);
+
+            // After its cooldown, the kitchen's magic window casts it again.
+            clock.Now += TimeSpan.FromSeconds(30);
+            spawner.Create<MagicWindowController>(WindowPrefabNames.KitchenMagicWindow);
+            GameHost.RunFrames(1);
+            Tap(UnityEngine.Object.FindObjectsOfType<MagicWindowView>().Single(w => w != window), "MagicSnejka");
+            Assert.True(Scene.Resolve<FreezeDelay>().IsOn);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Teleport cleans the tables dirty at its cast one at a time, spread evenly over its 10 s.
+        [Fact]
+        public void TeleportCleansTheDirtyTablesOneAStepOverItsAction()
+        {
+            var clock = LaunchDay2();
+            var tables = Scene.Resolve<ITableProvider>().GetStandardTablesByState(TableStates.Free).ToArray();
+            Assert.Equal(2, tables.Length);
+            foreach (var table in tables) table.State.Value = TableStates.Dirty; // as guests who ate leave them
+            Scene.Resolve<IGirlsProgress>().SetGirlAvailable(Girls.Varya);
+            Scene.Resolve<IMagicsModel>().Cast(Girls.Varya);
+
+            int Dirty() => tables.Count(t => t.State.Value == TableStates.Dirty);
+            foreach (var (seconds, dirty) in new[] { (4.9, 2), (0.1, 1), (4.9, 1), (0.1, 0) })
+            {
+                clock.Now += TimeSpan.FromSeconds(seconds);
+                GameHost.RunFrames(1);
+                Assert.Equal(dirty, Dirty());
+            }
+            Assert.Equal(MagicState.Cooldown, Magic(Girls.Varya).State);
+        }
+
+        // An order whose magic recipe needs magic ingredients can be taken only with enough of them in stock.
+        [Fact]
+        public void AMagicRecipeIsRefusedWithoutEnoughMagicIngredients()
+        {
+            LaunchDay2();
+            var mandrake = new IngredientAtKitchen(Scene.Resolve<ConfigIngredients>().GetIngredientById(IngredientId.Mandrake), 2);
+            var order = Scene.Resolve<OrderForSpecificMachineFactory>().Create(new List<MachineTypes> { MachineTypes.Machine2_Bakery }, new List<IngredientAtKitchen> { mandrake });
+            var stock = Scene.Resolve<MagicIngredientsProgress>();
+            stock.SubtractIngredients(IngredientId.Mandrake, stock.GetIngredientsCount(IngredientId.Mandrake));
+            stock.AddIngredients(IngredientId.Mandrake, 1);
+            var window = Scene.Instantiate<TakeOrderWindowModel>(new object[] { new TakeOrderWindowData(order) });
+            Assert.False(window.CanTakeOrder);
+            stock.AddIngredients(IngredientId.Mandrake, 1);
+            Assert.True(window.CanTakeOrder);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using Host;
+using PatrolCafe.Config;
+using PatrolCafe.Input;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Machines;
+using PatrolCafe.TestMachines;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Orders
+{
+    // Job 36: the TestMachines scene: an ingredient picked in the select-ingredient window gets its machine running.
+    public class TestMachinesTests
+    {
+        [Fact]
+        public void PickingAnIngredientRunsTheMachineThatCooksIt()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot(TestMachinesScene.Name);
+            GameHost.RunFrames(2);
+            var kitchen = GameHost.SceneContainer.Resolve<IKitchenModel>();
+            Assert.False(kitchen.IsActive);
+
+            // The window lists the ingredients by machine; the player picks the pancakes (a tap lands after Update).
+            var window = UnityEngine.Object.FindObjectOfType<SelectIngredientWindowView>();
+            var pancakes = window.GetComponentsInChildren<IngredientButtonView>().Single(b => b.IngredientId == IngredientId.Pancakes);
+            Action tap = null;
+            tap = () => { EngineLoop.Updated -= tap; pancakes.GetComponent<UnityEngine.UI.Button>().onClick.Invoke(); };
+            EngineLoop.Updated += tap;
+            GameHost.RunFrames(2);
+
+            // The kitchen cooks a one-ingredient order; the bakery slides in, and a tap on it starts its game.
+            Assert.True(kitchen.IsActive);
+            Assert.Equal(MachineTypes.Machine2_Bakery, kitchen.SelectedMachine);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SelectIngredientWindowView>());
+            var bakery = GameHost.SceneContainer.Resolve<MachinesContainer>().GetMachine(MachineTypes.Machine2_Bakery);
+            Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && bakery.CanBeClicked, 300));
+            Assert.False(bakery.IsActive);
+            UnityEngine.Object.FindObjectOfType<PatrolCafe.Machines.Bake.BakeView>().transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
+            Assert.True(GameHost.RunUntil(() => bakery.IsActive, 300));
+            Assert.Equal(KitchenModelStates.PlayingMachine, kitchen.State);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+    }
+}

@@ -1,0 +1,473 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
+using PatrolCafe.Cafe.Tables;
+using PatrolCafe.Config;
+using PatrolCafe.Machines;
+using PatrolCafe.Machines.Bake;
+using PatrolCafe.Machines.Drinks;
+using PatrolCafe.Cafe.Items;
+using PatrolCafe.Cafe.Rooms;
+using PatrolCafe.Chars;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Input;
+using PatrolCafe.Kitchen;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Quests;
+using PatrolCafe.Ui;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Quests
+{
+    // Jobs 27-30: the day's quest picked across the storylines, quest actions and conditions from data, tutorials.
+    public class QuestsTests
+    {
+        private static DiContainer Scene => GameHost.SceneContainer;
+        private static QuestsModel Quests => Scene.Resolve<QuestsModel>();
+        private static WindowsContainer Windows => GameHost.ProjectContainer.Resolve<WindowsContainer>();
+
+        private static void Boot()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot("Cafe");
+        }
+
+        private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+
+        // A tap lands after the scripts' Update, as the event system delivers it.
+        private static void Tap(Button button)
+        {
+            Action tap = null;
+            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
+            EngineLoop.Updated += tap;
+            GameHost.RunFrames(1);
+        }
+
+        private static void Tap<TView>(string button) where TView : Component
+        {
+            Assert.True(GameHost.RunUntil(() => Find<TView>() != null, 600), typeof(TView).Name);
+            Tap(Find<TView>().transform.Find(button).GetComponent<Button>());
+        }
+
+        private static GuestBubblePresenterSprite Bubble(Component owner) => owner.GetComponentInChildren<GuestBubblePresenterSprite>(true);
+
+        private static BaseMachineView Machine(string name) => UnityEngine.Object.FindObjectsOfType<BaseMachineView>().Single(v => v.name == name);
+
+        // The player taps the machine on the kitchen table.
+        private static void Choose(string machine) => Machine(machine).transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
+
+        private static bool IsOpen<TController>() where TController : class, IWindowController =>
+            Windows.GetWindow<TController>()?.WindowModel.State == WindowStates.Opened;
+
+        // The phrases of the next dialog window, tapped through one by one.
+        private static List<string> ReadDialog()
+        {
+            var phrases = new List<string>();
+            Assert.True(GameHost.RunUntil(() => Find<DialogWindowView>() != null, 600), "no dialog");
+            while (Find<DialogWindowView>() is DialogWindowView view)
+            {
+                phrases.Add(view.GetComponentsInChildren<Text>().Last().text);
+                Tap<DialogWindowView>("Next");
+                GameHost.RunFrames(1);
+            }
+            return phrases;
+        }
+
+        private static string Phrase() => ReadDialog().Single();
+
+        // The tutorial fader's spotlight on what the player is to tap next.
+        private static bool Spotlight() => Windows.GetWindow<TutorialFaderWindowController>()?.WindowModel.State == WindowStates.Opened;
+
+        private static void WaitForSpotlight() => Assert.True(GameHost.RunUntil(Spotlight, 10), "no spotlight");
+
+        // The drinks lever dragged down through the event system and let go.
+        private sealed class Lever
+        {
+            private readonly GameObject _lever = Machine("Drinks").transform.Find("Lever").gameObject;
+            private readonly PhysicsRaycaster _raycaster = Find<PhysicsRaycaster>();
+            private Vector2 _press, _at;
+
+            private PointerEventData Pointer(Vector2 at, Vector2 delta) => new PointerEventData(EventSystem.current)
+                { position = at, delta = delta, pressPosition = _press, pointerPressRaycast = new RaycastResult { module = _raycaster } };
+
+            public void Pull(Func<bool> until)
+            {
+                _press = _at = _raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position);
+                ExecuteEvents.Execute(_lever, Pointer(_press, Vector2.zero), ExecuteEvents.pointerDownHandler);
+                for (var step = 0; !until(); step++)
+                {
+                    Assert.True(step < 600, "lever");
+                    var next = step < 12 ? (Vector2)_raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position + new Vector3(0f, -0.05f, 0f)) : _at;
+                    if (step == 0) ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.beginDragHandler);
+                    else ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.dragHandler);
+                    _at = next;
+                    GameHost.RunFrames(1);
+                }
+            }
+
+            public void Release()
+            {
+                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.pointerUpHandler);
+                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.endDragHandler);
+            }
+        }
+
+        // The stove tapped whenever the heat sinks under the band's middle, until the bakery has cooked.
+        private static void HoldTheHeat(BakeryModel bakery, IKitchenModel kitchen)
+        {
+            var stove = Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>();
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                if (bakery.Temperature < bakery.TargetTemperature) Tap(stove);
+                return kitchen.State == KitchenModelStates.MachineCooked;
+            }, 1200));
+        }
+
+        // A guest served as a player does: order bubble, take the order, each dish cooked on its machine, given, award taken.
+        private static void Serve(IGuest guest)
+        {
+            var kitchen = Scene.Resolve<IKitchenModel>();
+            var machines = Scene.Resolve<MachinesContainer>();
+            Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ReadyToOrder, 900), "guest " + guest.State);
+            Bubble(guest.GuestTransform).Click();
+            Tap<TakeOrderWindowView>("TakeOrder");
+            Assert.True(GameHost.RunUntil(() => kitchen.IsActive, 300));
+            while (true)
+            {
+                Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && Windows.GetWindow<FaderWindowController>() == null
+                    || kitchen.State == KitchenModelStates.OrderIsReady, 600));
+                if (kitchen.State == KitchenModelStates.OrderIsReady) break;
+                var machine = kitchen.SelectedMachine;
+                Choose(machine == MachineTypes.Machine2_Bakery ? "Bakery" : "Drinks");
+                Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.PlayingMachine, 300));
+                if (machine == MachineTypes.Machine2_Bakery) HoldTheHeat((BakeryModel)machines.GetMachine(machine), kitchen);
+                else
+                {
+                    // Held until the water the springing lever still pours lands in the band's middle.
+                    var drinks = (DrinksModel)machines.GetMachine(machine);
+                    var water = Scene.Resolve<DrinksWaterModel>();
+                    var lever = new Lever();
+                    lever.Pull(() => drinks.NormalizedWaterLevel + drinks.ArmNormalizedPosition * drinks.ArmNormalizedPosition / 4f >= water.NormalizedLevelY.Value);
+                    lever.Release();
+                }
+                Assert.True(GameHost.RunUntil(() => Find<CookedRecipeWindowView>() ?? (Component)Find<CookedIngredientWindowView>() != null, 600));
+                Tap(((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>()).transform.Find("Accept").GetComponent<Button>());
+                Assert.True(GameHost.RunUntil(() => kitchen.State != KitchenModelStates.MachineCooked, 60));
+            }
+            Tap<CookedOrderWindowView>("GiveOrder");
+            Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ShowingAwardBubble && !kitchen.IsActive, 300));
+            Bubble(guest.GuestTransform).Click();
+            Assert.True(GameHost.RunUntil(() => Find<AwardWindowView>()?.transform.Find("TakeAward").gameObject.activeSelf == true, 60));
+            Tap<AwardWindowView>("TakeAward");
+        }
+
+        // The day-complete window's close: the fader covers the scene, which reloads and starts the next day.
+        private static void NextDay()
+        {
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 600));
+            var loads = GameHost.LoadedScenes.Count;
+            Tap<DayCompleteWindowView>("Close");
+            Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count == loads + 2, 300));
+            GameHost.RunFrames(1);
+        }
+
+        // The real clock's short waits of a day (next guest, order bubble, eating, dirty bubble) set to none.
+        private static void NoWaits()
+        {
+            Scene.Resolve<ConfigGuests>().DurationBetweenGuestsSeconds = 0;
+            Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
+            Scene.Resolve<ConfigGuests>().DurationOfEatingFoodMins = 0;
+            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
+        }
+
+        // Job 27
+        [Fact]
+        public void EachDayTakesTheNextQuestWhoseConditionsHoldAcrossTheStorylinesElseTheStandardGuests()
+        {
+            // Day 1: of the storylines' first quests only the tutorial's holds (the main one waits for the living room).
+            Boot();
+            GameHost.RunFrames(1);
+            Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
+            var progress = Scene.Resolve<QuestsProgress>();
+            Assert.Equal(QuestIds.Tutorial01, progress.GetLastCompletedQuestOfStoryline(StorylineIds.Tutorial));
+            Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine1_Drinks));
+
+            // Day 2: nothing holds, so the standard guests come, and the day ends with the count of guests served.
+            NoWaits();
+            Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
+            NextDay();
+            Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
+            var guests = Scene.Resolve<IGuestsModel>();
+            Assert.True(GameHost.RunUntil(() => guests.Guests.Count() == 2, 60));
+            var (first, second) = (guests.Guests.First(), guests.Guests.Last());
+            Serve(first);
+            GameHost.RunFrames(2);
+            Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
+            Serve(second);
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
+            Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.StandardGuests));
+
+            // Once the main storyline's first quest is done, the next day takes the one after it: its special guest comes.
+            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
+            NextDay();
+            Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
+            guests = Scene.Resolve<IGuestsModel>();
+            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 60));
+            var foma = (GuestCharacterModel)guests.GuestCharacter;
+            Assert.Equal(GuestCharacters.Foma, foma.Character);
+            Assert.Same(Scene.Resolve<ITableProvider>().GetCharacterTable(GuestCharacters.Foma), foma.Table);
+            Assert.True(foma.Order.HasMagicRecipe);
+            Assert.True(GameHost.RunUntil(() => foma.State == GuestStates.ReadyToOrder, 900));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 30
+        [Fact]
+        public void ASpecialGuestsMagicDishTheCafeLacksIngredientsForIsDeclinedAfterTheHintAndHisQuestRejected()
+        {
+            // A saved game past the main storyline's first quest: the day brings Foma, who wants a magic dish.
+            Boot();
+            GameHost.RunFrames(1);
+            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
+            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
+            GameHost.RunFrames(1);
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
+            NoWaits();
+            var guests = Scene.Resolve<IGuestsModel>();
+            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter?.State == GuestStates.ReadyToOrder, 900));
+            var foma = guests.GuestCharacter;
+            Assert.Equal(2, Scene.Resolve<MagicIngredientsProgress>().GetIngredientsCount(IngredientId.PhilosophiersStone)); // he asks for 3
+
+            // His order: his words and the freezer lent for the day, then the order, and the hint to decline it.
+            Bubble(foma.GuestTransform).Click();
+            Assert.Equal("I'd like something magical today!", Phrase());
+            Assert.True(GameHost.RunUntil(() => Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer), 5));
+            Assert.Equal(new[] { "This guest wants a magic dish, but we are short of magic ingredients.", "Decline the order this time." }, ReadDialog());
+            WaitForSpotlight();
+            Assert.NotNull(Find<TakeOrderWindowView>());
+            Tap<TakeOrderWindowView>("Decline");
+
+            // He leaves unserved: the hint is done for good, the quest is rejected and what it lent is taken back.
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+            Assert.Null(Find<TutorialFaderWindowView>());
+            Assert.True(Scene.Resolve<DynamicTutorialsProgress>().IsTutorialCompleted(PatrolCafe.DynamicTutorial.DynamicTutorials.IngredientsLack));
+            Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Main_day3));
+            Assert.False(Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 28
+        [Fact]
+        public void TheMainQuestWaitsForItsConditionsThenRunsItsActionsFromTheData()
+        {
+            Boot();
+            GameHost.RunFrames(1);
+            var main = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == StorylineIds.Main).Quests[0];
+            var factory = Scene.Instantiate<QuestFactory>();
+            Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
+            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
+            Assert.False(factory.IsQuestConditionsMet(main));
+
+            // The player opens the living room: on the next day the main storyline's quest holds and starts.
+            Scene.Resolve<IRoomsProgress>().UpgradeRoom(RoomTypes.LivingRoom);
+            Assert.True(factory.IsQuestConditionsMet(main));
+            NextDay();
+            Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
+            Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
+            var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
+            var talking = Scene.Resolve<PatrolCafe.Cafe.WayPointsContainer>().GetWayPoint(PatrolCafe.Cafe.WaypointIds.CatTalking).Position;
+
+            // The cat walks in; then the dialog, a pause, the mirror and Masha's window.
+            Assert.Equal(new[] { "Meow! A new helper is coming today.", "Hello! I'm Masha, glad to work with you!" }, ReadDialog());
+            Assert.True(Vector3.Distance(talking, cat.Position) < 0.1f);
+            Assert.True(GameHost.RunUntil(() => IsOpen<MagicItemRewardWindowController>(), 100000));
+            Assert.Equal("Magic mirror", UnityEngine.Object.FindObjectOfType<MagicItemRewardWindowView>().GetComponentInChildren<Text>().text);
+            Tap<MagicItemRewardWindowView>("Close");
+            Assert.True(GameHost.RunUntil(() => IsOpen<NewGirlWindowController>(), 600));
+            Assert.Equal("Masha joins the cafe!", UnityEngine.Object.FindObjectOfType<NewGirlWindowView>().transform.Find("Title").GetComponent<Text>().text);
+            Tap<NewGirlWindowView>("Close");
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 600));
+
+            // Done: its effects, kept until now, are merged into the saved progress, and the cat has gone.
+            var progress = Scene.Resolve<QuestsProgress>();
+            Assert.Equal(QuestIds.Main_day2, progress.GetLastCompletedQuestOfStoryline(StorylineIds.Main));
+            Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine6_Mixer));
+            Assert.True(Scene.Resolve<RoomsProgress>().IsReadyToUnlock(RoomTypes.Terrace));
+            Assert.True(Scene.Resolve<RoomsProgress>().CanUpgradeRoom(RoomTypes.Hall));
+            Assert.True(Scene.Resolve<MagicItemsProgress>().HasItem(Items.MagicMirror));
+            Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Masha));
+            Assert.Null(Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot));
+            Assert.True(Scene.Resolve<InputModel>().CanMoveCamera);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 29: the cooking tutorial, the first thing a new player meets, leads the first order through the kitchen and
+        // ends once one more guest is served on the player's own.
+        [Fact]
+        public void TheCookingTutorialLeadsTheFirstOrderThroughTheKitchenAndEndsAfterOneMoreGuest()
+        {
+            // The host's data opens day 1 with a short Tutorial01 (the other jobs start from it); this is the full game's first day.
+            Boot();
+            Resources.Load<ConfigStoryline>("Quests/StorylineTutorial").Quests[0] = Resources.Load<ConfigQuestTutorial>("Quests/Tutorial01_WithCooking");
+            GameHost.RunFrames(1);
+            Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
+            Scene.Resolve<ConfigGuests>().DurationOfEatingFoodMins = 0;
+            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
+            var kitchen = Scene.Resolve<IKitchenModel>();
+            var machines = Scene.Resolve<MachinesContainer>();
+            var bakery = (BakeryModel)machines.GetMachine(MachineTypes.Machine2_Bakery);
+            var drinks = (DrinksModel)machines.GetMachine(MachineTypes.Machine1_Drinks);
+            var guests = Scene.Resolve<IGuestsModel>();
+            Assert.Equal(5, ReadDialog().Count);
+
+            // The tutorial's guest sits down and is ready to order: the dialog, then the spotlight on it.
+            Assert.True(GameHost.RunUntil(() => guests.Guests.Any(), 10));
+            var guest = guests.Guests.Single();
+            Assert.Equal(new[] { "The guest is ready to order.", "Let's find out what they want!" }, ReadDialog());
+            WaitForSpotlight();
+            Assert.True(Find<TutorialFaderWindowView>().transform.Find("Tap/Finger").gameObject.activeSelf);
+            Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
+            Bubble(guest.GuestTransform).Click();
+            Assert.Equal("This is the order. Take it!", Phrase());
+            var takeOrder = Windows.GetWindow<TakeOrderWindowController>().Model;
+            Assert.True(takeOrder.CanOnlyTakeOrder.Value);
+            Assert.False(takeOrder.IsDeclineOrderButtonActive);
+            WaitForSpotlight();
+            Tap<TakeOrderWindowView>("TakeOrder");
+
+            // In the kitchen only the pancakes may be picked first; the stove is tapped once and the heat, risen to the
+            // band's middle, sinks into the yellow band, where baking stops for the hint.
+            Assert.Equal("Welcome to the kitchen. Choose the pancakes first.", Phrase());
+            WaitForSpotlight();
+            Button Recipe(int index) => Find<ProgressOrderWindowView>().transform.Find("Recipes/Recipe" + index + "/wideButton").GetComponent<Button>();
+            Tap(Recipe(0));
+            GameHost.RunFrames(2);
+            Assert.Equal(KitchenModelStates.Idle, kitchen.State);
+            Tap(Recipe(1));
+            Assert.True(GameHost.RunUntil(() => kitchen.SelectedRecipe == RecipeId.Pancake, 5));
+            Assert.Equal("Tap the stove.", Phrase());
+            Assert.False(kitchen.IsButtonBackAllowed);
+            WaitForSpotlight();
+            Choose("Bakery");
+            Assert.Equal("Press the button to heat the stove.", Phrase());
+            WaitForSpotlight();
+            Tap(Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>());
+            Assert.Equal("The heat is dropping. Press again to keep it in the green zone.", Phrase());
+            Assert.True(bakery.IsInYellowZone && !bakery.IsInGreenZone && bakery.Progress < 1f);
+            HoldTheHeat(bakery, kitchen);
+            Assert.Equal("The pancakes are ready!", Phrase());
+            WaitForSpotlight();
+            Tap<CookedRecipeWindowView>("Accept");
+
+            // The tea: the lever is pulled until the tutorial stops it in the band, then let go.
+            Assert.Equal("Now the tea. Tap the drinks machine.", Phrase());
+            WaitForSpotlight();
+            Choose("Drinks");
+            Assert.Equal("Pull the lever down.", Phrase());
+            WaitForSpotlight();
+            var lever = new Lever();
+            lever.Pull(() => Find<DialogWindowView>() != null);
+            Assert.True(drinks.IsTutorialStopped);
+            Assert.Equal("Now let the lever go.", Phrase());
+            lever.Release();
+            Assert.Equal("The tea is ready!", Phrase());
+            WaitForSpotlight();
+            Tap<CookedRecipeWindowView>("Accept");
+            Assert.Equal("The order is ready. Give it to the guest.", Phrase());
+            WaitForSpotlight();
+            Assert.True(kitchen.IsButtonBackAllowed);
+            Tap<CookedOrderWindowView>("GiveOrder");
+
+            // Back in the cafe: the award bubble, the award, and the player is left to serve the next guest.
+            Assert.Equal("The guest has finished. Tap the bubble to get paid.", Phrase());
+            WaitForSpotlight();
+            Bubble(guest.GuestTransform).Click();
+            Assert.Equal("Our first earnings!", Phrase());
+            Tap<AwardWindowView>("TakeAward");
+            Assert.Equal(new[] { "Well done! Now serve the next guest yourself.", "I'll help in the hall!" }, ReadDialog());
+            Assert.True(Scene.Resolve<InputModel>().CanMoveCamera);
+
+            // The first guest leaves a dirty table: the hint points at it until it is cleaned.
+            var table = guest.Table;
+            Assert.Equal("The table is dirty. Tap it to clean it.", Phrase());
+            WaitForSpotlight();
+            var tableBubble = Bubble(UnityEngine.Object.FindObjectsOfType<TableView>().Single(v => v.Name == table.Name));
+            Assert.True(GameHost.RunUntil(() => { tableBubble.Click(); return table.State.Value == TableStates.Free; }, 10));
+            Assert.True(GameHost.RunUntil(() => Find<TutorialFaderWindowView>() == null, 60));
+
+            // The next guest, served by the player, ends the tutorial and the day; the cat leaves and Alyonka starts work.
+            Serve(guests.Guests.Single(g => g != guest));
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 600));
+            Assert.True(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01));
+            Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Aloynka));
+            var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
+            var entrance = Scene.Resolve<PatrolCafe.Cafe.WayPointsContainer>().GetWayPoint(PatrolCafe.Cafe.WaypointIds.Entrance).Position;
+            Assert.True(GameHost.RunUntil(() => Vector3.Distance(cat.Position, entrance) < 0.1f, 900));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 29: the room tutorials point at the terrace's seal and the unlock button, then at the HUD's upgrade button, the
+        // hall in the upgrades list and the upgrade button.
+        [Fact]
+        public void TheRoomTutorialsLeadTheUnlockOfTheTerraceAndTheUpgradeOfTheHall()
+        {
+            // A saved game after the special guest's day, as Main_day2 left it: the terrace ready, the hall's upgrade allowed.
+            Boot();
+            GameHost.RunFrames(1);
+            var quests = Scene.Resolve<QuestsProgress>();
+            quests.SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
+            quests.SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
+            quests.SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day3));
+            Scene.Resolve<RoomsProgress>().SetReadyToUnlock(RoomTypes.Terrace, true);
+            Scene.Resolve<RoomsProgress>().AddNewAvailableUpgrade(RoomTypes.Hall);
+            Scene.Resolve<IMoney>().Add(150);
+            GameHost.RunFrames(1);
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            Assert.Equal(QuestIds.Main_day4, Quests.CurrentQuestId);
+            var rooms = Scene.Resolve<IRoomsProgress>();
+            var money = Scene.Resolve<IMoney>().Count;
+
+            Assert.Equal(new[] { "Look, the terrace can be opened now!" }, ReadDialog());
+            Assert.Equal("Tap the seal on it.", Phrase());
+            WaitForSpotlight();
+            Bubble(GameObject.Find("Terrace").transform).Click();
+            Assert.Equal("Opening a room costs coins.", Phrase());
+            Assert.Equal("We have enough. Tap the button.", Phrase());
+            WaitForSpotlight();
+            Tap<UnlockUpgradeRoomWindowView>("Unlock");
+            Assert.Equal(1, rooms.GetUpgradeLevelOfRoom(RoomTypes.Terrace));
+            Tap<NewRoomWindowView>("Close");
+            Assert.Equal(new[] { "More room means more guests." }, ReadDialog());
+            Assert.Equal("New guests will come to the terrace.", Phrase());
+
+            Assert.Equal(new[] { "The hall can be made nicer now.", "Guests like a nice hall.", "An upgrade costs coins too.", "Tap the upgrade button." },
+                Enumerable.Range(0, 4).Select(_ => Phrase()));
+            WaitForSpotlight();
+            Tap<CafeHudWindowView>("RoomUpgrade");
+            Assert.Equal("Choose the hall.", Phrase());
+            WaitForSpotlight();
+            Tap<EnableRoomsUpgradeWindowView>("Hall");
+            Assert.Equal("Tap the button to upgrade.", Phrase());
+            WaitForSpotlight();
+            Tap<UnlockUpgradeRoomWindowView>("Unlock");
+            Assert.Equal("The hall looks great!", Phrase());
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
+            Assert.Equal(2, rooms.GetUpgradeLevelOfRoom(RoomTypes.Hall));
+            Assert.Equal(money - 100 - 50, Scene.Resolve<IMoney>().Count);
+            Assert.True(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Main_day4));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+    }
+}

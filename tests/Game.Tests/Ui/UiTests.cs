@@ -1,0 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DRARITEC.Audio;
+using Host;
+using PatrolCafe.Cafe.Items;
+using PatrolCafe.Cafe.Rooms;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Camera;
+using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
+using PatrolCafe.Input;
+using PatrolCafe.Kitchen;
+using PatrolCafe.Machines.Mixer;
+using PatrolCafe.PlayerProgress;
+using PatrolCafe.Ui;
+using PatrolCafe.Wardrobe;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Ui
+{
+    // Jobs 13-16: the cafe HUD and its windows, the wardrobe, input and cameras.
+    public class UiTests
+    {
+        private static DiContainer Scene => GameHost.SceneContainer;
+        private static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
+        private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+        private static Transform At(Component root, string path) => root.transform.Find(path);
+        private static string Text(Component root, string path) => At(root, path).GetComponent<Text>().text;
+
+        // A tap lands after the scripts' Update, as the event system delivers it.
+        private static void Tap(Component root, string path)
+        {
+            var button = At(root, path).GetComponent<Button>();
+            Assert.True(button.gameObject.activeInHierarchy && button.interactable, path);
+            User(button.onClick.Invoke);
+        }
+
+        // The player's input lands after the scripts' Update (views clear their flags there), then a frame runs.
+        private static void User(Action input)
+        {
+            Action once = null;
+            once = () => { EngineLoop.Updated -= once; input(); };
+            EngineLoop.Updated += once;
+            GameHost.RunFrames(1);
+        }
+
+        private static void Close(Component window, string button = "Close")
+        {
+            Tap(window, button);
+            GameHost.RunFrames(1);
+            Assert.True(window == null);
+        }
+
+        // A fresh game on day 2: day 1's quest done and saved, then the app started again. `before` changes the
+        // progress on day 1; `configs` edits the scene's configs before anything reads them.
+        private static void BootDay2(Action before = null, Action<DiContainer> configs = null)
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            var quests = Scene.Resolve<QuestsProgress>();
+            Assert.True(GameHost.RunUntil(() => quests.IsQuestCompleted(QuestIds.Tutorial01), 100));
+            // The rest of the story is behind the player too, so the next day is a plain one.
+            foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
+                foreach (var quest in storyline.Quests.Where(q => !quests.IsQuestCompleted(q.Id)))
+                    quests.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
+            before?.Invoke();
+            GameHost.RunFrames(1);
+            SceneContext.ExtraBindingsLateInstallMethod = configs;
+            try { GameHost.Boot("Cafe"); GameHost.RunFrames(2); }
+            finally { SceneContext.ExtraBindingsLateInstallMethod = null; }
+        }
+
+        // Job 14
+        [Fact]
+        public void TheHudShowsMoneyAndResourcesAndOpensItsWindowsAndTheSettingsSitBehindTheParentalGate()
+        {
+            BootDay2(() =>
+            {
+                Scene.Resolve<RoomsProgress>().AddNewAvailableUpgrade(RoomTypes.Hall);
+                Scene.Resolve<MagicItemsProgress>().AddItem(Items.SevenColorFlower);
+            }, c =>
+            {
+                c.Resolve<ConfigMagic>().OpenQuestId = QuestIds.Tutorial01;
+                c.Resolve<ConfigPurchase>().OfferQuestId = QuestIds.Tutorial01;
+            });
+            var hud = Find<CafeHudWindowView>();
+            var money = Scene.Resolve<Money>();
+            Assert.Equal(money.Count.ToString(), Text(hud, "Money/Text"));
+            Assert.Equal((Scene.Resolve<QuestsProgress>().DayCounter + 1).ToString(), Text(hud, "StoryDay"));
+            var ingredients = Scene.Resolve<MagicIngredientsProgress>();
+            money.Add(40);
+            ingredients.AddIngredients(IngredientId.Mandrake, 3);
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                Thread.Sleep(20);
+                return Text(hud, "Money/Text") == money.Count.ToString() && Text(hud, "MagicMandrake/Text") == ingredients.GetIngredientsCount(IngredientId.Mandrake).ToString();
+            }, 200));
+
+            // The story book: the Main tab lists the main story (the tutorial's first) by day; the items found are ticked.
+            Tap(hud, "Story");
+            var book = Find<StoryBookWindowView>();
+            GameHost.RunFrames(1);
+            var notes = At(book, "Notes").Cast<Transform>().Select(n => Text(n, "Day"));
+            var mainDays = new[] { StorylineIds.Tutorial, StorylineIds.Main }.Sum(s => Scene.Resolve<QuestsProgress>().GetCompletedQuests(s).Length);
+            Assert.Equal(Enumerable.Range(1, mainDays).Select(d => d.ToString()), notes);
+            Assert.True(At(book, "Characters/Main/Check").gameObject.activeSelf);
+            Assert.False(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
+            Assert.True(At(book, "Items/SevenColorFlower/Check").gameObject.activeSelf);
+            Assert.False(At(book, "Items/MagicMirror/Check").gameObject.activeSelf);
+            Close(book);
+
+            Tap(hud, "MagicMenu");
+            Assert.NotNull(Windows.GetWindow<MagicWindowController>());
+            Close(Find<MagicWindowView>());
+
+            // The rooms' upgrades: the hall's is ready, the others are not.
+            Tap(hud, "RoomUpgrade");
+            var upgrades = Find<EnableRoomsUpgradeWindowView>();
+            Assert.True(At(upgrades, "Hall").GetComponent<Button>().interactable);
+            Assert.False(At(upgrades, "Terrace").GetComponent<Button>().interactable);
+            Assert.Equal("Terrace", Text(upgrades, "Terrace/Name"));
+            Close(upgrades);
+
+            // The full version's offer.
+            Tap(hud, "Purchase/Offer");
+            Assert.NotNull(Windows.GetWindow<OfferWindowController>());
+            Close(Find<OfferWindowView>());
+
+            // Settings: a wrong button closes the gate; holding the named one over 2 s opens the settings.
+            Press(Gate(false));
+            GameHost.RunFrames(2);
+            Assert.Null(Windows.GetWindow<ParentalWindowController>());
+            Press(Gate(true));
+            Assert.True(GameHost.RunUntil(() => { Thread.Sleep(50); return Windows.GetWindow<SettingsWindowController>() != null; }, 60));
+            Assert.Null(Windows.GetWindow<ParentalWindowController>());
+
+            // Music and sounds off, the support mail, the agreement and the policy.
+            var settings = Find<SettingsWindowView>();
+            Assert.False(At(settings, "RestorePurchases").gameObject.activeSelf);
+            User(() => At(settings, "MusicOff").GetComponent<Toggle>().isOn = At(settings, "SoundsOff").GetComponent<Toggle>().isOn = true);
+            Assert.True(Scene.Resolve<AudioManager>().IsMusicOff && Scene.Resolve<AudioManager>().AreSoundsOff);
+            Tap(settings, "Support");
+            Tap(settings, "Agreement");
+            Tap(settings, "Policy");
+            Assert.Equal(new[] { "mailto:support@example.com", EvvoRo.EvvoRoMain.UserAgreementUrl, EvvoRo.EvvoRoMain.PrivacyPolicyUrl }, Application.OpenedUrls);
+            Close(settings);
+            Assert.Null(Windows.GetWindow<SettingsWindowController>());
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 13
+        [Fact]
+        public void TheWardrobeBuysAndPutsOnClothesWithTheirBonusesAndFullVersionClothesStayLocked()
+        {
+            BootDay2(() =>
+            {
+                Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Aloynka);
+                Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Masha);
+                Scene.Resolve<Money>().Add(150);
+            }, c => c.Resolve<ConfigClothes>().OpenQuestId = QuestIds.Tutorial01);
+            var money = Scene.Resolve<Money>();
+            var start = money.Count;
+            var girls = Scene.Resolve<IGirlsProgress>();
+            var bonus = Scene.Resolve<WardrobeBonusContainer>().GetBonus(ClothesBonusTypes.OrderMoneyAwardAddition);
+
+            // The wardrobe opens on Alyonka in her uniform, shown in the dressroom's picture.
+            Tap(Find<CafeHudWindowView>(), "Wardrobe");
+            GameHost.RunFrames(1);
+            var window = Find<WardrobeWindowView>();
+            Assert.Equal("Alyonka", Text(window, "GirlName"));
+            Assert.NotNull(At(window, "Showcase").GetComponent<RawImage>().texture);
+            Assert.True(At(window, "Buy/PutOn").gameObject.activeSelf);
+
+            // The folk dress costs 100 and adds a quarter of its 20% tips bonus per girl wearing it.
+            Choose(window, "Dresses/RusEthnic");
+            Assert.Equal("100", Text(window, "Buy/BuyPlace/Price"));
+            Tap(window, "Buy");
+            GameHost.RunFrames(1); // the buy button's click reaches the model a frame later
+            Assert.Equal(start - 100, money.Count);
+            Assert.Equal(ClothesTypes.RusEthnic, girls.GetGirlCloth(Girls.Aloynka));
+            Assert.Equal(5f, bonus.Value);
+
+            // The witch's costume needs the full version: locked, with the offer in place of the buy button.
+            Choose(window, "Dresses/Witch");
+            Assert.True(At(window, "Dresses/Witch/Padlock").gameObject.activeSelf);
+            Assert.False(At(window, "Buy").gameObject.activeSelf);
+            Tap(window, "Info");
+            var info = Find<CostumeInfoWindowView>();
+            Assert.Equal("Witch", Text(info, "Name"));
+            Assert.Equal("Needs the full version", Text(info, "Requirements/FullVersion"));
+            Close(info);
+            Tap(window, "FullVersion");
+            Close(Find<OfferWindowView>());
+            // The second waitress dress waits for the terrace.
+            Choose(window, "Dresses/Waitress2");
+            Assert.False(At(window, "Buy").GetComponent<Button>().interactable);
+            Tap(window, "Info");
+            Assert.Equal("Needs the Terrace", Text(Find<CostumeInfoWindowView>(), "Requirements/Room"));
+            Close(Find<CostumeInfoWindowView>());
+
+            // Masha puts on the bought dress for nothing; two girls wear it now.
+            var dressroom = Find<DressroomView>();
+            Tap(window, "RightPlace/Right");
+            Assert.Equal("Masha", Text(window, "GirlName"));
+            Assert.True(GameHost.RunUntil(() => Quaternion.Angle(dressroom.Root.rotation, Quaternion.Euler(0, 90, 0)) < 0.1f, 60));
+            Choose(window, "Dresses/RusEthnic");
+            Tap(window, "Buy");
+            GameHost.RunFrames(1);
+            Assert.Equal(start - 100, money.Count);
+            Assert.Equal(10f, bonus.Value);
+            Close(window);
+            GameHost.RunFrames(1);
+            Assert.Null(dressroom.RenderTexture);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 15
+        [Fact]
+        public void TouchesTapClickablesDragDragablesPanAndZoomTheCameraAndTheBackKeyClosesWindowsThenAsksToLeave()
+        {
+            BootDay2();
+            var camera = Camera.main.transform;
+
+            // A finger down and up on a clickable in the hall clicks it; a finger that starts on a dragable drags it.
+            var clickable = Box<ClickableMonoBehaviour>(new Vector3(-2f, 0.5f, 4f));
+            Swipe(Screen(clickable));
+            Assert.True(clickable.IsClicked);
+            var dragable = Box<MixerInputView>(new Vector3(2f, 0.5f, 4f));
+            var at = Screen(dragable);
+            Swipe(at, at + new Vector2(30f, 0f));
+            Assert.Equal(at + new Vector2(30f, 0f), dragable.DragPosition.Value);
+
+            // One finger pans the cafe camera against its move; two fingers spreading apart bring it down.
+            var start = camera.position;
+            Swipe(new Vector2(500f, 500f), new Vector2(600f, 450f));
+            Near(start + new Vector3(-1f, 0f, 0.5f), camera.position);
+            start = camera.position;
+            Touches(Finger(0, new Vector2(500f, 500f), TouchPhase.Began), Finger(1, new Vector2(700f, 500f), TouchPhase.Began));
+            Touches(Finger(0, new Vector2(400f, 500f), TouchPhase.Moved), Finger(1, new Vector2(800f, 500f), TouchPhase.Moved));
+            Touches();
+            Assert.Equal(start.y - 2f, camera.position.y, 3);
+
+            // The back key closes the front window, then (with only the HUD left) asks to leave; the prompt waits
+            // for an answer: Cancel stays, Ok quits.
+            Tap(Find<CafeHudWindowView>(), "Story");
+            Back();
+            Assert.Null(Windows.GetWindow<StoryBookWindowController>());
+            Back();
+            var prompt = Find<MessageWindowView>();
+            Assert.Equal("Leave the cafe?", Text(prompt, "Message"));
+            Back();
+            Assert.True(prompt != null);
+            Close(prompt, "Cancel");
+            GameHost.RunFrames(1);
+            Assert.False(EngineLoop.QuitRequested);
+            Back();
+            Close(Find<MessageWindowView>(), "Ok");
+            GameHost.RunFrames(1);
+            Assert.True(EngineLoop.QuitRequested);
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+
+        // Job 16
+        [Fact]
+        public void CamerasSwitchAndTheCafeCameraMovesWithinItsBoundsAndFocusesATarget()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(2);
+            var cameras = Scene.Resolve<CamerasContainer>();
+            var all = UnityEngine.Object.FindObjectsOfType<Camera>(true);
+            var cafe = all.Single(c => c.name == "CafeCamera");
+            var kitchen = all.Single(c => c.name == "KitchenCamera");
+            Assert.Same(cafe, Camera.main);
+            Assert.False(kitchen.gameObject.activeSelf);
+            cameras.SetActiveCameraOfType(CameraTypes.Kitchen);
+            GameHost.RunFrames(1);
+            Assert.True(kitchen.enabled && kitchen.gameObject.activeSelf);
+            Assert.False(cafe.gameObject.activeSelf);
+            cameras.SetActiveCameraOfType(CameraTypes.Cafe);
+            GameHost.RunFrames(1);
+            Assert.Equal(CameraTypes.Cafe, cameras.ActiveCameraController.Type);
+
+            // Half way up (10 of 6..14) the pan stops half way between the bottom and the top ranges: x 6, z -9.
+            var movable = cameras.MovableCamera;
+            movable.MoveX(-10000f);
+            movable.MoveZ(10000f);
+            GameHost.RunFrames(1);
+            Near(new Vector3(6f, 10f, -9f), cafe.transform.position);
+            // At the top the height stops at 14; z follows the rise (45° pitch: +4, to -5) and the top's ranges apply,
+            // z's shifted by the rise: x 4, z -4.
+            movable.MoveY(10000f);
+            GameHost.RunFrames(1);
+            Near(new Vector3(4f, 14f, -4f), cafe.transform.position);
+
+            // Focusing puts the target under the screen's centre.
+            var target = new Vector3(2f, 0f, 12f);
+            movable.LookAt(target);
+            GameHost.RunFrames(1);
+            var ray = cafe.ViewportPointToRay(new Vector3(0.5f, 0.5f));
+            Near(target, ray.GetPoint(-ray.origin.y / ray.direction.y));
+        }
+
+        private static T Box<T>(Vector3 position) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name, typeof(BoxCollider));
+            go.transform.position = position;
+            return go.AddComponent<T>();
+        }
+
+        private static Vector2 Screen(Component c) => Camera.main.WorldToScreenPoint(c.transform.position);
+
+        private static Touch Finger(int id, Vector2 position, TouchPhase phase) => new Touch { fingerId = id, position = position, phase = phase };
+
+        // One finger goes down at the first point, moves through the others, lifts at the last; then a frame without touches.
+        private static void Swipe(params Vector2[] path)
+        {
+            for (int i = 0; i < path.Length; i++) Touches(Finger(0, path[i], i == 0 ? TouchPhase.Began : TouchPhase.Moved));
+            Touches(Finger(0, path[path.Length - 1], TouchPhase.Ended));
+            Touches();
+        }
+
+        // The touches of one frame.
+        private static void Touches(params Touch[] touches)
+        {
+            Input.SetTouches(touches);
+            GameHost.RunFrames(1);
+        }
+
+        // The back key: down in one frame, up (when the game acts) in the next.
+        private static void Back()
+        {
+            Input.PressKey(KeyCode.Escape);
+            GameHost.RunFrames(3);
+        }
+
+        private static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+
+        // The player picks a clothes icon; the window shows the choice from the next frame.
+        private static void Choose(Component window, string icon)
+        {
+            User(() => At(window, icon).GetComponent<Toggle>().isOn = true);
+            GameHost.RunFrames(1);
+        }
+
+        // Opens the parental gate from the HUD and answers its button: the one its text names, or another.
+        private static ParentalWindowButton Gate(bool named)
+        {
+            Tap(Find<CafeHudWindowView>(), "Settings");
+            var gate = Find<ParentalWindowView>();
+            var text = At(gate, "Text").GetComponent<Text>().text;
+            return gate.GetComponentsInChildren<ParentalWindowButton>()
+                .First(b => (text == string.Format(UnityUi.Localization.Localization.Get(b.LocalizationKey), 2)) == named);
+        }
+
+        // A finger goes down on the button and stays there.
+        private static void Press(Component button)
+        {
+            var data = new PointerEventData(EventSystem.current);
+            ExecuteEvents.Execute(button.gameObject, data, ExecuteEvents.pointerEnterHandler);
+            ExecuteEvents.Execute(button.gameObject, data, ExecuteEvents.pointerDownHandler);
+        }
+    }
+}
