@@ -3,9 +3,9 @@
 // InstallerConfigs asset, and the SceneStarter.
 using System;
 using System.Linq;
-using System.Reflection;
 using DRARITEC.ExtendedNotifications;
 using Host;
+using static Host.KitchenSetup;
 using PatrolCafe;
 using PatrolCafe.Cafe;
 using PatrolCafe.Cafe.Girls;
@@ -25,13 +25,10 @@ using PatrolCafe.Machines.FruitCutter;
 using PatrolCafe.Machines.Magic;
 using PatrolCafe.Machines.Mixer;
 using PatrolCafe.Notifications;
-using PatrolCafe.Purchasing;
-using PatrolCafe.Scenes;
 using PatrolCafe.Wardrobe;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityUi.Localization;
 using Zenject;
 using BindTypes = Zenject.ZenjectBinding.BindTypes;
 
@@ -39,16 +36,7 @@ public static class CafeScene
 {
     public static void Build(Scene scene)
     {
-        // Opened directly (--scene Cafe, like pressing Play on this scene): the Start scene's initializers have not run
-        // and the scenes model did not load this scene, but the Cafe code relies on both (the HUD reads the full version's
-        // price, a finished day reloads the active scene): run them as SceneModelStart does, and name the active scene.
-        if (GameHost.LoadedScenes.Count == 0)
-        {
-            new LocalizationInitializer().Init();
-            ProjectContext.Instance.Container.Resolve<IPurchasesInitializer>().Init();
-            new ZPlayerPrefsInitializer().Init();
-            ProjectContext.Instance.Container.Resolve<IScenesModel>().SceneNameActive = scene.name;
-        }
+        GameHost.StartAsFirstScene(scene);
 
         var bubble = Resources.Load<BaseBubblePresenter>("Prefabs/Bubble");
 
@@ -144,41 +132,5 @@ public static class CafeScene
         sceneContext.ScriptableObjectInstallers.Add(Resources.Load<InstallerConfigs>("InstallerConfigs"));
         context.AddComponent<SceneStarter>();
         sceneContext.Run();
-    }
-
-    static T Obj<T>(string name, Transform parent, Vector3 position = default) where T : Component
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent, false);
-        go.transform.localPosition = position;
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
-    static T Bind<T>(T component, BindTypes bindType = BindTypes.Self) where T : Component
-    {
-        var binding = component.GetComponent<ZenjectBinding>() ?? component.gameObject.AddComponent<ZenjectBinding>();
-        binding.Components = binding.Components.Append(component).ToArray();
-        binding.BindType = bindType;
-        return component;
-    }
-
-    // A [Serializable] data object of the game with the given field values (name, value, name, value ...).
-    static T New<T>(params object[] fields)
-    {
-        var o = (T)Activator.CreateInstance(typeof(T), true);
-        for (int i = 0; i < fields.Length; i += 2) Set(o, (string)fields[i], fields[i + 1]);
-        return o;
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f == null) continue;
-            f.SetValue(target, value);
-            return;
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
     }
 }

@@ -87,6 +87,20 @@ namespace Host
             return condition();
         }
 
+        /// <summary>
+        /// A scene opened directly (--scene NAME, like pressing Play on it) finds the Start scene's initializers not run and
+        /// the scenes model not knowing it, but its code relies on both (the HUD reads the full version's price, a finished
+        /// day reloads the active scene): run them as SceneModelStart does, and name the active scene.
+        /// </summary>
+        public static void StartAsFirstScene(Scene scene)
+        {
+            if (LoadedScenes.Count != 0) return;
+            new UnityUi.Localization.LocalizationInitializer().Init();
+            ProjectContainer.Resolve<PatrolCafe.Purchasing.IPurchasesInitializer>().Init();
+            new ZPlayerPrefsInitializer().Init();
+            ProjectContainer.Resolve<PatrolCafe.Scenes.IScenesModel>().SceneNameActive = scene.name;
+        }
+
         /// <summary>True when the scene has loaded since the last Boot.</summary>
         public static bool HasLoaded(string scene) => LoadedScenes.Contains(scene);
 

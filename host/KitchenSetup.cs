@@ -305,7 +305,7 @@ namespace Host
             return view;
         }
 
-        static T Obj<T>(string name, Transform parent, Vector3 position = default) where T : Component
+        internal static T Obj<T>(string name, Transform parent, Vector3 position = default) where T : Component
         {
             var go = new GameObject(name);
             if (parent != null) go.transform.SetParent(parent, false);
@@ -313,7 +313,7 @@ namespace Host
             return go.GetComponent<T>() ?? go.AddComponent<T>();
         }
 
-        static T Bind<T>(T component, BindTypes bindType = BindTypes.Self) where T : Component
+        internal static T Bind<T>(T component, BindTypes bindType = BindTypes.Self) where T : Component
         {
             var binding = component.GetComponent<ZenjectBinding>() ?? component.gameObject.AddComponent<ZenjectBinding>();
             binding.Components = binding.Components.Append(component).ToArray();
@@ -322,14 +322,14 @@ namespace Host
         }
 
         // A [Serializable] data object of the game with the given field values (name, value, name, value ...).
-        static T New<T>(params object[] fields)
+        internal static T New<T>(params object[] fields)
         {
             var o = (T)Activator.CreateInstance(typeof(T), true);
             Set(o, fields);
             return o;
         }
 
-        static void Set(object target, params object[] fields)
+        internal static void Set(object target, params object[] fields)
         {
             for (int i = 0; i < fields.Length; i += 2)
             {

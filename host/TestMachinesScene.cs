@@ -7,11 +7,8 @@ using Host;
 using PatrolCafe;
 using PatrolCafe.Camera;
 using PatrolCafe.Installers;
-using PatrolCafe.Purchasing;
-using PatrolCafe.Scenes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityUi.Localization;
 using Zenject;
 
 public static class TestMachinesScene
@@ -20,15 +17,7 @@ public static class TestMachinesScene
 
     public static void Build(Scene scene)
     {
-        // Opened directly (as from the editor): the Start scene's initializers have not run; run them as SceneModelStart
-        // does, and name the active scene.
-        if (GameHost.LoadedScenes.Count == 0)
-        {
-            new LocalizationInitializer().Init();
-            ProjectContext.Instance.Container.Resolve<IPurchasesInitializer>().Init();
-            new ZPlayerPrefsInitializer().Init();
-            ProjectContext.Instance.Container.Resolve<IScenesModel>().SceneNameActive = scene.name;
-        }
+        GameHost.StartAsFirstScene(scene);
 
         // The kitchen cameras the kitchen model and SceneModelTestMachines ask for.
         foreach (var type in new[] { CameraTypes.Kitchen, CameraTypes.KitchenFocusedOnMachine })
