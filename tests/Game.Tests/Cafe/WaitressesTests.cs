@@ -24,6 +24,8 @@ namespace Game.Tests.Cafe
         public void AWaitressRoamsTakesAnOrderGivesHerGiftLevelsUpAndANewGirlIsShown()
         {
             Start(Girls.Aloynka);
+            // A gift period has passed since her last gift call (day 1's tutorial started it when she joined).
+            Scene.Resolve<GirlsProgress>().SetLastGiftCallTime(Girls.Aloynka, Scene.Resolve<PatrolCafe.Time.ITimeProvider>().Now - Scene.Resolve<ConfigGirls>().GiftPeriodSpan);
             var girls = Scene.Resolve<GirlsController>();
             var view = Find<GirlView>();
             var animator = view.GetComponent<Animator>();

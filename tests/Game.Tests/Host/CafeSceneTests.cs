@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using Game.Tests.KitchenJobs;
 using Host;
+using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Quests;
@@ -21,23 +23,21 @@ namespace Game.Tests.Host
         [Fact]
         public void ADayStartsEndsWithTheDayCompleteWindowAndTheNextDayStarts()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-
-            // Day 1: the first quest of the tutorial storyline (it unlocks the bakery and the drinks machine).
-            Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
+            // A saved game past the story: the day runs the standard-guests quest, here with no guests to serve (so it ends).
+            KitchenDriver.BootPastTheStory();
+            var misc = GameHost.SceneContainer.Resolve<ConfigMisc>();
+            var guests = misc.QuestStandardGuestsCount;
+            misc.QuestStandardGuestsCount = 0;
+            Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Assert.NotNull(Windows.GetWindow<CafeHudWindowController>());
 
-            // The quest ends the day; the day-complete window shows day 1.
+            // The quest ends the day; the day-complete window shows its number: after the eight told quests' days, day 9.
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 60));
-            var progress = GameHost.SceneContainer.Resolve<QuestsProgress>();
-            Assert.True(progress.IsQuestCompleted(QuestIds.Tutorial01));
-            Assert.Equal(1, progress.DayCounter);
-            Assert.True(GameHost.SceneContainer.Resolve<MachinesProgress>().IsUnlocked(PatrolCafe.Kitchen.MachineTypes.Machine2_Bakery));
+            Assert.Equal(8, GameHost.SceneContainer.Resolve<QuestsProgress>().DayCounter);
             var window = UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>();
-            Assert.Equal("1", window.transform.Find("DayNumber").GetComponent<Text>().text);
-            Assert.Equal("Day 1 complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
+            Assert.Equal("9", window.transform.Find("DayNumber").GetComponent<Text>().text);
+            Assert.Equal("Day 9 complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
+            misc.QuestStandardGuestsCount = guests;
 
             // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next day.
             var close = window.transform.Find("Close").GetComponent<Button>();
@@ -47,7 +47,7 @@ namespace Game.Tests.Host
             Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count(s => s == "Cafe") == 2, 300));
             Assert.Equal(new[] { "Cafe", "Empty", "Cafe" }, GameHost.LoadedScenes);
 
-            // Day 2: the storyline is done, so the standard-guests quest runs; the fader closes.
+            // Day 2: the standard-guests quest runs again, with its guests; the fader closes.
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<FaderWindowController>() == null, 120));

@@ -29,16 +29,21 @@ namespace Game.Tests.KitchenJobs
         public static T Window<T>() where T : class, IWindowController => Windows.GetWindow<T>();
         public static T Machine<T>() where T : IMachineModel => (T)Scene.Resolve<MachinesContainer>().Machines.Single(m => m is T);
 
-        /// <summary>A saved game whose storylines are all told, opened on its next day (the standard guests' day).</summary>
-        public static void BootPastTheStory()
+        /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), opened on its
+        /// next day: the standard guests' day, or `upTo`'s.</summary>
+        public static void BootPastTheStory(QuestIds upTo = QuestIds.None)
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
             var progress = Scene.Resolve<IQuestsProgress>();
+            var told = true;
             foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
-                foreach (var quest in storyline.Quests.Where(q => !progress.IsQuestCompleted(q.Id)))
-                    progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
+                foreach (var quest in storyline.Quests)
+                    if (told &= quest.Id != upTo) progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
+            // What the told tutorial left: the drinks machine and the bakery.
+            Scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
+            Scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
             GameHost.RunFrames(1);
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);

@@ -22,18 +22,15 @@ using static Game.Tests.KitchenJobs.KitchenDriver;
 
 namespace Game.Tests.Quests
 {
-    // Job 29: the kitchen machines' tutorials, each the quest of a day after the story (Quests/Main_day5..8, put after the
-    // main storyline's last quest here): dialogs, the fader's spotlight on what to do next, the machine played through it.
+    // Job 29: the kitchen machines' tutorials, each the quest of its day in the main storyline (Main_day5..8, started from a
+    // save with the quests before it done): dialogs, the fader's spotlight on what to do next, the machine played through it.
     public class MachineTutorialsTests
     {
         private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
         private static void BootOn(QuestIds quest)
         {
-            BootPastTheStory();
-            GameHost.Boot("Cafe");
-            Resources.Load<ConfigStoryline>("Quests/StorylineMain").Quests.Add(Resources.Load<BaseConfigQuest>("Quests/" + quest));
-            GameHost.RunFrames(1);
+            BootPastTheStory(quest);
             Assert.Equal(quest, Scene.Resolve<QuestsModel>().CurrentQuestId);
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Cafe.Guests;
@@ -196,15 +197,12 @@ namespace Game.Tests.Quests
             Boot();
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
-            var progress = Scene.Resolve<QuestsProgress>();
-            Assert.Equal(QuestIds.Tutorial01, progress.GetLastCompletedQuestOfStoryline(StorylineIds.Tutorial));
-            Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine1_Drinks));
 
-            // Day 2: nothing holds, so the standard guests come, and the day ends with the count of guests served.
+            // The next day, on a save with the tutorial done: nothing holds, so the standard guests come, and the day ends
+            // with the count of guests served.
+            KitchenDriver.BootPastTheStory(QuestIds.Main_day2);
             NoWaits();
             Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
-            NextDay();
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.Guests.Count() == 2, 60));
@@ -235,13 +233,7 @@ namespace Game.Tests.Quests
         public void ASpecialGuestsMagicDishTheCafeLacksIngredientsForIsDeclinedAfterTheHintAndHisQuestRejected()
         {
             // A saved game past the main storyline's first quest: the day brings Foma, who wants a magic dish.
-            Boot();
-            GameHost.RunFrames(1);
-            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
-            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
-            GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
+            KitchenDriver.BootPastTheStory(QuestIds.Main_day3);
             Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
             NoWaits();
             var guests = Scene.Resolve<IGuestsModel>();
@@ -271,12 +263,11 @@ namespace Game.Tests.Quests
         [Fact]
         public void TheMainQuestWaitsForItsConditionsThenRunsItsActionsFromTheData()
         {
-            Boot();
-            GameHost.RunFrames(1);
+            // A saved game with the tutorial done; its plain day ends at once (no guests to serve).
+            KitchenDriver.BootPastTheStory(QuestIds.Main_day2);
+            Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 0;
             var main = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == StorylineIds.Main).Quests[0];
             var factory = Scene.Instantiate<QuestFactory>();
-            Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
-            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
             Assert.False(factory.IsQuestConditionsMet(main));
 
             // The player opens the living room: on the next day the main storyline's quest holds and starts.
@@ -317,9 +308,7 @@ namespace Game.Tests.Quests
         [Fact]
         public void TheCookingTutorialLeadsTheFirstOrderThroughTheKitchenAndEndsAfterOneMoreGuest()
         {
-            // The host's data opens day 1 with a short Tutorial01 (the other jobs start from it); this is the full game's first day.
             Boot();
-            Resources.Load<ConfigStoryline>("Quests/StorylineTutorial").Quests[0] = Resources.Load<ConfigQuestTutorial>("Quests/Tutorial01_WithCooking");
             GameHost.RunFrames(1);
             Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
             Scene.Resolve<ConfigGuests>().DurationOfEatingFoodMins = 0;
@@ -409,7 +398,8 @@ namespace Game.Tests.Quests
             // The next guest, served by the player, ends the tutorial and the day; the cat leaves and Alyonka starts work.
             Serve(guests.Guests.Single(g => g != guest));
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 600));
-            Assert.True(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01));
+            Assert.Equal(QuestIds.Tutorial01, Scene.Resolve<QuestsProgress>().GetLastCompletedQuestOfStoryline(StorylineIds.Tutorial));
+            Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine1_Drinks));
             Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Aloynka));
             var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
             var entrance = Scene.Resolve<PatrolCafe.Cafe.WayPointsContainer>().GetWayPoint(PatrolCafe.Cafe.WaypointIds.Entrance).Position;

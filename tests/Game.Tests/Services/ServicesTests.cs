@@ -6,6 +6,7 @@ using System.Threading;
 using DarkTonic.MasterAudio;
 using DRARITEC.Audio;
 using DRARITEC.Purchasing;
+using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Config;
@@ -54,12 +55,11 @@ namespace Game.Tests.Services
         [Fact]
         public void TheFullVersionStaysUnpaidUntilTheStoreMarksItAndThenTheGatesOpen()
         {
-            Boot("Cafe");
+            KitchenDriver.BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
             var info = Scene.Resolve<IPurchaseInfoProvider>();
             var windows = Scene.Resolve<WindowsContainer>();
             var magics = Scene.Resolve<IMagicsModel>();
             Scene.Resolve<ConfigPurchase>().OfferQuestId = QuestIds.Tutorial01;
-            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
             var hudOffer = Scene.Resolve<CafeHudPurchaseModel>();
             Assert.True(hudOffer.ShowPurchaseView);
             Assert.False(info.IsFullVersionPurchased);
@@ -215,9 +215,8 @@ namespace Game.Tests.Services
         [Fact]
         public void AtTheNextDayAfterTheTargetQuestThePlayerIsAskedToRateTheGame()
         {
-            Boot("Cafe");
+            KitchenDriver.BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
             Scene.Resolve<ConfigUserRating>().TargetQuest = QuestIds.Tutorial01;
-            Assert.True(GameHost.RunUntil(() => Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Tutorial01), 60));
             Assert.Empty(Calls("ShowAlertOkCancel"));
 
             // The day's end reloads the active scene, whose new day asks for the rating.

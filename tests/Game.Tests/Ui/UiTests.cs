@@ -58,16 +58,14 @@ namespace Game.Tests.Ui
             Assert.True(window == null);
         }
 
-        // A fresh game on day 2: day 1's quest done and saved, then the app started again. `before` changes the
-        // progress on day 1; `configs` edits the scene's configs before anything reads them.
+        // A game past day 1: the story behind the player and saved (so the next day is a plain one), then the app started
+        // again. `before` changes the progress on day 1; `configs` edits the scene's configs before anything reads them.
         private static void BootDay2(Action before = null, Action<DiContainer> configs = null)
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
             var quests = Scene.Resolve<QuestsProgress>();
-            Assert.True(GameHost.RunUntil(() => quests.IsQuestCompleted(QuestIds.Tutorial01), 100));
-            // The rest of the story is behind the player too, so the next day is a plain one.
             foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
                 foreach (var quest in storyline.Quests.Where(q => !quests.IsQuestCompleted(q.Id)))
                     quests.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
