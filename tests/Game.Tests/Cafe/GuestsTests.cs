@@ -12,6 +12,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.Cafe
 {
     // Job 7: a guest comes on the spawn timer, walks to a free table, sits, orders through the take-order window, is

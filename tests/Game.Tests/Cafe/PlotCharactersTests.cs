@@ -7,6 +7,8 @@ using UnityEngine;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.Cafe
 {
     // Job 12: what the quests' character actions do: the provider has the story character made at a waypoint from its

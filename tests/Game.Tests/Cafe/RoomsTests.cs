@@ -8,6 +8,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.Cafe
 {
     // Job 10: a room made ready to unlock shows its bubble, which opens the unlock window; the money requirement is checked,

@@ -11,6 +11,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.Cafe
 {
     // Job 9 (and job 8's trays): a dirty table shows its bubble; taps clean it with the effect at the clean-effect place;

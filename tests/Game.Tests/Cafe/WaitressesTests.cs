@@ -13,6 +13,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.Cafe
 {
     // Job 8: a free waitress is made from her prefab at her init point, roams between the idle points, takes a seated

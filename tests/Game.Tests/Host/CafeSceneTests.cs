@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Game.Tests.KitchenJobs;
 using Host;
@@ -12,6 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Host
 {
     // Job 4: the Cafe scene starts a day, ticks every system, and a finished day opens the day-complete window and starts the next.
@@ -24,7 +23,7 @@ namespace Game.Tests.Host
         public void ADayStartsEndsWithTheDayCompleteWindowAndTheNextDayStarts()
         {
             // A saved game past the story: the day runs the standard-guests quest, here with no guests to serve (so it ends).
-            KitchenDriver.BootPastTheStory();
+            BootPastTheStory();
             var misc = GameHost.SceneContainer.Resolve<ConfigMisc>();
             var guests = misc.QuestStandardGuestsCount;
             misc.QuestStandardGuestsCount = 0;
@@ -41,9 +40,7 @@ namespace Game.Tests.Host
 
             // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next day.
             var close = window.transform.Find("Close").GetComponent<Button>();
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; close.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
+            TapNextFrame(close);
             Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count(s => s == "Cafe") == 2, 300));
             Assert.Equal(new[] { "Cafe", "Empty", "Cafe" }, GameHost.LoadedScenes);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Assets.Scripts.Ui;
 using DRARITEC.Purchasing;
@@ -13,6 +12,7 @@ using UnityEngine.UI;
 using UnityUi.Localization;
 using Xunit;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Host
 {
     // Jobs 1, 2, 3, 5 and 6: the start of the game, booted through the host's scene setup as the program does.
@@ -20,7 +20,7 @@ namespace Game.Tests.Host
     {
         private static void Boot(string scene)
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot(scene);
         }
 

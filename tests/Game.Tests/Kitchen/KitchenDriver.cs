@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Guests;
@@ -16,6 +15,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Zenject;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests.KitchenJobs
 {
@@ -28,26 +28,6 @@ namespace Game.Tests.KitchenJobs
         public static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
         public static T Window<T>() where T : class, IWindowController => Windows.GetWindow<T>();
         public static T Machine<T>() where T : IMachineModel => (T)Scene.Resolve<MachinesContainer>().Machines.Single(m => m is T);
-
-        /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), opened on its
-        /// next day: the standard guests' day, or `upTo`'s.</summary>
-        public static void BootPastTheStory(QuestIds upTo = QuestIds.None)
-        {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-            var progress = Scene.Resolve<IQuestsProgress>();
-            var told = true;
-            foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
-                foreach (var quest in storyline.Quests)
-                    if (told &= quest.Id != upTo) progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
-            // What the told tutorial left: the drinks machine and the bakery.
-            Scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
-            Scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
-            GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-        }
 
         /// <summary>A guest comes with the order; the player takes it (the take-order window's part: the guest hides its bubble).</summary>
         public static IGuest TakeOrder(IOrder order)
@@ -85,15 +65,6 @@ namespace Game.Tests.KitchenJobs
         };
 
         public static BaseMachineView View(MachineTypes machine) => UnityEngine.Object.FindObjectsOfType<BaseMachineView>().Single(v => v.name == ViewNames[machine]);
-
-        /// <summary>A tap on a button lands after the scripts' Update, as the event system delivers it.</summary>
-        public static void Tap(Button button)
-        {
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
-            GameHost.RunFrames(1);
-        }
 
         /// <summary>Taps the stove whenever the heat sinks under the middle of the green band, until the bakery has cooked.</summary>
         public static void HoldTheHeat(BakeryModel bakery)

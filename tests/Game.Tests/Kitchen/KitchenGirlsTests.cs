@@ -9,6 +9,8 @@ using UnityEngine;
 using Xunit;
 using static Game.Tests.KitchenJobs.KitchenDriver;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.KitchenJobs
 {
     public class KitchenGirlsTests

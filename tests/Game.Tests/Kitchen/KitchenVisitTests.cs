@@ -15,6 +15,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.KitchenJobs.KitchenDriver;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.KitchenJobs
 {
     public class KitchenVisitTests

@@ -17,6 +17,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.KitchenJobs.KitchenDriver;
 
+using static Game.Tests.TestGame;
+
 namespace Game.Tests.KitchenJobs
 {
     // Jobs 18-24: each mini-game played through its machine's own controller and model, ending with its ingredient

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Girls;
@@ -19,6 +18,7 @@ using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
     // Job 11: magic items shown in the cafe; the girls' magics cast from the magic windows, with their effects and cooldowns.
@@ -36,7 +36,7 @@ namespace Game.Tests.Orders
         // with a held clock.
         private static Clock LaunchDay2()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
             var quests = Scene.Resolve<QuestsProgress>();
@@ -52,14 +52,6 @@ namespace Game.Tests.Orders
         }
 
         // A tap lands after the scripts' Update, as the event system delivers it.
-        private static void Tap(Component window, string button)
-        {
-            var target = window.transform.Find(button).GetComponent<Button>();
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; target.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
-            GameHost.RunFrames(1);
-        }
 
         private static IMagic Magic(Girls girl) => Scene.ResolveAll<IMagic>().Single(m => m.Girl == girl);
 

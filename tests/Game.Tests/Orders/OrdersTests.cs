@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using PatrolCafe.Config;
@@ -12,6 +10,7 @@ using UnityEngine;
 using Xunit;
 using Zenject;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
     // Job 26: orders (random, by machines, from recipe ids), their timer and award level, the award and its hand-out.
@@ -22,7 +21,7 @@ namespace Game.Tests.Orders
         // A fresh player owning the bakery and the drinks machine (as the first quest unlocks them).
         private static void BootDay1()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
             Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Host;
 using PatrolCafe.Config;
@@ -10,6 +8,7 @@ using PatrolCafe.TestMachines;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
     // Job 36: the TestMachines scene: an ingredient picked in the select-ingredient window gets its machine running.
@@ -18,7 +17,7 @@ namespace Game.Tests.Orders
         [Fact]
         public void PickingAnIngredientRunsTheMachineThatCooksIt()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot(TestMachinesScene.Name);
             GameHost.RunFrames(2);
             var kitchen = GameHost.SceneContainer.Resolve<IKitchenModel>();
@@ -27,9 +26,7 @@ namespace Game.Tests.Orders
             // The window lists the ingredients by machine; the player picks the pancakes (a tap lands after Update).
             var window = UnityEngine.Object.FindObjectOfType<SelectIngredientWindowView>();
             var pancakes = window.GetComponentsInChildren<IngredientButtonView>().Single(b => b.IngredientId == IngredientId.Pancakes);
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; pancakes.GetComponent<UnityEngine.UI.Button>().onClick.Invoke(); };
-            EngineLoop.Updated += tap;
+            TapNextFrame(pancakes.GetComponent<UnityEngine.UI.Button>());
             GameHost.RunFrames(2);
 
             // The kitchen cooks a one-ingredient order; the bakery slides in, and a tap on it starts its game.

@@ -20,13 +20,13 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.KitchenJobs.KitchenDriver;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
     // Job 29: the kitchen machines' tutorials, each the quest of its day in the main storyline (Main_day5..8, started from a
     // save with the quests before it done): dialogs, the fader's spotlight on what to do next, the machine played through it.
     public class MachineTutorialsTests
     {
-        private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
         private static void BootOn(QuestIds quest)
         {

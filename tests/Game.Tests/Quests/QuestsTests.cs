@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Game.Tests.KitchenJobs;
 using Host;
@@ -26,6 +25,7 @@ using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
     // Jobs 27-30: the day's quest picked across the storylines, quest actions and conditions from data, tutorials.
@@ -37,25 +37,16 @@ namespace Game.Tests.Quests
 
         private static void Boot()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot("Cafe");
         }
 
-        private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
-        // A tap lands after the scripts' Update, as the event system delivers it.
-        private static void Tap(Button button)
-        {
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
-            GameHost.RunFrames(1);
-        }
 
         private static void Tap<TView>(string button) where TView : Component
         {
             Assert.True(GameHost.RunUntil(() => Find<TView>() != null, 600), typeof(TView).Name);
-            Tap(Find<TView>().transform.Find(button).GetComponent<Button>());
+            TestGame.Tap(Find<TView>().transform.Find(button).GetComponent<Button>());
         }
 
         private static GuestBubblePresenterSprite Bubble(Component owner) => owner.GetComponentInChildren<GuestBubblePresenterSprite>(true);
@@ -127,7 +118,7 @@ namespace Game.Tests.Quests
             var stove = Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>();
             Assert.True(GameHost.RunUntil(() =>
             {
-                if (bakery.Temperature < bakery.TargetTemperature) Tap(stove);
+                if (bakery.Temperature < bakery.TargetTemperature) TestGame.Tap(stove);
                 return kitchen.State == KitchenModelStates.MachineCooked;
             }, 1200));
         }
@@ -160,7 +151,7 @@ namespace Game.Tests.Quests
                     lever.Release();
                 }
                 Assert.True(GameHost.RunUntil(() => Find<CookedRecipeWindowView>() ?? (Component)Find<CookedIngredientWindowView>() != null, 600));
-                Tap(((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>()).transform.Find("Accept").GetComponent<Button>());
+                TestGame.Tap(((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>()).transform.Find("Accept").GetComponent<Button>());
                 Assert.True(GameHost.RunUntil(() => kitchen.State != KitchenModelStates.MachineCooked, 60));
             }
             Tap<CookedOrderWindowView>("GiveOrder");
@@ -200,7 +191,7 @@ namespace Game.Tests.Quests
 
             // The next day, on a save with the tutorial done: nothing holds, so the standard guests come, and the day ends
             // with the count of guests served.
-            KitchenDriver.BootPastTheStory(QuestIds.Main_day2);
+            BootPastTheStory(QuestIds.Main_day2);
             NoWaits();
             Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
@@ -233,7 +224,7 @@ namespace Game.Tests.Quests
         public void ASpecialGuestsMagicDishTheCafeLacksIngredientsForIsDeclinedAfterTheHintAndHisQuestRejected()
         {
             // A saved game past the main storyline's first quest: the day brings Foma, who wants a magic dish.
-            KitchenDriver.BootPastTheStory(QuestIds.Main_day3);
+            BootPastTheStory(QuestIds.Main_day3);
             Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
             NoWaits();
             var guests = Scene.Resolve<IGuestsModel>();
@@ -264,7 +255,7 @@ namespace Game.Tests.Quests
         public void TheMainQuestWaitsForItsConditionsThenRunsItsActionsFromTheData()
         {
             // A saved game with the tutorial done; its plain day ends at once (no guests to serve).
-            KitchenDriver.BootPastTheStory(QuestIds.Main_day2);
+            BootPastTheStory(QuestIds.Main_day2);
             Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 0;
             var main = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == StorylineIds.Main).Quests[0];
             var factory = Scene.Instantiate<QuestFactory>();
@@ -340,10 +331,10 @@ namespace Game.Tests.Quests
             Assert.Equal("Welcome to the kitchen. Choose the pancakes first.", Phrase());
             WaitForSpotlight();
             Button Recipe(int index) => Find<ProgressOrderWindowView>().transform.Find("Recipes/Recipe" + index + "/wideButton").GetComponent<Button>();
-            Tap(Recipe(0));
+            TestGame.Tap(Recipe(0));
             GameHost.RunFrames(2);
             Assert.Equal(KitchenModelStates.Idle, kitchen.State);
-            Tap(Recipe(1));
+            TestGame.Tap(Recipe(1));
             Assert.True(GameHost.RunUntil(() => kitchen.SelectedRecipe == RecipeId.Pancake, 5));
             Assert.Equal("Tap the stove.", Phrase());
             Assert.False(kitchen.IsButtonBackAllowed);
@@ -351,7 +342,7 @@ namespace Game.Tests.Quests
             Choose("Bakery");
             Assert.Equal("Press the button to heat the stove.", Phrase());
             WaitForSpotlight();
-            Tap(Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>());
+            TestGame.Tap(Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>());
             Assert.Equal("The heat is dropping. Press again to keep it in the green zone.", Phrase());
             Assert.True(bakery.IsInYellowZone && !bakery.IsInGreenZone && bakery.Progress < 1f);
             HoldTheHeat(bakery, kitchen);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using DarkTonic.MasterAudio;
@@ -26,6 +25,7 @@ using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Services
 {
     // Jobs 31-35 and 43-45: purchases, statistics, notifications, audio, pause timers, rating, agreement and alert.
@@ -33,21 +33,13 @@ namespace Game.Tests.Services
     {
         private static void Boot(string scene)
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot(scene);
             GameHost.RunFrames(3);
         }
 
         private static DiContainer Scene => GameHost.SceneContainer;
 
-        // A tap lands after the scripts' Update, as the event system delivers it.
-        private static void Tap(Button button)
-        {
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
-            GameHost.RunFrames(1);
-        }
 
         private static string[] Calls(string method) => AndroidJavaObject.CallLog.Where(c => c.method == method).Select(c => string.Join(",", c.args.Take(1))).ToArray();
 
@@ -55,7 +47,7 @@ namespace Game.Tests.Services
         [Fact]
         public void TheFullVersionStaysUnpaidUntilTheStoreMarksItAndThenTheGatesOpen()
         {
-            KitchenDriver.BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
+            BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
             var info = Scene.Resolve<IPurchaseInfoProvider>();
             var windows = Scene.Resolve<WindowsContainer>();
             var magics = Scene.Resolve<IMagicsModel>();
@@ -215,7 +207,7 @@ namespace Game.Tests.Services
         [Fact]
         public void AtTheNextDayAfterTheTargetQuestThePlayerIsAskedToRateTheGame()
         {
-            KitchenDriver.BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
+            BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
             Scene.Resolve<ConfigUserRating>().TargetQuest = QuestIds.Tutorial01;
             Assert.Empty(Calls("ShowAlertOkCancel"));
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using DRARITEC.Audio;
@@ -23,6 +22,7 @@ using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
+using static Game.Tests.TestGame;
 namespace Game.Tests.Ui
 {
     // Jobs 13-16: the cafe HUD and its windows, the wardrobe, input and cameras.
@@ -30,7 +30,6 @@ namespace Game.Tests.Ui
     {
         private static DiContainer Scene => GameHost.SceneContainer;
         private static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
-        private static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
         private static Transform At(Component root, string path) => root.transform.Find(path);
         private static string Text(Component root, string path) => At(root, path).GetComponent<Text>().text;
 
@@ -62,7 +61,7 @@ namespace Game.Tests.Ui
         // again. `before` changes the progress on day 1; `configs` edits the scene's configs before anything reads them.
         private static void BootDay2(Action before = null, Action<DiContainer> configs = null)
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
             var quests = Scene.Resolve<QuestsProgress>();
@@ -270,7 +269,7 @@ namespace Game.Tests.Ui
         [Fact]
         public void CamerasSwitchAndTheCafeCameraMovesWithinItsBoundsAndFocusesATarget()
         {
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            NewDevice();
             GameHost.Boot("Cafe");
             GameHost.RunFrames(2);
             var cameras = Scene.Resolve<CamerasContainer>();
