@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Game.Tests.KitchenJobs;
 using Host;
+using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.PlayerProgress;
@@ -51,6 +55,40 @@ namespace Game.Tests.Host
             Assert.Null(UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>());
             GameHost.RunFrames(300);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
+    
+
+        // The host's own run (Program) on a returning player's device: from Start through the logo into the Cafe, where
+        // guests arrive and the waitress roams between the idle points, with no exception.
+        [Fact]
+        public void TheHostRunOnAReturningPlayersDeviceShowsGuestsArrivingAndTheWaitressRoaming()
+        {
+            BootPastTheStory(QuestIds.None, Girls.Aloynka);
+            var guests = 0;
+            var idlePointsVisited = new HashSet<Vector3>();
+            Action watch = () =>
+            {
+                if (!GameHost.HasLoaded("Cafe")) return;
+                guests = Math.Max(guests, UnityEngine.Object.FindObjectsOfType<GuestView>().Length);
+                var waitress = Find<GirlView>();
+                var navigation = Find<GirlsNavigationView>();
+                if (waitress == null || navigation == null) return;
+                foreach (var point in navigation.IdlePoints.Select(p => p.WayPoint.Position))
+                    if (Vector3.Distance(waitress.transform.position, point) < 0.1f) idlePointsVisited.Add(point);
+            };
+            EngineLoop.Updated += watch;
+            try
+            {
+                Assert.Equal(0, Program.Main(new[] { "--frames", "1500" }));
+            }
+            finally
+            {
+                EngineLoop.Updated -= watch;
+            }
+
+            Assert.Equal(new[] { "Start", "Empty", "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
+            Assert.True(guests > 0);
+            Assert.Equal(2, idlePointsVisited.Count);
         }
     }
 }
