@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Game.Tests.KitchenJobs;
 using Host;
@@ -56,25 +55,22 @@ namespace Game.Tests.Host
             GameHost.RunFrames(300);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
-    
 
         // The host's own run (Program) on a returning player's device: from Start through the logo into the Cafe, where
-        // guests arrive and the waitress roams to the idle points, with no exception.
+        // guests arrive and the waitress roams to an idle point, with no exception.
         [Fact]
         public void TheHostRunOnAReturningPlayersDeviceShowsGuestsArrivingAndTheWaitressRoaming()
         {
             BootPastTheStory(QuestIds.None, Girls.Aloynka);
-            var guests = 0;
-            var idlePointsVisited = new HashSet<Vector3>();
+            var guestArrived = false;
+            var waitressAtIdlePoint = false;
             Action watch = () =>
             {
-                if (!GameHost.HasLoaded("Cafe")) return;
-                guests = Math.Max(guests, UnityEngine.Object.FindObjectsOfType<GuestView>().Length);
+                guestArrived |= Find<GuestView>() != null;
                 var waitress = Find<GirlView>();
                 var navigation = Find<GirlsNavigationView>();
                 if (waitress == null || navigation == null) return;
-                foreach (var point in navigation.IdlePoints.Select(p => p.WayPoint.Position))
-                    if (Vector3.Distance(waitress.transform.position, point) < 0.1f) idlePointsVisited.Add(point);
+                waitressAtIdlePoint |= navigation.IdlePoints.Any(p => Vector3.Distance(waitress.transform.position, p.WayPoint.Position) < 0.1f);
             };
             EngineLoop.Updated += watch;
             try
@@ -87,8 +83,8 @@ namespace Game.Tests.Host
             }
 
             Assert.Equal(new[] { "Start", "Empty", "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
-            Assert.True(guests > 0);
-            Assert.NotEmpty(idlePointsVisited);
+            Assert.True(guestArrived);
+            Assert.True(waitressAtIdlePoint);
         }
     }
 }
