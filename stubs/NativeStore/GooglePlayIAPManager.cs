@@ -1,4 +1,4 @@
-// Stand-in for the native Google Play billing manager behind IAPManager (no store here): products load unpaid, a purchase does not go through (reported as failed); only a test's own MarkPurchased(id) records one as bought.
+// Stand-in for the native Google Play billing manager behind IAPManager (no store here): products load unpaid, with their listing from the stand-in's Catalogue, a purchase does not go through (reported as failed); only a test's own MarkPurchased(id) records one as bought.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +9,15 @@ namespace DRARITEC.Purchasing
     public class GooglePlayIAPManager : INativeIAPManager
     {
         private static GooglePlayIAPManager _current;
+
+        /// <summary>
+        /// Stand-in API: the store's listings (title, price) of the products it sells, settable by a test before Init.
+        /// </summary>
+        public static readonly List<SkuDetails> Catalogue = new List<SkuDetails>
+        {
+            new SkuDetails { ProductId = "com.fenbemex.cafe.fullversion", Type = SkuType.Inap, Title = "Full version", Description = string.Empty,
+                             Price = "$2.99", PriceAmountMicros = 2990000, PriceCurrencyCode = "USD" }
+        };
 
         private readonly List<GooglePlayProduct> _products = new List<GooglePlayProduct>();
         private readonly Dictionary<string, Purchase> _purchases = new Dictionary<string, Purchase>();
@@ -72,8 +81,8 @@ namespace DRARITEC.Purchasing
         }
 
         /// <summary>
-        /// Lists every requested product, unpaid unless MarkPurchased recorded it; there is no store
-        /// listing, so the title is the id and there is no price.
+        /// Lists every requested product, unpaid unless MarkPurchased recorded it, with its Catalogue
+        /// listing; a product the catalogue does not list has its id as the title and no price.
         /// </summary>
         void INativeIAPManager.Init(ITimeProvider timeProvider, IInitializationListener initListener, IPurchaseListener purchaseListener, IEnumerable<ProductInfo> productInfos)
         {
@@ -83,7 +92,7 @@ namespace DRARITEC.Purchasing
 
             foreach (var info in productInfos)
             {
-                var skuDetails = new SkuDetails
+                var skuDetails = Catalogue.FirstOrDefault(s => s.ProductId == info.Id) ?? new SkuDetails
                 {
                     ProductId = info.Id,
                     Type = info.ProductType == ProductType.Subscription ? SkuType.Subscription : SkuType.Inap,

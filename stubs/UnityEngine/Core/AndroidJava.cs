@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine's Android Java bridge (no Java here): calls return default values, object-typed calls return new
-// objects so chains run, Set/Get keep field values; every call is recorded in AndroidJavaObject.CallLog (stand-in API).
+// objects so chains run, but java.util.Locale.getDefault() answers its getCountry and getLanguage from the device's locale;
+// Set/Get keep field values; every call is recorded in AndroidJavaObject.CallLog (stand-in API).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -13,6 +15,10 @@ namespace UnityEngine
         static readonly Dictionary<string, Dictionary<string, object>> s_Statics = new Dictionary<string, Dictionary<string, object>>();
         readonly Dictionary<string, object> m_Fields = new Dictionary<string, object>();
         internal readonly string m_ClassName;
+
+        // Stand-in API: the device's locale setting, settable; the host machine's culture, or en-US (as a new Android device)
+        // where the host has only the invariant culture.
+        public static CultureInfo DeviceLocale { get; set; } = CultureInfo.CurrentCulture.Name == "" ? new CultureInfo("en-US") : CultureInfo.CurrentCulture;
 
         public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
         internal AndroidJavaObject(string className, bool _) { m_ClassName = className; }
@@ -27,7 +33,13 @@ namespace UnityEngine
         void Record(string method, object[] args) { lock (CallLog) CallLog.Add((m_ClassName, method, args ?? new object[0])); }
 
         public void Call(string methodName, params object[] args) => Record(methodName, args);
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return (ReturnType)Default(typeof(ReturnType), m_ClassName); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return (ReturnType)(Locale(methodName) ?? Default(typeof(ReturnType), m_ClassName)); }
+
+        // A Locale has no country when its culture names none (as Java's getCountry answers "").
+        object Locale(string method) => m_ClassName != "java.util.Locale.<result>" ? null
+            : method == "getLanguage" ? DeviceLocale.TwoLetterISOLanguageName
+            : method == "getCountry" ? (DeviceLocale.IsNeutralCulture ? "" : new RegionInfo(DeviceLocale.Name).TwoLetterISORegionName) : null;
+
         public void CallStatic(string methodName, params object[] args) => Record(methodName, args);
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return (ReturnType)Default(typeof(ReturnType), m_ClassName); }
 

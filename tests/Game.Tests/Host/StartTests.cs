@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Assets.Scripts.Ui;
 using DRARITEC.Purchasing;
@@ -31,6 +32,7 @@ namespace Game.Tests.Host
         public void StartRunsLocalizationPurchasesAndPrefsInitializersThenAsksForLogo()
         {
             Application.systemLanguage = SystemLanguage.Russian;
+            var hostLocale = AndroidJavaObject.DeviceLocale;
             ZPlayerPrefs.Initialize("not the game's", "password");
             try
             {
@@ -48,10 +50,19 @@ namespace Game.Tests.Host
 
                 Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Logo"), 20));
                 Assert.Equal(new[] { "Start", "Empty", "Logo" }, GameHost.LoadedScenes);
+
+                // A Filipino device locale overrides the system language (the data has no Filipino text: English).
+                AndroidJavaObject.DeviceLocale = new CultureInfo("fil-PH");
+                Boot("Start");
+                GameHost.RunFrames(1);
+                Assert.Contains((LogType.Log, "Country: PH"), Debug.Messages);
+                Assert.Contains((LogType.Log, "Language: fil"), Debug.Messages);
+                Assert.Equal("English", Localization.language);
             }
             finally
             {
                 Application.systemLanguage = SystemLanguage.English;
+                AndroidJavaObject.DeviceLocale = hostLocale;
             }
         }
 

@@ -126,7 +126,9 @@ namespace Game.Tests.Ui
             Assert.Equal("Terrace", Text(upgrades, "Terrace/Name"));
             Close(upgrades);
 
-            // The full version's offer.
+            // The full version's offer, at the store's price.
+            var listing = DRARITEC.Purchasing.GooglePlayIAPManager.Catalogue.Single(p => p.ProductId == PatrolCafe.Purchasing.Purchases.ProductIdFullVersion);
+            Assert.Equal("Full version " + listing.Price, Text(hud, "Purchase/Price"));
             Tap(hud, "Purchase/Offer");
             Assert.NotNull(Windows.GetWindow<OfferWindowController>());
             Close(Find<OfferWindowView>());
