@@ -1,4 +1,4 @@
 namespace PatrolCafe.Scenes 
-{    public enum SceneModelStates : int    {        None,        LoadingEmpty,        Empty,        LoadingTarget,        Idle
+{    public enum SceneModelStates : int    {        LoadingEmpty,        Empty,        LoadingTarget,        Idle
     }
 }

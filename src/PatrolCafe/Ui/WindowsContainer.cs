@@ -70,9 +70,10 @@ namespace PatrolCafe.Ui
 
         private void HandleEmptyScene()
         {
-            // Only an empty or unset scene closes windows. Only opened windows that allow it are
-            // closed, and opening or closing ones are left alone.
-            if (_scenesModel.State != SceneModelStates.Empty && _scenesModel.State != SceneModelStates.None){
+            // Only a load through the empty scene closes windows (the old scene still ticks this
+            // while Empty loads). Only opened windows that allow it are closed, and opening or
+            // closing ones are left alone.
+            if (_scenesModel.State != SceneModelStates.Empty && _scenesModel.State != SceneModelStates.LoadingEmpty){
                 return;
             }
 

@@ -31,6 +31,7 @@ namespace Game.Tests.Host
             var guests = misc.QuestStandardGuestsCount;
             misc.QuestStandardGuestsCount = 0;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
+            var hud = Find<CafeHudWindowView>();
             Assert.NotNull(Windows.GetWindow<CafeHudWindowController>());
 
             // The quest ends the day; the day-complete window shows its number: after the eight told quests' days, day 9.
@@ -41,17 +42,24 @@ namespace Game.Tests.Host
             Assert.Equal("Day 9 complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
             misc.QuestStandardGuestsCount = guests;
 
-            // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next day.
+            // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next
+            // day, and stays through the load.
             var close = window.transform.Find("Close").GetComponent<Button>();
             TapNextFrame(close);
             Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count(s => s == "Cafe") == 2, 300));
             Assert.Equal(new[] { "Cafe", "Empty", "Cafe" }, GameHost.LoadedScenes);
+            Assert.NotNull(Windows.GetWindow<FaderWindowController>());
 
             // Day 2: the standard-guests quest runs again, with its guests; the fader closes.
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<FaderWindowController>() == null, 120));
             Assert.Null(UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>());
+            // The old day's HUD closed with the scene change: one HUD, the new one, showing the new day (a
+            // standard-guests day completes no quest, so it is day 9 again).
+            Assert.True(hud == null);
+            Assert.Single(Windows.WindowControllers.OfType<CafeHudWindowController>());
+            Assert.Equal("9", Find<CafeHudWindowView>().transform.Find("StoryDay").GetComponent<Text>().text);
             GameHost.RunFrames(300);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
