@@ -28,6 +28,8 @@ namespace Game.Tests.Tools
 
             fullVersion.onClick.Invoke();
             Assert.True(Logged("Purchase failed: com.example.demoapp.fullversion"));
+            Button("buyConsumable").onClick.Invoke();
+            Assert.True(Logged("Purchase failed: com.example.demoapp.consumable"));
             Assert.True(fullVersion.interactable);
             Button("Restore").onClick.Invoke();
             Assert.True(Logged("Restore finished"));

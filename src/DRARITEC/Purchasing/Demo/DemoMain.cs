@@ -42,10 +42,10 @@ namespace DRARITEC.Purchasing.Demo {
             IAPManager.Instance.PurchaseRestored += PurchaseRestored;
             IAPManager.Instance.InitSucceeded += OnInitSucceeded;
 
-            // Only the non-consumable and subscription products are passed to Init. The consumable
-            // button can only match a product if the manager lists one under that id.
             IAPManager.Instance.Init(appId, new[]
                                                     {
+                                                            new ProductInfo(ConsumableProductId,
+                                                                    ProductType.Consumable),
                                                             new ProductInfo(NonConsumableProductId,
                                                                     ProductType.NonConsumable),
                                                             new ProductInfo(SubscriptionProductId,
