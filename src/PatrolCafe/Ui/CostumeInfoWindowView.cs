@@ -35,9 +35,9 @@ namespace PatrolCafe.Ui
                 return;
             }
             
-            // Hall counts as needing no room unlock; any other room becomes the displayed
-            // requirement.
-            var isRoomNeeded = info.Room != Cafe.Rooms.RoomTypes.Hall;
+            // None (a met room) counts as needing no room unlock; any other room becomes the
+            // displayed requirement.
+            var isRoomNeeded = info.Room != Cafe.Rooms.RoomTypes.None;
             if (isRoomNeeded)
             {
                 _requirementsPlace.SetActive(true);

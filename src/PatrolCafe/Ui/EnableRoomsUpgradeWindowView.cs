@@ -46,9 +46,9 @@ namespace PatrolCafe.Ui
 
         public void Initialize(List<RoomTypes> roomTypes)
         {
-            foreach (RoomTypes room in System.Enum.GetValues(typeof(RoomTypes)).Cast<RoomTypes>())
+            foreach (RoomTypes room in System.Enum.GetValues(typeof(RoomTypes)).Cast<RoomTypes>().Where(r => r != RoomTypes.None))
             {
-                // Rooms missing from the upgrade list get non-interactable buttons.
+                // Rooms missing from the upgrade list get non-interactable buttons (None names no room).
                 InitializeRoomUpgradeButton(room, roomTypes.Contains(room));
             }
         }

@@ -350,9 +350,9 @@ namespace PatrolCafe.Ui
             var girlLevel = IsGirlLevelEnough(ChosenDress)
                 ? 0
                 : _configClothes.GetGirlLevelToUnlock(ChosenDress);
-            // An active room is reported as Hall, the room that is always open, which IsUnlocked
-            // and the views treat as no room requirement.
-            var room = IsRoomActive(ChosenDress) ? RoomTypes.Hall
+            // An active room is reported as None, which IsUnlocked treats as no room
+            // requirement.
+            var room = IsRoomActive(ChosenDress) ? RoomTypes.None
                 : _configClothes.GetRoomTypeToUnlock(ChosenDress);
             var roomLocKey = _configRooms.GetLocalizationKey(room);
             // Once the full version is owned the requirement is dropped, matching

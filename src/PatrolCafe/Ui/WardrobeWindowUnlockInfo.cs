@@ -4,7 +4,7 @@ using PatrolCafe.Wardrobe;
 namespace PatrolCafe.Ui
 {
     /// <summary>
-    /// Requirements still missing for the chosen dress; a met requirement is stored as 0, Hall
+    /// Requirements still missing for the chosen dress; a met requirement is stored as 0, None
     /// or false.
     /// </summary>
     public class WardrobeWindowUnlockInfo
@@ -38,12 +38,12 @@ namespace PatrolCafe.Ui
 
 
         /// <summary>
-        /// True only when nothing is missing: level 0, room Hall (always open) and no full-version need.
+        /// True only when nothing is missing: level 0, room None and no full-version need.
         /// </summary>
         public bool IsUnlocked()
         {
             return GirlLevel == 0 
-                   && Room == RoomTypes.Hall 
+                   && Room == RoomTypes.None 
                    && !IsFullVersionRequired;
         }
     }

@@ -30,8 +30,8 @@ namespace PatrolCafe.Ui
 
             var roomType = info.Room;
             var roomLoc = info.RoomLocalized;
-            // Hall, the room that is always open, stands for a met room requirement: its line is
-            // hidden.
+            // The room line is hidden only for Hall, so a None room, meaning met, still shows
+            // its line.
             _room.gameObject.SetActive(roomType != RoomTypes.Hall);
             _room.Localize(roomLoc);
 

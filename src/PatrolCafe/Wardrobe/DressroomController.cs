@@ -74,7 +74,6 @@ namespace PatrolCafe.Wardrobe
             // kept but hidden.
             foreach (Girls girl in Enum.GetValues(typeof(Girls)))
             {
-                if (girl == Girls.None) continue;
                 var controller = spawner.MakeNewDressroomGirlController(girl);
                 if (controller == null) continue;
 

@@ -105,6 +105,7 @@ namespace UnityEngine
                 if (f != null)
                 {
                     f.SetValue(target, Read(prop.Value, f.FieldType, f.GetValue(target), resolver));
+                    if (prop.Value.Type == JTokenType.Null && typeof(Object).IsAssignableFrom(f.FieldType)) SerializedFields.DataNulls.GetOrCreateValue(target).Add(f.Name);
                     continue;
                 }
                 if (engine)

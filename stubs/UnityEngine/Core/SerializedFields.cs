@@ -1,4 +1,5 @@
-// Stand-in for the state Unity leaves serialized fields in (no engine here): nulls become "", empty arrays/lists, created [Serializable] objects and blank placeholder Unity objects.
+// Stand-in for the state Unity leaves serialized fields in (no engine here): nulls become "", empty arrays/lists, created [Serializable] objects and blank placeholder Unity objects
+// (but a reference the data sets to null, as an asset's unassigned "None" slot, stays null).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +14,8 @@ namespace UnityEngine
         // and a placeholder of a type already being filled up the chain is not made (the field stays null).
         public const int MaxPlaceholderDepth = 3;
         const int MaxDataDepth = 10; // Unity's serialization depth limit
+        // The Unity-object fields the data set to null, per object.
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<string>> DataNulls = new();
 
         // Fills the null serialized fields of a component, ScriptableObject or [Serializable] object (not the engine stand-in's own types' fields).
         public static void FillDefaults(object target) => Fill(target, true, 0, 0, new HashSet<Type>());
@@ -33,7 +36,7 @@ namespace UnityEngine
                     if (SerializationRules.IsEngineType(f.DeclaringType)) continue;
                     var ft = f.FieldType;
                     var value = f.GetValue(target);
-                    if (value == null)
+                    if (value == null && !(DataNulls.TryGetValue(target, out var nulls) && nulls.Contains(f.Name)))
                     {
                         value = Create(ft, f.Name, target, placeholders, placeholderDepth, dataDepth, inProgress);
                         if (value != null) f.SetValue(target, value);

@@ -124,6 +124,7 @@ namespace Game.Tests.Ui
             Assert.True(At(upgrades, "Hall").GetComponent<Button>().interactable);
             Assert.False(At(upgrades, "Terrace").GetComponent<Button>().interactable);
             Assert.Equal("Terrace", Text(upgrades, "Terrace/Name"));
+            Assert.DoesNotContain(Debug.Messages, m => m.message.StartsWith("You dont set upgrade button"));
             Close(upgrades);
 
             // The full version's offer.
@@ -168,13 +169,14 @@ namespace Game.Tests.Ui
             var girls = Scene.Resolve<IGirlsProgress>();
             var bonus = Scene.Resolve<WardrobeBonusContainer>().GetBonus(ClothesBonusTypes.OrderMoneyAwardAddition);
 
-            // The wardrobe opens on Alyonka in her uniform, shown in the dressroom's picture.
+            // The wardrobe opens on Alyonka in her uniform, shown in the dressroom's picture; it needs nothing (no info).
             Tap(Find<CafeHudWindowView>(), "Wardrobe");
             GameHost.RunFrames(1);
             var window = Find<WardrobeWindowView>();
             Assert.Equal("Alyonka", Text(window, "GirlName"));
             Assert.NotNull(At(window, "Showcase").GetComponent<RawImage>().texture);
             Assert.True(At(window, "Buy/PutOn").gameObject.activeSelf);
+            Assert.False(At(window, "Info").gameObject.activeSelf);
 
             // The folk dress costs 100 and adds a quarter of its 20% tips bonus per girl wearing it.
             Choose(window, "Dresses/RusEthnic");
@@ -196,6 +198,11 @@ namespace Game.Tests.Ui
             Close(info);
             Tap(window, "FullVersion");
             Close(Find<OfferWindowView>());
+            // Candyland waits for the girl's level 5.
+            Choose(window, "Dresses/Candyland");
+            Tap(window, "Info");
+            Assert.Equal("Needs level 5", Text(Find<CostumeInfoWindowView>(), "Requirements/GirlLevel"));
+            Close(Find<CostumeInfoWindowView>());
             // The second waitress dress waits for the terrace.
             Choose(window, "Dresses/Waitress2");
             Assert.False(At(window, "Buy").GetComponent<Button>().interactable);
