@@ -14,6 +14,7 @@ using PatrolCafe.Cafe.Items;
 using PatrolCafe.Cafe.Rooms;
 using PatrolCafe.Cafe.Tables;
 using PatrolCafe.Camera;
+using PatrolCafe.Config;
 using PatrolCafe.Installers;
 using PatrolCafe.Kitchen;
 using PatrolCafe.Machines;
@@ -107,9 +108,13 @@ public static class CafeScene
             .Select((g, i) => { var p = Obj<InitPoint>("InitPoint" + g, initPoints.transform, new Vector3(i - 1.5f, 0f, 0f)); Set(p, "_girl", g); return p; }).ToArray());
         Bind(initPoints, BindTypes.AllInterfacesAndSelf);
 
-        var magicItem = Obj<MagicItemView>("MagicItem" + Items.SevenColorFlower, cafeRoot, new Vector3(3f, 0f, 0f));
-        Set(magicItem, "_type", Items.SevenColorFlower);
-        Bind(magicItem);
+        // Job 11: one magic item per item the data knows, side by side in the hall.
+        foreach (var (item, i) in Resources.Load<ConfigMagicItems>("Configs/ConfigMagicItems").Settings.Select((setting, i) => (setting.Item, i)))
+        {
+            var magicItem = Obj<MagicItemView>("MagicItem" + item, cafeRoot, new Vector3(3f + i, 0f, 0f));
+            Set(magicItem, "_type", item);
+            Bind(magicItem);
+        }
 
         Bind(Obj<ParentGuests>("Guests", cafeRoot, new Vector3(0f, 0f, -6f)));
         Bind(Obj<TableCleanFxPlace>("TableCleanFx", cafeRoot), BindTypes.AllInterfacesAndSelf);

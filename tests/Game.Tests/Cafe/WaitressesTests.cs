@@ -1,4 +1,5 @@
 using System.Linq;
+using DRARITEC.Purchasing;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Cafe.Guests;
@@ -6,20 +7,23 @@ using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Orders;
 using PatrolCafe.PlayerProgress;
+using PatrolCafe.Purchasing;
 using PatrolCafe.Quests;
 using PatrolCafe.Ui;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Cafe.CafeDay;
+using static Game.Tests.Ui.UiTests;
 
 using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
     // Job 8: a free waitress is made from her prefab at her init point, roams between the idle points, takes a seated
-    // guest's order, opens her window when tapped, hands over her gift through the gift window, shows the level-up window,
-    // and a girl a quest frees gets the new-girl window. (Her tray errand is driven in TablesTests.)
+    // guest's order, opens her window when touched, hands over her gift through the gift window (doubled with the full
+    // version), shows the level-up window, and a girl a quest frees gets the new-girl window. (Her tray errand is driven
+    // in TablesTests.)
     public class WaitressesTests
     {
         [Fact]
@@ -27,7 +31,8 @@ namespace Game.Tests.Cafe
         {
             Start(Girls.Aloynka);
             // A gift period has passed since her last gift call (day 1's tutorial started it when she joined).
-            Scene.Resolve<GirlsProgress>().SetLastGiftCallTime(Girls.Aloynka, Scene.Resolve<PatrolCafe.Time.ITimeProvider>().Now - Scene.Resolve<ConfigGirls>().GiftPeriodSpan);
+            void GiftDue() => Scene.Resolve<GirlsProgress>().SetLastGiftCallTime(Girls.Aloynka, Scene.Resolve<PatrolCafe.Time.ITimeProvider>().Now - Scene.Resolve<ConfigGirls>().GiftPeriodSpan);
+            GiftDue();
             var girls = Scene.Resolve<GirlsController>();
             var view = Find<GirlView>();
             var animator = view.GetComponent<Animator>();
@@ -51,8 +56,8 @@ namespace Game.Tests.Cafe
             girls.DenyStates(new[] { GirlStates.Order, GirlStates.Tray });
             Assert.True(GameHost.RunUntil(() => !At(guest.Table.GirlsTablePoint.Position), 120));
 
-            // A tap on her opens her window.
-            view.Click();
+            // A touch on her middle (the table's bubble beside her is lower) opens her window.
+            Swipe(Camera.main.WorldToScreenPoint(view.transform.position + Vector3.up));
             Assert.True(GameHost.RunUntil(() => Find<GirlWindowView>() != null, 5));
             Assert.Equal("Alyonka", Find<GirlWindowView>().transform.Find("Name").GetComponent<Text>().text);
             Tap(Find<GirlWindowView>(), "Close");
@@ -62,18 +67,22 @@ namespace Game.Tests.Cafe
             var gift = view.transform.Find("GiftBubble").GetComponent<GirlBubbleView>();
             Assert.True(gift.IsShowing);
             var stones = ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone);
-            gift.Click();
-            Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() != null, 5));
-            Tap(Find<GiftWindowView>(), "Buttons/GetGift");
-            Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() == null, 5));
+            void TakeGift()
+            {
+                Swipe(Screen(gift));
+                Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() != null, 5));
+                Tap(Find<GiftWindowView>(), "Buttons/GetGift");
+                Assert.True(GameHost.RunUntil(() => Find<GiftWindowView>() == null, 5));
+                Assert.True(GameHost.RunUntil(() => !gift.IsShowing, 3));
+            }
+            TakeGift();
             Assert.Equal(stones + 1, ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone));
-            Assert.True(GameHost.RunUntil(() => !gift.IsShowing, 3));
 
             // Ten awards raise the level: the level-up bubble opens the level-up window; closing it lifts her level.
             for (var award = 0; award < 10; award++) Scene.Resolve<LevelHandler>().HandleExp();
             var levelUp = view.transform.Find("LevelUpBubble").GetComponent<GirlBubbleView>();
             Assert.True(GameHost.RunUntil(() => levelUp.IsShowing, 5));
-            levelUp.Click();
+            Swipe(Screen(levelUp));
             Assert.True(GameHost.RunUntil(() => Find<LevelUpWindowView>() != null, 5));
             Assert.Equal("2", Find<LevelUpWindowView>().transform.Find("Level").GetComponent<Text>().text);
             Tap(Find<LevelUpWindowView>(), "Close");
@@ -96,6 +105,13 @@ namespace Game.Tests.Cafe
             action.Update();
             Assert.True(action.IsCompleted);
             Assert.True(Scene.Resolve<IGirlsProgress>().IsGirlAvailable(Girls.Varya));
+
+            // With the full version bought, her next gift is doubled.
+            GooglePlayIAPManager.Current.MarkPurchased(Purchases.ProductIdFullVersion);
+            GiftDue();
+            Assert.True(GameHost.RunUntil(() => gift.IsShowing, 5));
+            TakeGift();
+            Assert.Equal(stones + 3, ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone));
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
     }

@@ -21,7 +21,8 @@ using Zenject;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
-    // Job 11: magic items shown in the cafe; the girls' magics cast from the magic windows, with their effects and cooldowns.
+    // Job 11: the magic items the data knows, shown in the cafe once owned; the girls' magics cast from the magic windows,
+    // with their effects and cooldowns.
     public class MagicTests
     {
         // The device clock, held still so a test steps the magics' seconds itself.
@@ -60,12 +61,16 @@ namespace Game.Tests.Orders
         {
             var clock = LaunchDay2();
 
-            // The flower is in the scene but shows only once owned.
-            var flower = Scene.Resolve<System.Collections.Generic.List<MagicItemView>>().Single();
-            Assert.False(flower.gameObject.activeSelf);
-            Scene.Resolve<IMagicItemsProgress>().AddItem(Items.SevenColorFlower);
-            GameHost.RunFrames(1);
-            Assert.True(flower.gameObject.activeSelf);
+            // Each item the data knows is in the scene, shown only once owned.
+            var views = Scene.Resolve<List<MagicItemView>>();
+            foreach (var item in Scene.Resolve<ConfigMagicItems>().Settings.Select(s => s.Item))
+            {
+                var view = views.Single(v => v.Type == item);
+                Assert.False(view.gameObject.activeSelf);
+                Scene.Resolve<IMagicItemsProgress>().AddItem(item);
+                GameHost.RunFrames(1);
+                Assert.True(view.gameObject.activeSelf);
+            }
 
             // The HUD's magic button opens the magic window; the purchasable girls' magics show locked.
             Scene.Resolve<IGirlsProgress>().SetGirlAvailable(Girls.Aloynka);

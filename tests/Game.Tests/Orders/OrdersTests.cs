@@ -6,6 +6,7 @@ using PatrolCafe.Kitchen;
 using PatrolCafe.Orders;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Quests;
+using PatrolCafe.Ui;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -128,8 +129,9 @@ namespace Game.Tests.Orders
             Assert.False(factory.Create(top).HasMagicIngredient);
         }
 
-        // Random orders hold one recipe per type, two before the three-dish quest, each cookable on owned machines; an
-        // order for a machine with magic ingredients puts them on its first recipe and keeps one other type.
+        // Random orders hold one recipe per type, two before the three-dish quest and three after it (one slot each in the
+        // order progress window), each cookable on owned machines; an order for a machine with magic ingredients puts them
+        // on its first recipe and keeps one other type.
         [Fact]
         public void OrdersHoldOneRecipePerTypeOfOwnedMachinesAndMagicOnTheFirst()
         {
@@ -149,6 +151,15 @@ namespace Game.Tests.Orders
             Assert.Equal(MachineTypes.Machine6_Mixer, magic.KitchenRecipes[0].GetNextMachineType);
             Assert.Equal(new[] { mandrake }, magic.KitchenRecipes[0].MagicIngredients);
             Assert.False(magic.KitchenRecipes[1].IsMagicRecipe);
+
+            // A save past the three-dish quest, owning a dessert machine too: three dishes, each in its own slot.
+            BootPastTheStory();
+            Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine5_Freezer);
+            var three = Scene.Resolve<IOrder>();
+            Assert.Equal(3, three.KitchenRecipes.Select(r => r.Recipe.RecipeType).Distinct().Count());
+            Scene.Resolve<WindowsSpawner>().CreateWithData<ProgressOrderWindowController, ProgressOrderWindowData>(new ProgressOrderWindowData(three));
+            GameHost.RunFrames(1);
+            Assert.Equal(3, Find<ProgressOrderWindowView>().GetComponentsInChildren<RecipeReadyView>().Length);
         }
     }
 }

@@ -8,9 +8,11 @@ using DRARITEC.Purchasing;
 using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Kitchen;
+using PatrolCafe.Machines;
 using PatrolCafe.Magic;
 using PatrolCafe.Notifications;
 using PatrolCafe.PlayerProgress;
@@ -47,14 +49,24 @@ namespace Game.Tests.Services
         [Fact]
         public void TheFullVersionStaysUnpaidUntilTheStoreMarksItAndThenTheGatesOpen()
         {
-            BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
+            BootPastTheStory(); // a saved game past the story: the offer's quest is done
             var info = Scene.Resolve<IPurchaseInfoProvider>();
             var windows = Scene.Resolve<WindowsContainer>();
             var magics = Scene.Resolve<IMagicsModel>();
-            Scene.Resolve<ConfigPurchase>().OfferQuestId = QuestIds.Tutorial01;
+            var purchase = Scene.Resolve<ConfigPurchase>();
+            var girls = Scene.Resolve<IGirlsProgress>();
             var hudOffer = Scene.Resolve<CafeHudPurchaseModel>();
             Assert.True(hudOffer.ShowPurchaseView);
             Assert.False(info.IsFullVersionPurchased);
+
+            // A story character whose order needs a machine only the full version gives: it stays locked while unpaid.
+            var guests = Scene.Resolve<IGuestsModel>();
+            var machine = purchase.PurchasableMachines.First();
+            guests.SetSpawnCharacter(GuestCharacters.Foma, new List<MachineTypes> { machine }, 0, 0, null);
+            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 600));
+            var unlocker = Scene.Resolve<PurchaseMachineUnlocker>();
+            unlocker.Update();
+            Assert.False(Scene.Resolve<IMachinesProgress>().IsUnlocked(machine));
 
             // A locked purchasable girl opens the offer; buying from it fails in the store: fader, then the message.
             magics.Cast(Girls.Varya);
@@ -75,6 +87,10 @@ namespace Game.Tests.Services
             hudOffer.Update();
             Assert.False(hudOffer.ShowPurchaseView);
             Assert.Contains(AppMetrica.ReportedEvents, e => e.ToString() == "IAP Buy=Magic");
+            // Paid: the offer's girls join the cafe and the character's machine unlocks.
+            Assert.All(purchase.UnlockableGirls, g => Assert.True(girls.IsGirlAvailable(g)));
+            unlocker.Update();
+            Assert.True(Scene.Resolve<IMachinesProgress>().IsUnlocked(machine));
             magics.Cast(Girls.Varya);
             GameHost.RunFrames(2);
             Assert.Null(windows.GetWindow<OfferWindowController>());
@@ -114,25 +130,35 @@ namespace Game.Tests.Services
 
         // Job 33
         [Fact]
-        public void TheSpawnerSchedulesGiftAndReminderOnPauseFocusLossAndQuitAndClearsThemOnReturn()
+        public void TheSpawnerSchedulesGiftsAndTheReminderOnPauseFocusLossAndQuitAndClearsThemOnReturn()
         {
             Boot("Cafe");
             var girls = Scene.Resolve<IGirlsProgress>();
-            girls.SetGirlAvailable(Girls.Varya);
-            girls.SetLastGiftCallTime(Girls.Varya, DateTime.UtcNow);
-            Scene.Resolve<ConfigNotifications>().BaseNotifications.Add(new BaseNotification { Id = 100, DelayHours = 24, RepeatHours = 24 });
+            // Two girls' gifts are pending, due ten minutes apart.
+            foreach (var (girl, minutes) in new[] { (Girls.Aloynka, 0), (Girls.Varya, 10) })
+            {
+                girls.SetGirlAvailable(girl);
+                girls.SetLastGiftCallTime(girl, DateTime.UtcNow.AddMinutes(-minutes));
+            }
+            var config = Scene.Resolve<ConfigNotifications>();
+            var (aloynka, varya) = (config.GetNotificationByGirl(Girls.Aloynka).Id, config.GetNotificationByGirl(Girls.Varya).Id);
+            var reminder = config.BaseNotifications.Single().Id;
+            // What was scheduled: id, title and message.
+            string[] Scheduled(string method) =>
+                AndroidJavaObject.CallLog.Where(c => c.method == method).Select(c => c.args[0] + " " + c.args[2] + ": " + c.args[3]).ToArray();
             AndroidJavaObject.CallLog.Clear();
 
             EngineLoop.ApplicationPause(true);
-            Assert.Equal(new[] { "0" }, Calls("SetNotification"));
-            Assert.Equal(new[] { "100" }, Calls("SetRepeatingNotification"));
+            Assert.Equal(new[] { aloynka + " A gift is ready!: Alyonka has a gift for you.", varya + " A gift is ready!: Varya has a gift for you." },
+                Scheduled("SetNotification"));
+            Assert.Equal(new[] { reminder + " The cafe is waiting: Guests are coming! Come back to the cafe." }, Scheduled("SetRepeatingNotification"));
             EngineLoop.ApplicationPause(false);
-            Assert.Equal(new[] { "0", "100" }, Calls("CancelPendingNotification").OrderBy(id => id));
+            Assert.Equal(new[] { aloynka, varya, reminder }.Select(id => id.ToString()).OrderBy(id => id), Calls("CancelPendingNotification").OrderBy(id => id));
             EngineLoop.ApplicationFocus(false);
             EngineLoop.ApplicationFocus(true);
             EngineLoop.Quit();
-            Assert.Equal(new[] { "0", "0", "0" }, Calls("SetNotification"));
-            Assert.Equal(4, Calls("CancelPendingNotification").Length);
+            Assert.Equal(6, Calls("SetNotification").Length);
+            Assert.Equal(6, Calls("CancelPendingNotification").Length);
 
             // The notifications test screen schedules from its buttons and clears what it scheduled.
             EngineLoop.Reset();
@@ -207,11 +233,12 @@ namespace Game.Tests.Services
         [Fact]
         public void AtTheNextDayAfterTheTargetQuestThePlayerIsAskedToRateTheGame()
         {
-            BootPastTheStory(QuestIds.Main_day2); // a saved game with the tutorial done
-            Scene.Resolve<ConfigUserRating>().TargetQuest = QuestIds.Tutorial01;
+            var target = Resources.Load<ConfigUserRating>("Configs/ConfigUserRating").TargetQuest;
+            BootPastTheStory(target); // a saved game on the target quest's day
             Assert.Empty(Calls("ShowAlertOkCancel"));
 
-            // The day's end reloads the active scene, whose new day asks for the rating.
+            // The day's end saves its quest and reloads the active scene, whose new day asks for the rating.
+            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Main, target));
             var scenes = GameHost.ProjectContainer.Resolve<IScenesModel>();
             scenes.SceneNameTarget = scenes.SceneNameActive;
             GameHost.LoadedScenes.Clear();

@@ -58,8 +58,8 @@ namespace Game.Tests.Ui
         }
 
         // A game past day 1: the story behind the player and saved (so the next day is a plain one), then the app started
-        // again. `before` changes the progress on day 1; `configs` edits the scene's configs before anything reads them.
-        private static void BootDay2(Action before = null, Action<DiContainer> configs = null)
+        // again. `before` changes the progress on day 1.
+        private static void BootDay2(Action before = null)
         {
             NewDevice();
             GameHost.Boot("Cafe");
@@ -70,9 +70,8 @@ namespace Game.Tests.Ui
                     quests.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
             before?.Invoke();
             GameHost.RunFrames(1);
-            SceneContext.ExtraBindingsLateInstallMethod = configs;
-            try { GameHost.Boot("Cafe"); GameHost.RunFrames(2); }
-            finally { SceneContext.ExtraBindingsLateInstallMethod = null; }
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(2);
         }
 
         // Job 14
@@ -83,10 +82,6 @@ namespace Game.Tests.Ui
             {
                 Scene.Resolve<RoomsProgress>().AddNewAvailableUpgrade(RoomTypes.Hall);
                 Scene.Resolve<MagicItemsProgress>().AddItem(Items.SevenColorFlower);
-            }, c =>
-            {
-                c.Resolve<ConfigMagic>().OpenQuestId = QuestIds.Tutorial01;
-                c.Resolve<ConfigPurchase>().OfferQuestId = QuestIds.Tutorial01;
             });
             var hud = Find<CafeHudWindowView>();
             var money = Scene.Resolve<Money>();
@@ -101,13 +96,15 @@ namespace Game.Tests.Ui
                 return Text(hud, "Money/Text") == money.Count.ToString() && Text(hud, "MagicMandrake/Text") == ingredients.GetIngredientsCount(IngredientId.Mandrake).ToString();
             }, 200));
 
-            // The story book: the Main tab lists the main story (the tutorial's first) by day; the items found are ticked.
+            // The story book: the Main tab lists the main story (the tutorial's first) by day with its notes; the items found
+            // are ticked.
             Tap(hud, "Story");
             var book = Find<StoryBookWindowView>();
             GameHost.RunFrames(1);
-            var notes = At(book, "Notes").Cast<Transform>().Select(n => Text(n, "Day"));
+            var notes = At(book, "Notes").Cast<Transform>();
             var mainDays = new[] { StorylineIds.Tutorial, StorylineIds.Main }.Sum(s => Scene.Resolve<QuestsProgress>().GetCompletedQuests(s).Length);
-            Assert.Equal(Enumerable.Range(1, mainDays).Select(d => d.ToString()), notes);
+            Assert.Equal(Enumerable.Range(1, mainDays).Select(d => d.ToString()), notes.Select(n => Text(n, "Day")));
+            Assert.Equal("The cafe opened, and Alyonka joined it.", Text(notes.First(), "Text"));
             Assert.True(At(book, "Characters/Main/Check").gameObject.activeSelf);
             Assert.False(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
             Assert.True(At(book, "Items/SevenColorFlower/Check").gameObject.activeSelf);
@@ -162,7 +159,7 @@ namespace Game.Tests.Ui
                 Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Aloynka);
                 Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Masha);
                 Scene.Resolve<Money>().Add(150);
-            }, c => c.Resolve<ConfigClothes>().OpenQuestId = QuestIds.Tutorial01);
+            });
             var money = Scene.Resolve<Money>();
             var start = money.Count;
             var girls = Scene.Resolve<IGirlsProgress>();
@@ -313,12 +310,12 @@ namespace Game.Tests.Ui
             return go.AddComponent<T>();
         }
 
-        private static Vector2 Screen(Component c) => Camera.main.WorldToScreenPoint(c.transform.position);
+        internal static Vector2 Screen(Component c) => Camera.main.WorldToScreenPoint(c.transform.position);
 
         private static Touch Finger(int id, Vector2 position, TouchPhase phase) => new Touch { fingerId = id, position = position, phase = phase };
 
         // One finger goes down at the first point, moves through the others, lifts at the last; then a frame without touches.
-        private static void Swipe(params Vector2[] path)
+        internal static void Swipe(params Vector2[] path)
         {
             for (int i = 0; i < path.Length; i++) Touches(Finger(0, path[i], i == 0 ? TouchPhase.Began : TouchPhase.Moved));
             Touches(Finger(0, path[path.Length - 1], TouchPhase.Ended));
