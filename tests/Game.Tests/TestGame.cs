@@ -21,7 +21,7 @@ namespace Game.Tests
 
         /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), with what the told
         /// tutorial left (the drinks machine and the bakery) and the given girls free, opened on its next day: the standard
-        /// guests' day, or `upTo`'s.</summary>
+        /// guests' day, or one of the quests then open (`upTo`'s, or side storylines' first days, which open together).</summary>
         public static void BootPastTheStory(QuestIds upTo = QuestIds.None, params Girls[] girls)
         {
             NewDevice();

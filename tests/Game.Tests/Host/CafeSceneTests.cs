@@ -33,12 +33,13 @@ namespace Game.Tests.Host
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Assert.NotNull(Windows.GetWindow<CafeHudWindowController>());
 
-            // The quest ends the day; the day-complete window shows its number: after the eight told quests' days, day 9.
+            // The quest ends the day; the day-complete window shows its number: the day after the told quests' days.
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 60));
-            Assert.Equal(8, GameHost.SceneContainer.Resolve<QuestsProgress>().DayCounter);
+            var told = GameHost.SceneContainer.Resolve<System.Collections.Generic.List<ConfigStoryline>>().Sum(s => s.Quests.Count);
+            Assert.Equal(told, GameHost.SceneContainer.Resolve<QuestsProgress>().DayCounter);
             var window = UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>();
-            Assert.Equal("9", window.transform.Find("DayNumber").GetComponent<Text>().text);
-            Assert.Equal("Day 9 complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
+            Assert.Equal((told + 1).ToString(), window.transform.Find("DayNumber").GetComponent<Text>().text);
+            Assert.Equal($"Day {told + 1} complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
             misc.QuestStandardGuestsCount = guests;
 
             // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next day.

@@ -10,6 +10,8 @@ using PatrolCafe.Config;
 using PatrolCafe.Machines;
 using PatrolCafe.Machines.Bake;
 using PatrolCafe.Machines.Drinks;
+using PatrolCafe.Machines.Magic;
+using PatrolCafe.Machines.Mixer;
 using PatrolCafe.Cafe.Items;
 using PatrolCafe.Cafe.Rooms;
 using PatrolCafe.Chars;
@@ -123,24 +125,54 @@ namespace Game.Tests.Quests
             }, 1200));
         }
 
-        // A guest served as a player does: order bubble, take the order, each dish cooked on its machine, given, award taken.
-        private static void Serve(IGuest guest)
+        // A guest served as a player does: order bubble, the order taken (by `takeOrder` when the day leads it), each dish
+        // cooked on its machine (by `play` when it plays that machine's part, as a machine's tutorial leads it), given,
+        // award taken.
+        internal static void Serve(IGuest guest, Action takeOrder = null, Func<MachineTypes, bool> play = null)
         {
             var kitchen = Scene.Resolve<IKitchenModel>();
             var machines = Scene.Resolve<MachinesContainer>();
             Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ReadyToOrder, 900), "guest " + guest.State);
             Bubble(guest.GuestTransform).Click();
-            Tap<TakeOrderWindowView>("TakeOrder");
+            if (takeOrder != null) takeOrder();
+            else Tap<TakeOrderWindowView>("TakeOrder");
             Assert.True(GameHost.RunUntil(() => kitchen.IsActive, 300));
             while (true)
             {
+                // A dish's next machine (the magic machine, say) starts by itself once its part before is cooked.
                 Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && Windows.GetWindow<FaderWindowController>() == null
-                    || kitchen.State == KitchenModelStates.OrderIsReady, 600));
+                    || kitchen.State == KitchenModelStates.PlayingMachine || kitchen.State == KitchenModelStates.OrderIsReady, 600));
                 if (kitchen.State == KitchenModelStates.OrderIsReady) break;
                 var machine = kitchen.SelectedMachine;
-                Choose(machine == MachineTypes.Machine2_Bakery ? "Bakery" : "Drinks");
+                if (play?.Invoke(machine) == true) continue;
+                var view = KitchenDriver.View(machine).transform;
+                if (kitchen.State == KitchenModelStates.Idle) view.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
                 Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.PlayingMachine, 300));
                 if (machine == MachineTypes.Machine2_Bakery) HoldTheHeat((BakeryModel)machines.GetMachine(machine), kitchen);
+                else if (machine == MachineTypes.Machine7_Magic)
+                {
+                    // Each flask that can pour is poured until the main flask is full, then sprayed.
+                    var magic = (MagicMachineModel)machines.GetMachine(machine);
+                    Assert.True(GameHost.RunUntil(() =>
+                    {
+                        var pour = view.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == "Pour" && b.gameObject.activeInHierarchy);
+                        if (pour != null) TestGame.Tap(pour);
+                        return magic.IsSprayReady;
+                    }, 60));
+                    TestGame.Tap(view.Find("MainFlask/Spray").GetComponent<Button>());
+                }
+                else if (machine == MachineTypes.Machine6_Mixer)
+                {
+                    // Each milk falling is landed on its bowl's side.
+                    var mixer = (MixerModel)machines.GetMachine(machine);
+                    var bowl = view.Find(mixer.IsIngredientSideLeft ? "FloorLeft" : "FloorRight").GetComponent<Collider>();
+                    Assert.True(GameHost.RunUntil(() =>
+                    {
+                        var milk = UnityEngine.Object.FindObjectsOfType<MixerIngredientView>().FirstOrDefault(i => i.IsActive && i.IsFalling && i.IngredientId == IngredientId.Milk);
+                        if (milk != null) Physics.SimulateCollision(bowl, milk.GetComponent<Collider>(), Vector3.down);
+                        return kitchen.State == KitchenModelStates.MachineCooked;
+                    }, 20000));
+                }
                 else
                 {
                     // Held until the water the springing lever still pours lands in the band's middle.
@@ -150,7 +182,7 @@ namespace Game.Tests.Quests
                     lever.Pull(() => drinks.NormalizedWaterLevel + drinks.ArmNormalizedPosition * drinks.ArmNormalizedPosition / 4f >= water.NormalizedLevelY.Value);
                     lever.Release();
                 }
-                Assert.True(GameHost.RunUntil(() => Find<CookedRecipeWindowView>() ?? (Component)Find<CookedIngredientWindowView>() != null, 600));
+                Assert.True(GameHost.RunUntil(() => Find<CookedRecipeWindowView>() ?? (Component)Find<CookedIngredientWindowView>() != null, 20000));
                 TestGame.Tap(((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>()).transform.Find("Accept").GetComponent<Button>());
                 Assert.True(GameHost.RunUntil(() => kitchen.State != KitchenModelStates.MachineCooked, 60));
             }
@@ -162,7 +194,7 @@ namespace Game.Tests.Quests
         }
 
         // The day-complete window's close: the fader covers the scene, which reloads and starts the next day.
-        private static void NextDay()
+        internal static void NextDay()
         {
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 600));
             var loads = GameHost.LoadedScenes.Count;
@@ -172,7 +204,7 @@ namespace Game.Tests.Quests
         }
 
         // The real clock's short waits of a day (next guest, order bubble, eating, dirty bubble) set to none.
-        private static void NoWaits()
+        internal static void NoWaits()
         {
             Scene.Resolve<ConfigGuests>().DurationBetweenGuestsSeconds = 0;
             Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
@@ -184,14 +216,14 @@ namespace Game.Tests.Quests
         [Fact]
         public void EachDayTakesTheNextQuestWhoseConditionsHoldAcrossTheStorylinesElseTheStandardGuests()
         {
-            // Day 1: of the storylines' first quests only the tutorial's holds (the main one waits for the living room).
+            // Day 1: of the storylines' first quests only the tutorial's holds (the others wait for it).
             Boot();
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
 
-            // The next day, on a save with the tutorial done: nothing holds, so the standard guests come, and the day ends
+            // A day on a save with every storyline told: nothing is left, so the standard guests come, and the day ends
             // with the count of guests served.
-            BootPastTheStory(QuestIds.Main_day2);
+            BootPastTheStory();
             NoWaits();
             Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
@@ -204,18 +236,37 @@ namespace Game.Tests.Quests
             Serve(second);
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
             Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.StandardGuests));
+            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+        }
 
-            // Once the main storyline's first quest is done, the next day takes the one after it: its special guest comes.
-            Scene.Resolve<QuestsProgress>().SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
-            NextDay();
-            Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
-            guests = Scene.Resolve<IGuestsModel>();
+        // Job 27: once the main storyline is told, each day picks one of the side storylines' first days at random; its
+        // character served, the story book opens that storyline with the day's note, and the next day is another's.
+        [Fact]
+        public void TheSideStorylinesDaysAreChosenAcrossTheStorylinesAndNotedInTheStoryBook()
+        {
+            // A saved game with the main storyline told and no side one: the day is a side storyline's first.
+            BootPastTheStory(QuestIds.Foma_story_day1);
+            NoWaits();
+            var sides = Scene.Resolve<List<ConfigStoryline>>().Where(s => s.Id > StorylineIds.Tutorial).ToDictionary(s => s.Quests[0].Id, s => s.Id);
+            var side = sides[Quests.CurrentQuestId];
+            var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 60));
-            var foma = (GuestCharacterModel)guests.GuestCharacter;
-            Assert.Equal(GuestCharacters.Foma, foma.Character);
-            Assert.Same(Scene.Resolve<ITableProvider>().GetCharacterTable(GuestCharacters.Foma), foma.Table);
-            Assert.True(foma.Order.HasMagicRecipe);
-            Assert.True(GameHost.RunUntil(() => foma.State == GuestStates.ReadyToOrder, 900));
+            Serve(guests.GuestCharacter);
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+
+            // The game launched again: its day is another side storyline's, whose tab the story book does not open yet.
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            Assert.NotEqual(side, sides[Quests.CurrentQuestId]);
+            Tap<CafeHudWindowView>("Story");
+            var book = Find<StoryBookWindowView>();
+            Assert.False(book.transform.Find("Characters/" + sides[Quests.CurrentQuestId]).GetComponent<Button>().interactable);
+            Assert.True(book.transform.Find("Characters/" + side + "/Check").gameObject.activeSelf);
+            Tap<StoryBookWindowView>("Characters/" + side);
+            GameHost.RunFrames(2);
+            var note = book.transform.Find("Notes").Cast<Transform>().Single(n => n.gameObject.activeSelf);
+            var quest = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == side).Quests[0];
+            Assert.Equal(UnityUi.Localization.Localization.Get(quest.StoryNoteLockKey), note.Find("Text").GetComponent<Text>().text);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
 
@@ -223,14 +274,16 @@ namespace Game.Tests.Quests
         [Fact]
         public void ASpecialGuestsMagicDishTheCafeLacksIngredientsForIsDeclinedAfterTheHintAndHisQuestRejected()
         {
-            // A saved game past the main storyline's first quest: the day brings Foma, who wants a magic dish.
+            // A saved game past the main storyline's first quest, its philosopher's stones spent: the day brings Foma, who
+            // wants a magic dish with one.
             BootPastTheStory(QuestIds.Main_day3);
             Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
+            var stones = Scene.Resolve<MagicIngredientsProgress>();
+            stones.SubtractIngredients(IngredientId.PhilosophiersStone, stones.GetIngredientsCount(IngredientId.PhilosophiersStone));
             NoWaits();
             var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.GuestCharacter?.State == GuestStates.ReadyToOrder, 900));
             var foma = guests.GuestCharacter;
-            Assert.Equal(2, Scene.Resolve<MagicIngredientsProgress>().GetIngredientsCount(IngredientId.PhilosophiersStone)); // he asks for 3
 
             // His order: his words and the freezer lent for the day, then the order, and the hint to decline it.
             Bubble(foma.GuestTransform).Click();
@@ -252,19 +305,11 @@ namespace Game.Tests.Quests
 
         // Job 28
         [Fact]
-        public void TheMainQuestWaitsForItsConditionsThenRunsItsActionsFromTheData()
+        public void TheDayAfterTheTutorialIsTheMainStorylinesFirstAndItsDaysFollowInOrder()
         {
-            // A saved game with the tutorial done; its plain day ends at once (no guests to serve).
+            // A saved game with the tutorial done: the next day runs the main storyline's first quest from its data.
             BootPastTheStory(QuestIds.Main_day2);
-            Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 0;
-            var main = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == StorylineIds.Main).Quests[0];
-            var factory = Scene.Instantiate<QuestFactory>();
-            Assert.False(factory.IsQuestConditionsMet(main));
-
-            // The player opens the living room: on the next day the main storyline's quest holds and starts.
-            Scene.Resolve<IRoomsProgress>().UpgradeRoom(RoomTypes.LivingRoom);
-            Assert.True(factory.IsQuestConditionsMet(main));
-            NextDay();
+            NoWaits();
             Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
             Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
             var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
@@ -291,6 +336,21 @@ namespace Game.Tests.Quests
             Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Masha));
             Assert.Null(Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot));
             Assert.True(Scene.Resolve<InputModel>().CanMoveCamera);
+
+            // The next day is the main storyline's next: Foma at his table, served his magic dish, ends it.
+            NextDay();
+            Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
+            var guests = Scene.Resolve<IGuestsModel>();
+            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 60));
+            var foma = (GuestCharacterModel)guests.GuestCharacter;
+            Assert.Equal(GuestCharacters.Foma, foma.Character);
+            Assert.Same(Scene.Resolve<ITableProvider>().GetCharacterTable(GuestCharacters.Foma), foma.Table);
+            Assert.True(foma.Order.HasMagicRecipe);
+            Serve(foma, () => { Assert.Equal("I'd like something magical today!", Phrase()); Tap<TakeOrderWindowView>("TakeOrder"); });
+            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+            Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer));
+            NextDay();
+            Assert.Equal(QuestIds.Main_day4, Quests.CurrentQuestId);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
 
@@ -395,6 +455,10 @@ namespace Game.Tests.Quests
             var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
             var entrance = Scene.Resolve<PatrolCafe.Cafe.WayPointsContainer>().GetWayPoint(PatrolCafe.Cafe.WaypointIds.Entrance).Position;
             Assert.True(GameHost.RunUntil(() => Vector3.Distance(cat.Position, entrance) < 0.1f, 900));
+
+            // The next day is the main storyline's first.
+            NextDay();
+            Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
 
@@ -448,6 +512,8 @@ namespace Game.Tests.Quests
             Assert.Equal(2, rooms.GetUpgradeLevelOfRoom(RoomTypes.Hall));
             Assert.Equal(money - 100 - 50, Scene.Resolve<IMoney>().Count);
             Assert.True(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Main_day4));
+            NextDay();
+            Assert.Equal(QuestIds.Main_day5, Quests.CurrentQuestId);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
     }

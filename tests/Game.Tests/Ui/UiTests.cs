@@ -109,7 +109,7 @@ namespace Game.Tests.Ui
             var mainDays = new[] { StorylineIds.Tutorial, StorylineIds.Main }.Sum(s => Scene.Resolve<QuestsProgress>().GetCompletedQuests(s).Length);
             Assert.Equal(Enumerable.Range(1, mainDays).Select(d => d.ToString()), notes);
             Assert.True(At(book, "Characters/Main/Check").gameObject.activeSelf);
-            Assert.False(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
+            Assert.True(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
             Assert.True(At(book, "Items/SevenColorFlower/Check").gameObject.activeSelf);
             Assert.False(At(book, "Items/MagicMirror/Check").gameObject.activeSelf);
             Close(book);
