@@ -106,7 +106,7 @@ namespace Game.Tests.Ui
             Assert.Equal(Enumerable.Range(1, mainDays).Select(d => d.ToString()), notes.Select(n => Text(n, "Day")));
             Assert.Equal("The cafe opened, and Alyonka joined it.", Text(notes.First(), "Text"));
             Assert.True(At(book, "Characters/Main/Check").gameObject.activeSelf);
-            Assert.False(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
+            Assert.True(At(book, "Characters/Yaga").GetComponent<Button>().interactable);
             Assert.True(At(book, "Items/SevenColorFlower/Check").gameObject.activeSelf);
             Assert.False(At(book, "Items/MagicMirror/Check").gameObject.activeSelf);
             Close(book);
