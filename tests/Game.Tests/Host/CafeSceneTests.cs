@@ -51,16 +51,16 @@ namespace Game.Tests.Host
             Assert.Equal(new[] { "Cafe", "Empty", "Cafe" }, GameHost.LoadedScenes);
             Assert.NotNull(Windows.GetWindow<FaderWindowController>());
 
-            // Day 2: the standard-guests quest runs again, with its guests; the fader closes.
+            // The next day: the standard-guests quest runs again, with its guests; the fader closes.
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Assert.True(GameHost.RunUntil(() => Windows.GetWindow<FaderWindowController>() == null, 120));
             Assert.Null(UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>());
             // The old day's HUD closed with the scene change: one HUD, the new one, showing the new day (a
-            // standard-guests day completes no quest, so it is day 9 again).
+            // standard-guests day completes no quest, so it is the same day number again).
             Assert.True(hud == null);
             Assert.Single(Windows.WindowControllers.OfType<CafeHudWindowController>());
-            Assert.Equal("9", Find<CafeHudWindowView>().transform.Find("StoryDay").GetComponent<Text>().text);
+            Assert.Equal((told + 1).ToString(), Find<CafeHudWindowView>().transform.Find("StoryDay").GetComponent<Text>().text);
             GameHost.RunFrames(300);
             Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
         }
