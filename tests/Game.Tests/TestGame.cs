@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Config;
@@ -19,8 +20,8 @@ namespace Game.Tests
         public static void NewDevice() =>
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
-        /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), with what the told
-        /// tutorial left (the drinks machine and the bakery) and the given girls free, opened on its next day: the standard
+        /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), with the machines
+        /// the told quests unlocked and the given girls free, opened on its next day: the standard
         /// guests' day, or one of the quests then open (`upTo`'s, or side storylines' first days, which open together).</summary>
         public static void BootPastTheStory(QuestIds upTo = QuestIds.None, params Girls[] girls)
         {
@@ -32,9 +33,14 @@ namespace Game.Tests
             var told = true;
             foreach (var storyline in scene.Resolve<List<ConfigStoryline>>())
                 foreach (var quest in storyline.Quests)
-                    if (told &= quest.Id != upTo) progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
-            scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
-            scene.Resolve<MachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
+                    if (told &= quest.Id != upTo)
+                    {
+                        progress.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
+                        var actions = quest is ConfigQuestCharacterEating c
+                            ? quest.Actions.Concat(c.ActionsBeforeStart).Concat(c.ActionsBeforeOrder).Concat(c.ActionsOnOrderShowing).Concat(c.InOrderActions)
+                            : quest.Actions;
+                        foreach (var unlock in actions.OfType<ConfigQuestActionUnlockMachine>()) scene.Resolve<MachinesProgress>().Unlock(unlock.Machine);
+                    }
             foreach (var girl in girls) scene.Resolve<GirlsProgress>().SetGirlAvailable(girl);
             GameHost.RunFrames(1);
             GameHost.Boot("Cafe");

@@ -136,7 +136,26 @@ namespace Game.Tests.Quests
         [Fact]
         public void TheCutterAndDispenserTutorialLeadsTheFirstCutsAndTheFirstCatch()
         {
-            QuestsTests.Serve(BootOn(QuestIds.Main_day5), play: machine =>
+            var foma = BootOn(QuestIds.Main_day5);
+            QuestsTests.Serve(foma, () =>
+            {
+                // Unpaid, the cutter and the dispenser are the full version's: the order offers it instead of taking the order.
+                Assert.True(GameHost.RunUntil(() => Find<TakeOrderWindowView>() != null, 600));
+                var order = Find<TakeOrderWindowView>().transform;
+                Assert.False(order.Find("TakeOrder").gameObject.activeSelf);
+                Tap(order, "Purchase");
+                Assert.NotNull(Window<OfferWindowController>());
+                // Bought (the test's own call: the store stand-in answers unpaid), the machines unlock and the order is taken.
+                DRARITEC.Purchasing.GooglePlayIAPManager.Current.MarkPurchased(PatrolCafe.Purchasing.Purchases.ProductIdFullVersion);
+                Assert.True(GameHost.RunUntil(() => Find<TakeOrderWindowView>() == null && Window<OfferWindowController>() == null, 60));
+                // (The offer's girls, freed at the shared level they already have, log that their level did not rise.)
+                Debug.Messages.RemoveAll(m => m.message == "New level value must be greater than the old one.");
+                Assert.True(Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine3_FruitCutter) && Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine4_Dispenser));
+                Assert.True(GameHost.RunUntil(() => foma.State == GuestStates.ReadyToOrder, 60));
+                foma.GuestTransform.GetComponentInChildren<GuestBubblePresenterSprite>(true).Click();
+                Assert.True(GameHost.RunUntil(() => Find<TakeOrderWindowView>() != null, 60));
+                Tap(Find<TakeOrderWindowView>(), "TakeOrder");
+            }, play: machine =>
             {
                 if (machine == MachineTypes.Machine3_FruitCutter)
                 {

@@ -10,6 +10,7 @@ using PatrolCafe.Config;
 using PatrolCafe.Machines;
 using PatrolCafe.Machines.Bake;
 using PatrolCafe.Machines.Drinks;
+using PatrolCafe.Machines.Freezer;
 using PatrolCafe.Machines.Magic;
 using PatrolCafe.Machines.Mixer;
 using PatrolCafe.Cafe.Items;
@@ -172,6 +173,22 @@ namespace Game.Tests.Quests
                         if (milk != null) Physics.SimulateCollision(bowl, milk.GetComponent<Collider>(), Vector3.down);
                         return kitchen.State == KitchenModelStates.MachineCooked;
                     }, 20000));
+                }
+                else if (machine == MachineTypes.Machine5_Freezer)
+                {
+                    // The claw sent down whenever the dish's ice cream rides the conveyor, until it is frozen.
+                    var freezer = (FreezerModel)machines.GetMachine(machine);
+                    var catcher = view.Find("Checkers/ClawCatcher").GetComponent<Collider>();
+                    var wanted = kitchen.Order.KitchenRecipes.Where(r => !r.IsCooked).SelectMany(r => r.NotCookedIngredients).Select(i => i.Ingredient).Where(i => i.MachineType == machine).Select(i => i.Id).ToList();
+                    var claw = view.Find("ClawButton").GetComponent<ClickableMonoBehaviour>();
+                    bool Cooked() => kitchen.State == KitchenModelStates.MachineCooked;
+                    FreezerIngredientView Riding() => UnityEngine.Object.FindObjectsOfType<FreezerIngredientView>().FirstOrDefault(i => i.IsActive && i.IsMoving && wanted.Contains(i.IngredientId));
+                    for (var tries = 0; tries < 20 && !Cooked(); tries++)
+                    {
+                        Assert.True(GameHost.RunUntil(() => { if (freezer.State == FreezerState.Default && !Cooked() && Riding() != null) claw.Click(); return freezer.State == FreezerState.MoveUp || Cooked(); }, 2000));
+                        if (freezer.State == FreezerState.MoveUp && Riding() is { } caught) Physics.SimulateCollision(catcher, caught.GetComponent<Collider>(), Vector3.down);
+                        GameHost.RunUntil(() => freezer.State == FreezerState.Default || Cooked(), 300);
+                    }
                 }
                 else
                 {

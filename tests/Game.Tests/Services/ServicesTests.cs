@@ -8,11 +8,9 @@ using DRARITEC.Purchasing;
 using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
-using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Kitchen;
-using PatrolCafe.Machines;
 using PatrolCafe.Magic;
 using PatrolCafe.Notifications;
 using PatrolCafe.PlayerProgress;
@@ -59,15 +57,6 @@ namespace Game.Tests.Services
             Assert.True(hudOffer.ShowPurchaseView);
             Assert.False(info.IsFullVersionPurchased);
 
-            // A story character whose order needs a machine only the full version gives: it stays locked while unpaid.
-            var guests = Scene.Resolve<IGuestsModel>();
-            var machine = purchase.PurchasableMachines.First();
-            guests.SetSpawnCharacter(GuestCharacters.Foma, new List<MachineTypes> { machine }, 0, 0, null);
-            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 600));
-            var unlocker = Scene.Resolve<PurchaseMachineUnlocker>();
-            unlocker.Update();
-            Assert.False(Scene.Resolve<IMachinesProgress>().IsUnlocked(machine));
-
             // A locked purchasable girl opens the offer; buying from it fails in the store: fader, then the message.
             magics.Cast(Girls.Varya);
             GameHost.RunFrames(2);
@@ -87,10 +76,8 @@ namespace Game.Tests.Services
             hudOffer.Update();
             Assert.False(hudOffer.ShowPurchaseView);
             Assert.Contains(AppMetrica.ReportedEvents, e => e.ToString() == "IAP Buy=Magic");
-            // Paid: the offer's girls join the cafe and the character's machine unlocks.
+            // Paid: the offer's girls join the cafe (the machines it gives: the day-5 tutorial's test).
             Assert.All(purchase.UnlockableGirls, g => Assert.True(girls.IsGirlAvailable(g)));
-            unlocker.Update();
-            Assert.True(Scene.Resolve<IMachinesProgress>().IsUnlocked(machine));
             magics.Cast(Girls.Varya);
             GameHost.RunFrames(2);
             Assert.Null(windows.GetWindow<OfferWindowController>());
