@@ -24,8 +24,6 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo, Incremental }
 
-    public enum UpdateType { Normal, Late, Fixed, Manual }
-
     public static class DOTween
     {
         public static Ease defaultEaseType = Ease.OutQuad;
@@ -64,35 +62,10 @@ namespace DG.Tweening
 
         internal static void Unregister(Tween t) => Tweens.Remove(t);
 
-        public static int TotalActiveTweens() { int n = 0; foreach (var t in Tweens) if (t.active && t.sequenceParent == null) n++; return n; }
-
-        public static int TotalPlayingTweens() => PlayingTweens().Count;
-
-        public static List<Tween> PlayingTweens() => Tweens.FindAll(t => t.active && t.isPlaying && t.sequenceParent == null);
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in Tweens.ToArray())
-                if (t.active && t.sequenceParent == null && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) { t.Kill(complete, true); n++; }
-            return n;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in Tweens.ToArray()) if (t.active && t.sequenceParent == null) { t.Kill(complete, true); n++; }
-            Tweens.Clear();
-            return n;
-        }
-
         public static Sequence Sequence() => new Sequence();
 
         public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
             => new TweenerCore<float>(getter, setter, endValue, duration, (a, b, k) => a + (b - a) * k, (a, b) => Math.Abs(b - a), (a, b) => a + b);
-
-        public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-            => new TweenerCore<int>(getter, setter, endValue, duration, (a, b, k) => (int)Math.Round(a + (b - a) * (double)k), (a, b) => Math.Abs(b - a), (a, b) => a + b);
 
         public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
             => new TweenerCore<Vector2>(getter, setter, endValue, duration, Vector2.LerpUnclamped, Vector2.Distance, (a, b) => a + b);

@@ -8,10 +8,9 @@ namespace DG.Tweening
 {
     public abstract class Tween
     {
-        public object id;
         public object target;
         public float timeScale = 1f;
-        public TweenCallback onStart, onPlay, onPause, onUpdate, onStepComplete, onComplete, onKill;
+        public TweenCallback onStart, onPlay, onUpdate, onStepComplete, onComplete, onKill;
 
         internal bool active = true, isPlaying = true, isComplete, startedUp, isSpeedBased, isRelative, ignoreTimeScale;
         internal bool autoKill = DOTween.defaultAutoKill;
@@ -162,15 +161,6 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t) => Insert(duration, t);
 
-        public Sequence Join(Tween t) => Insert(_lastInsert, t);
-
-        public Sequence Prepend(Tween t)
-        {
-            if (!CanAdd(t)) return this;
-            Shift(t.delay + t.FullDuration);
-            return Insert(0f, t);
-        }
-
         public Sequence Insert(float atPosition, Tween t)
         {
             if (!CanAdd(t)) return this;
@@ -183,19 +173,6 @@ namespace DG.Tweening
             return this;
         }
 
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
-
-        public Sequence PrependInterval(float interval) { Shift(interval); return this; }
-
-        public Sequence AppendCallback(TweenCallback callback) => InsertCallback(duration, callback);
-
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            children.Add(new Child { start = atPosition, callback = callback });
-            duration = Math.Max(duration, atPosition);
-            return this;
-        }
-
         private bool CanAdd(Tween t)
         {
             if (t == null || !t.active || t.sequenceParent != null || t.startedUp || t.loops < 0 || t == this)
@@ -204,13 +181,6 @@ namespace DG.Tweening
                 return false;
             }
             return true;
-        }
-
-        private void Shift(float by)
-        {
-            for (int i = 0; i < children.Count; i++) { var c = children[i]; c.start += by; children[i] = c; }
-            _lastInsert += by;
-            duration += by;
         }
 
         internal override void Startup() { }

@@ -15,15 +15,9 @@ namespace Zenject
 
   public class InjectAttribute : InjectAttributeBase { }
 
-  public class InjectOptionalAttribute : InjectAttributeBase
-  {
-    public InjectOptionalAttribute() { Optional = true; }
-  }
-
   public class ZenjectException : Exception
   {
     public ZenjectException(string message) : base(message) { }
-    public ZenjectException(string message, Exception inner) : base(message, inner) { }
   }
 
   /// <summary>What is being resolved (MemberType, Identifier) and for whom (ObjectType), in which container.</summary>

@@ -48,22 +48,12 @@ namespace Zenject
     internal ScopeConditionBinder(BindInfo info) { Info = info; }
 
     public ScopeConditionBinder AsSingle() { Info.Scope = ScopeTypes.Singleton; return this; }
-    public ScopeConditionBinder AsCached() { Info.Scope = ScopeTypes.Cached; return this; }
     public ScopeConditionBinder AsTransient() { Info.Scope = ScopeTypes.Transient; return this; }
     public ScopeConditionBinder NonLazy() { Info.NonLazy = true; return this; }
-    public ScopeConditionBinder Lazy() { Info.NonLazy = false; return this; }
-    public ScopeConditionBinder CopyIntoAllSubContainers() { Info.CopyIntoSubContainers = true; return this; }
-    public ScopeConditionBinder WithArguments(params object[] args) { Info.Arguments.AddRange(args); return this; }
-    public ScopeConditionBinder When(BindingCondition condition) { Info.Condition = condition; return this; }
     public ScopeConditionBinder WhenInjectedInto<T>() => WhenInjectedInto(typeof(T));
     public ScopeConditionBinder WhenInjectedInto(params Type[] targets)
     {
       Info.Condition = c => c.ObjectType != null && targets.Any(t => t.IsAssignableFrom(c.ObjectType));
-      return this;
-    }
-    public ScopeConditionBinder WhenNotInjectedInto<T>()
-    {
-      Info.Condition = c => c.ObjectType == null || !typeof(T).IsAssignableFrom(c.ObjectType);
       return this;
     }
   }
@@ -71,7 +61,6 @@ namespace Zenject
   public class IdScopeConditionBinder : ScopeConditionBinder
   {
     internal IdScopeConditionBinder(BindInfo info) : base(info) { }
-    public ScopeConditionBinder WithId(object identifier) { Info.Identifier = identifier; return this; }
   }
 
   public class FromBinderNonGeneric : ScopeConditionBinder
@@ -83,7 +72,6 @@ namespace Zenject
       Info.HasInstance = true; Info.Instance = instance;
       return this;
     }
-    public ScopeConditionBinder FromNew() => this;
   }
 
   public class FromBinderGeneric<TContract> : FromBinderNonGeneric
@@ -96,17 +84,11 @@ namespace Zenject
       Info.Method = c => method(c);
       return this;
     }
-    public ScopeConditionBinder FromMethod(Func<TContract> method)
-    {
-      Info.Method = c => method();
-      return this;
-    }
     public ScopeConditionBinder FromFactory<TFactory>() where TFactory : IFactory<TContract>
     {
       Info.CustomFactoryType = typeof(TFactory);
       return this;
     }
-    public ScopeConditionBinder FromResolve() { Info.Method = c => c.Container.Resolve(typeof(TContract)); return this; }
   }
 
   public class ConcreteBinderNonGeneric : FromBinderNonGeneric
@@ -114,8 +96,6 @@ namespace Zenject
     internal ConcreteBinderNonGeneric(BindInfo info) : base(info) { }
 
     public FromBinderGeneric<TConcrete> To<TConcrete>() => new FromBinderGeneric<TConcrete>(SetConcrete(typeof(TConcrete)));
-    public FromBinderNonGeneric To(Type concreteType) => new FromBinderNonGeneric(SetConcrete(concreteType));
-    public FromBinderNonGeneric ToSelf() => this;
 
     internal BindInfo SetConcrete(Type concrete)
     {
@@ -139,8 +119,6 @@ namespace Zenject
 
     public FromBinderGeneric<TConcrete> To<TConcrete>() where TConcrete : TContract
       => new FromBinderGeneric<TConcrete>(new ConcreteBinderNonGeneric(Info).SetConcrete(typeof(TConcrete)));
-    public FromBinderNonGeneric To(Type concreteType) => new ConcreteBinderNonGeneric(Info).To(concreteType);
-    public FromBinderGeneric<TContract> ToSelf() => this;
   }
 
   public class ConcreteIdBinderGeneric<TContract> : ConcreteBinderGeneric<TContract>

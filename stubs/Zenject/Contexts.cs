@@ -23,11 +23,6 @@ namespace Zenject
     public DiContainer Container { get; protected set; }
     public List<MonoInstaller> Installers { get => _monoInstallers; set => _monoInstallers = value ?? new List<MonoInstaller>(); }
     public List<ScriptableObjectInstaller> ScriptableObjectInstallers { get => _scriptableObjectInstallers; set => _scriptableObjectInstallers = value ?? new List<ScriptableObjectInstaller>(); }
-    public List<InstallerBase> NormalInstallers { get => _normalInstallers; set => _normalInstallers = value ?? new List<InstallerBase>(); }
-    public List<Type> NormalInstallerTypes { get => _normalInstallerTypes; set => _normalInstallerTypes = value ?? new List<Type>(); }
-
-    public IReadOnlyList<ITickable> Tickables => _tickables;
-    public IReadOnlyList<ILateTickable> LateTickables => _lateTickables;
 
     /// <summary>Zenject's order: plain installers, installer types, ScriptableObject installers, then MonoInstallers.</summary>
     protected void InstallInstallers()
@@ -93,8 +88,6 @@ namespace Zenject
 
     private static ProjectContext _instance;
 
-    public static bool HasInstance => _instance != null;
-
     public static ProjectContext Instance
     {
       get
@@ -143,8 +136,6 @@ namespace Zenject
       }
       ResolveAndStart();
     }
-
-    public void Install<TInstaller>() => Install(typeof(TInstaller));
 
     /// <summary>Forgets (and destroys) the current instance, so the next use of Instance builds a new one (tests).</summary>
     public static void Reset()
@@ -249,10 +240,8 @@ namespace Zenject
     [SerializeField] private bool _ifNotBound;
 
     public Component[] Components { get => _components; set => _components = value ?? new Component[0]; }
-    public string Identifier { get => _identifier; set => _identifier = value ?? string.Empty; }
     public Context Context { get => _context; set => _context = value; }
     public BindTypes BindType { get => _bindType; set => _bindType = value; }
-    public bool IfNotBound { get => _ifNotBound; set => _ifNotBound = value; }
 
     internal void Install(DiContainer container)
     {

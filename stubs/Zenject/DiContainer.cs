@@ -29,18 +29,14 @@ namespace Zenject
           Register(CopyInfo(b));
     }
 
-    public DiContainer[] ParentContainers => _parent == null ? new DiContainer[0] : new[] { _parent };
     public DiContainer CreateSubContainer() => new DiContainer(this);
-    public IEnumerable<BindInfo> AllBindings => _all;
 
     // ---------- binding ----------
 
     public ConcreteIdBinderGeneric<TContract> Bind<TContract>() => new ConcreteIdBinderGeneric<TContract>(NewInfo(typeof(TContract)));
     public ConcreteIdBinderNonGeneric Bind<T1, T2>() => Bind(typeof(T1), typeof(T2));
     public ConcreteIdBinderNonGeneric Bind<T1, T2, T3>() => Bind(typeof(T1), typeof(T2), typeof(T3));
-    public ConcreteIdBinderNonGeneric Bind<T1, T2, T3, T4>() => Bind(typeof(T1), typeof(T2), typeof(T3), typeof(T4));
     public ConcreteIdBinderNonGeneric Bind(params Type[] contractTypes) => new ConcreteIdBinderNonGeneric(NewInfo(contractTypes));
-    public ConcreteIdBinderNonGeneric Bind(IEnumerable<Type> contractTypes) => Bind(contractTypes.ToArray());
 
     public ConcreteIdBinderGeneric<TContract> Rebind<TContract>()
     {
@@ -55,23 +51,11 @@ namespace Zenject
       return new IdScopeConditionBinder(info);
     }
 
-    public void BindInstances(params object[] instances)
-    {
-      foreach (var i in instances) Bind(i.GetType()).FromInstance(i);
-    }
-
-    public FromBinderNonGeneric BindInterfacesTo<T>() => BindInterfacesTo(typeof(T));
-    public FromBinderNonGeneric BindInterfacesTo(Type type) => Bind(type.GetInterfaces()).To(type);
-    public FromBinderNonGeneric BindInterfacesAndSelfTo<T>() => BindInterfacesAndSelfTo(typeof(T));
-    public FromBinderNonGeneric BindInterfacesAndSelfTo(Type type) => Bind(type.GetInterfaces().Append(type).ToArray()).To(type);
-
     public FactoryToChoiceIdBinder<TContract> BindFactory<TContract, TFactory>() where TFactory : Factory<TContract>
       => NewFactory<TContract>(typeof(TFactory));
     public FactoryToChoiceIdBinder<TContract> BindFactory<TParam1, TContract, TFactory>() where TFactory : Factory<TParam1, TContract>
       => NewFactory<TContract>(typeof(TFactory));
     public FactoryToChoiceIdBinder<TContract> BindFactory<TParam1, TParam2, TContract, TFactory>() where TFactory : Factory<TParam1, TParam2, TContract>
-      => NewFactory<TContract>(typeof(TFactory));
-    public FactoryToChoiceIdBinder<TContract> BindFactory<TParam1, TParam2, TParam3, TContract, TFactory>() where TFactory : Factory<TParam1, TParam2, TParam3, TContract>
       => NewFactory<TContract>(typeof(TFactory));
     public FactoryToChoiceIdBinder<TContract> BindFactory<TParam1, TParam2, TParam3, TParam4, TContract, TFactory>() where TFactory : Factory<TParam1, TParam2, TParam3, TParam4, TContract>
       => NewFactory<TContract>(typeof(TFactory));
@@ -97,8 +81,6 @@ namespace Zenject
       _bindings.Remove(contractType);
     }
 
-    public bool HasBinding<TContract>() => HasBinding(typeof(TContract));
-    public bool HasBinding(Type contractType) => HasBindingId(contractType, null);
     public bool HasBindingId(Type contractType, object identifier)
     {
       var ctx = new InjectContext(this, contractType, identifier);
@@ -168,13 +150,8 @@ namespace Zenject
     public object Resolve(Type contractType) => Resolve(new InjectContext(this, contractType));
     public TContract ResolveId<TContract>(object identifier) => (TContract)ResolveId(typeof(TContract), identifier);
     public object ResolveId(Type contractType, object identifier) => Resolve(new InjectContext(this, contractType, identifier));
-    public TContract TryResolve<TContract>() => (TContract)(TryResolve(typeof(TContract)) ?? default(TContract));
-    public object TryResolve(Type contractType) => Resolve(new InjectContext(this, contractType, null, true));
-    public TContract TryResolveId<TContract>(object identifier) => (TContract)(Resolve(new InjectContext(this, typeof(TContract), identifier, true)) ?? default(TContract));
     public List<TContract> ResolveAll<TContract>() => ResolveAll(typeof(TContract)).Cast<TContract>().ToList();
     public IList ResolveAll(Type contractType) => (IList)BuildCollection(typeof(List<>).MakeGenericType(contractType), contractType, new InjectContext(this, contractType));
-    public List<TContract> ResolveIdAll<TContract>(object identifier)
-      => ((IList)BuildCollection(typeof(List<TContract>), typeof(TContract), new InjectContext(this, typeof(TContract), identifier))).Cast<TContract>().ToList();
 
     public object Resolve(InjectContext context)
     {
@@ -309,13 +286,6 @@ namespace Zenject
     {
       if (injectable == null) throw new ZenjectException("Inject was given null.");
       InjectMembers(injectable, injectable.GetType(), Pairs(extraArgs));
-    }
-
-    public T InstantiateComponent<T>(GameObject gameObject) where T : Component
-    {
-      var component = gameObject.AddComponent<T>();
-      Inject(component);
-      return component;
     }
 
     private static List<TypeValuePair> Pairs(IEnumerable<object> args)

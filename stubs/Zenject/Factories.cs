@@ -9,7 +9,6 @@ namespace Zenject
   public interface IFactory<TValue> : IFactory { TValue Create(); }
   public interface IFactory<TParam1, TValue> : IFactory { TValue Create(TParam1 param); }
   public interface IFactory<TParam1, TParam2, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2); }
-  public interface IFactory<TParam1, TParam2, TParam3, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2, TParam3 param3); }
   public interface IFactory<TParam1, TParam2, TParam3, TParam4, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2, TParam3 param3, TParam4 param4); }
 
   /// <summary>
@@ -23,8 +22,6 @@ namespace Zenject
     private Type _valueType;
     private Type _customType;
     private object _custom;
-
-    protected DiContainer Container => _container;
 
     internal void Setup(DiContainer container, Type valueType, Type customType)
     {
@@ -76,16 +73,6 @@ namespace Zenject
       var custom = Custom<IFactory<TParam1, TParam2, TValue>>();
       return custom != null ? custom.Create(param1, param2)
         : CreateInternal<TValue>(TypeValuePair.Of(param1), TypeValuePair.Of(param2));
-    }
-  }
-
-  public class Factory<TParam1, TParam2, TParam3, TValue> : FactoryBase, IFactory<TParam1, TParam2, TParam3, TValue>
-  {
-    public virtual TValue Create(TParam1 param1, TParam2 param2, TParam3 param3)
-    {
-      var custom = Custom<IFactory<TParam1, TParam2, TParam3, TValue>>();
-      return custom != null ? custom.Create(param1, param2, param3)
-        : CreateInternal<TValue>(TypeValuePair.Of(param1), TypeValuePair.Of(param2), TypeValuePair.Of(param3));
     }
   }
 

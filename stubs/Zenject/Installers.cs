@@ -51,9 +51,6 @@ namespace Zenject
 
   public class ScriptableObjectInstaller<TDerived> : ScriptableObjectInstaller where TDerived : ScriptableObjectInstaller<TDerived>
   {
-    /// <summary>Loads the asset at Resources "Installers/&lt;TypeName&gt;" and installs it.</summary>
-    public static TDerived InstallFromResource(DiContainer container)
-      => InstallFromResource("Installers/" + typeof(TDerived).Name, container);
 
     public static TDerived InstallFromResource(string resourcePath, DiContainer container)
     {

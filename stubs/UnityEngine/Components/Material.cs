@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
         static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
 
         public static int PropertyToID(string name)
         {
@@ -25,15 +24,6 @@ namespace UnityEngine
             return s;
         }
 
-        public int renderQueue { get; set; } = 2000;
-        public bool isSupported => true;
-
-        public static void SetGlobalFloat(string name, float value) => s_Globals[PropertyToID(name)] = value;
-        public static void SetGlobalFloat(int nameID, float value) => s_Globals[nameID] = value;
-        public static float GetGlobalFloat(string name) => s_Globals.TryGetValue(PropertyToID(name), out var v) && v is float f ? f : 0f;
-        public static void SetGlobalColor(string name, Color value) => s_Globals[PropertyToID(name)] = value;
-        public static void SetGlobalVector(string name, Vector4 value) => s_Globals[PropertyToID(name)] = value;
-        public static void SetGlobalTexture(string name, Texture value) => s_Globals[PropertyToID(name)] = value;
     }
 
     public class Material : Object
@@ -61,52 +51,20 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get => m_RenderQueue >= 0 ? m_RenderQueue : (shader != null ? shader.renderQueue : 2000); set => m_RenderQueue = value; }
-        public string[] shaderKeywords { get => new List<string>(m_Keywords).ToArray(); set { m_Keywords.Clear(); if (value != null) m_Keywords.UnionWith(value); } }
-        public int passCount => 1;
 
         public Color color { get => GetColor(s_Color); set => SetColor(s_Color, value); }
-        public Texture mainTexture { get => GetTexture(s_MainTex); set => SetTexture(s_MainTex, value); }
         public Vector2 mainTextureOffset { get => GetTextureOffset(s_MainTex); set => SetTextureOffset(s_MainTex, value); }
-        public Vector2 mainTextureScale { get => GetTextureScale(s_MainTex); set => SetTextureScale(s_MainTex, value); }
-
-        public bool HasProperty(string name) => HasProperty(Shader.PropertyToID(name));
-        public bool HasProperty(int nameID) => m_Floats.ContainsKey(nameID) || m_Ints.ContainsKey(nameID) || m_Colors.ContainsKey(nameID)
-            || m_Vectors.ContainsKey(nameID) || m_Textures.ContainsKey(nameID) || m_Offsets.ContainsKey(nameID) || m_Scales.ContainsKey(nameID)
-            || nameID == s_Color || nameID == s_MainTex;
 
         public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public void SetFloat(int nameID, float value) => m_Floats[nameID] = value;
-        public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
-        public float GetFloat(int nameID) => m_Floats.TryGetValue(nameID, out var v) ? v : 0f;
-        public void SetInt(string name, int value) => SetInt(Shader.PropertyToID(name), value);
-        public void SetInt(int nameID, int value) => m_Ints[nameID] = value;
-        public int GetInt(string name) => GetInt(Shader.PropertyToID(name));
-        public int GetInt(int nameID) => m_Ints.TryGetValue(nameID, out var v) ? v : (int)GetFloat(nameID);
         public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
         public void SetColor(int nameID, Color value) => m_Colors[nameID] = value;
-        public Color GetColor(string name) => GetColor(Shader.PropertyToID(name));
         public Color GetColor(int nameID) => m_Colors.TryGetValue(nameID, out var v) ? v : (nameID == s_Color ? Color.white : (Color)GetVector(nameID));
         public void SetVector(string name, Vector4 value) => SetVector(Shader.PropertyToID(name), value);
         public void SetVector(int nameID, Vector4 value) => m_Vectors[nameID] = value;
-        public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
         public Vector4 GetVector(int nameID) => m_Vectors.TryGetValue(nameID, out var v) ? v : (m_Colors.TryGetValue(nameID, out var c) ? (Vector4)c : Vector4.zero);
-        public void SetTexture(string name, Texture value) => SetTexture(Shader.PropertyToID(name), value);
-        public void SetTexture(int nameID, Texture value) => m_Textures[nameID] = value;
-        public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
-        public Texture GetTexture(int nameID) => m_Textures.TryGetValue(nameID, out var v) ? v : null;
-        public void SetTextureOffset(string name, Vector2 value) => SetTextureOffset(Shader.PropertyToID(name), value);
         public void SetTextureOffset(int nameID, Vector2 value) => m_Offsets[nameID] = value;
-        public Vector2 GetTextureOffset(string name) => GetTextureOffset(Shader.PropertyToID(name));
         public Vector2 GetTextureOffset(int nameID) => m_Offsets.TryGetValue(nameID, out var v) ? v : Vector2.zero;
-        public void SetTextureScale(string name, Vector2 value) => SetTextureScale(Shader.PropertyToID(name), value);
-        public void SetTextureScale(int nameID, Vector2 value) => m_Scales[nameID] = value;
-        public Vector2 GetTextureScale(string name) => GetTextureScale(Shader.PropertyToID(name));
-        public Vector2 GetTextureScale(int nameID) => m_Scales.TryGetValue(nameID, out var v) ? v : Vector2.one;
-
-        public void EnableKeyword(string keyword) => m_Keywords.Add(keyword);
-        public void DisableKeyword(string keyword) => m_Keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => m_Keywords.Contains(keyword);
 
         public void CopyPropertiesFromMaterial(Material mat)
         {

@@ -4,28 +4,16 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
     public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
-    public enum SpriteMaskInteraction { None = 0, VisibleInsideMask = 1, VisibleOutsideMask = 2 }
 
     public class Renderer : Component
     {
         [SerializeField] Material[] m_Materials = new Material[0];
         [NonSerialized] bool m_Instanced;
-        bool m_Enabled = true;
 
-        public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public bool isVisible => m_Enabled && gameObject != null && gameObject.activeInHierarchy;
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int rendererPriority { get; set; }
-        public bool receiveShadows { get; set; } = true;
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public int lightmapIndex { get; set; } = -1;
 
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
-        public Bounds localBounds { get; set; }
 
         public Material sharedMaterial
         {
@@ -48,11 +36,6 @@ namespace UnityEngine
             get { MakeInstances(); return m_Materials[0]; }
             set { sharedMaterial = value; m_Instanced = true; }
         }
-        public Material[] materials
-        {
-            get { MakeInstances(); return (Material[])m_Materials.Clone(); }
-            set { sharedMaterials = value; m_Instanced = true; }
-        }
 
         void MakeInstances()
         {
@@ -69,19 +52,12 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer
     {
-        public Mesh additionalVertexStreams { get; set; }
     }
 
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
         public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-        public bool skinnedMotionVectors { get; set; }
-        public float GetBlendShapeWeight(int index) => 0f;
-        public void SetBlendShapeWeight(int index, float value) { }
-        public void BakeMesh(Mesh mesh) { mesh.vertices = sharedMesh != null ? sharedMesh.vertices : new Vector3[0]; }
     }
 
     public sealed class SpriteRenderer : Renderer
@@ -92,13 +68,9 @@ namespace UnityEngine
 
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public SpriteDrawMode drawMode { get; set; }
-        public SpriteMaskInteraction maskInteraction { get; set; }
         // The sprite's own size until size is set (as for Sliced/Tiled drawing).
         public Vector2 size { get => m_SizeSet ? m_Size : SpriteSize; set { m_Size = value; m_SizeSet = true; } }
-        public float adaptiveModeThreshold { get; set; } = 0.5f;
 
         Vector2 SpriteSize => m_Sprite == null ? Vector2.zero : (Vector2)m_Sprite.bounds.size;
 

@@ -44,7 +44,6 @@ namespace UnityEngine
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return (ReturnType)Default(typeof(ReturnType), m_ClassName); }
 
         public FieldType Get<FieldType>(string fieldName) => m_Fields.TryGetValue(fieldName, out var v) && v is FieldType f ? f : (FieldType)Default(typeof(FieldType), m_ClassName);
-        public void Set<FieldType>(string fieldName, FieldType val) => m_Fields[fieldName] = val;
 
         Dictionary<string, object> Statics { get { lock (s_Statics) { if (!s_Statics.TryGetValue(m_ClassName, out var d)) s_Statics[m_ClassName] = d = new Dictionary<string, object>(); return d; } } }
         public FieldType GetStatic<FieldType>(string fieldName)
@@ -55,10 +54,7 @@ namespace UnityEngine
             if (r is AndroidJavaObject) d[fieldName] = r;
             return r;
         }
-        public void SetStatic<FieldType>(string fieldName, FieldType val) => Statics[fieldName] = val;
 
-        public IntPtr GetRawObject() => IntPtr.Zero;
-        public IntPtr GetRawClass() => IntPtr.Zero;
         public void Dispose() { }
 
         internal static void ResetAll() { lock (CallLog) CallLog.Clear(); lock (s_Statics) s_Statics.Clear(); }
@@ -69,16 +65,4 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className, true) { }
     }
 
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
-        {
-            var m = GetType().GetMethod(methodName);
-            return m?.Invoke(this, args) as AndroidJavaObject;
-        }
-    }
-
-    public class AndroidJavaException : Exception { public AndroidJavaException(string message) : base(message) { } }
 }

@@ -5,11 +5,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, tvOS = 31, Switch = 32
-    }
 
     public enum SystemLanguage
     {
@@ -21,8 +16,6 @@ namespace UnityEngine
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
-    public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
 
     public static class Application
     {
@@ -44,31 +37,11 @@ namespace UnityEngine
             }
             set { s_PersistentDataPath = value; PlayerPrefs.Unload(); }
         }
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
-        public static string temporaryCachePath { get { var p = Path.Combine(Path.GetTempPath(), "unity-standin", "cache"); Directory.CreateDirectory(p); return p; } }
 
-        // Stand-in: the values below are settable by the host or a test.
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string identifier { get; set; } = "com.company.product";
-        public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "Product";
-        public static string companyName { get; set; } = "Company";
-        public static string unityVersion => "2019.4.0f1";
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isConsolePlatform => false;
         public static bool isFocused { get; set; } = true;
-        public static bool genuine => true;
-        public static bool genuineCheckAvailable => false;
-        public static ApplicationInstallMode installMode => ApplicationInstallMode.Store;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string absoluteURL => "";
-        public static string buildGUID => "";
 
         // Stand-in API: every URL passed to OpenURL since the last EngineLoop.Reset().
         public static readonly List<string> OpenedUrls = new List<string>();

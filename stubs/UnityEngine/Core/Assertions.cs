@@ -1,34 +1,6 @@
-// Stand-in for UnityEngine.Assertions (no engine here): failed checks throw AssertionException.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for the namespace UnityEngine.Assertions (no engine here): the game imports it and calls nothing of it; one
+// type declares it.
 namespace UnityEngine.Assertions
 {
-    public class AssertionException : Exception
-    {
-        public AssertionException(string message, string userMessage) : base(userMessage == null ? message : message + "\n" + userMessage) { }
-    }
-
-    public static class Assert
-    {
-        public static bool raiseExceptions = true;
-
-        static void Fail(string message, string userMessage) { if (raiseExceptions) throw new AssertionException(message, userMessage); Debug.LogAssertion(message); }
-
-        public static void IsTrue(bool condition) => IsTrue(condition, null);
-        public static void IsTrue(bool condition, string message) { if (!condition) Fail("Value was False", message); }
-        public static void IsFalse(bool condition) => IsFalse(condition, null);
-        public static void IsFalse(bool condition, string message) { if (condition) Fail("Value was True", message); }
-        public static void IsNull<T>(T value) where T : class => IsNull(value, null);
-        public static void IsNull<T>(T value, string message) where T : class { if (!(value is Object o ? o == null : value == null)) Fail("Value was not Null", message); }
-        public static void IsNotNull<T>(T value) where T : class => IsNotNull(value, null);
-        public static void IsNotNull<T>(T value, string message) where T : class { if (value is Object o ? o == null : value == null) Fail("Value was Null", message); }
-        public static void AreEqual<T>(T expected, T actual) => AreEqual(expected, actual, null);
-        public static void AreEqual<T>(T expected, T actual, string message) { if (!EqualityComparer<T>.Default.Equals(actual, expected)) Fail("Values are not equal.\nExpected: " + expected + " == " + actual, message); }
-        public static void AreNotEqual<T>(T expected, T actual) => AreNotEqual(expected, actual, null);
-        public static void AreNotEqual<T>(T expected, T actual, string message) { if (EqualityComparer<T>.Default.Equals(actual, expected)) Fail("Values are equal.\nExpected: " + expected + " != " + actual, message); }
-        public static void AreApproximatelyEqual(float expected, float actual) => AreApproximatelyEqual(expected, actual, 1e-5f, null);
-        public static void AreApproximatelyEqual(float expected, float actual, float tolerance) => AreApproximatelyEqual(expected, actual, tolerance, null);
-        public static void AreApproximatelyEqual(float expected, float actual, float tolerance, string message) { if (Math.Abs(actual - expected) > tolerance) Fail("Values are not close enough.", message); }
-    }
+    public static class Assert { }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        internal sealed class Invocation { public MonoBehaviour owner; public string method; public float due; public float repeat; }
+        internal sealed class Invocation { public string method; public float due; public float repeat; }
         struct PendingDestroy { public Object obj; public float due; }
 
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
@@ -219,18 +219,5 @@ namespace UnityEngine
             Debug.Messages.Clear();
         }
 
-        // Builds an off-scene template (like a prefab asset): objects created inside build are not live, not found by
-        // FindObjectOfType, never ticked; Instantiate makes live copies.
-        public static GameObject CreatePrefab(string name, Action<GameObject> build)
-        {
-            s_AssetBuildDepth++;
-            try
-            {
-                var go = new GameObject(name);
-                build?.Invoke(go);
-                return go;
-            }
-            finally { s_AssetBuildDepth--; }
-        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input (no engine here): empty unless a test queues input (stand-in API: SetTouches, SetMouse, Click, PressKey, SetKey, SetAxis), applied at the next frame.
+// Stand-in for UnityEngine.Input (no engine here): empty unless a test queues input (stand-in API: SetTouches, PressKey), applied at the next frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,18 +10,9 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
-        public float maximumPossiblePressure { get; set; }
         public TouchType type { get; set; }
-        public float altitudeAngle { get; set; }
-        public float azimuthAngle { get; set; }
         public float radius { get; set; }
-        public float radiusVariance { get; set; }
     }
 
     public static class Input
@@ -35,48 +26,15 @@ namespace UnityEngine
         static Vector3 s_MousePosition;
         static Vector2 s_MouseScroll, s_QueuedScroll;
 
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool touchSupported => true;
-        public static bool mousePresent => false;
-        public static bool compensateSensors { get; set; } = true;
-        public static IMECompositionMode imeCompositionMode { get; set; }
-        public static string inputString => "";
-        public static Vector3 acceleration => Vector3.zero;
-
         public static Touch[] touches => (Touch[])s_Touches.Clone();
-        public static int touchCount => s_Touches.Length;
-        public static Touch GetTouch(int index) => s_Touches[index];
-        public static Vector3 mousePosition => s_MousePosition;
-        public static Vector2 mouseScrollDelta => s_MouseScroll;
-        public static bool anyKey => s_Held.Count > 0;
-        public static bool anyKeyDown => s_Down.Count > 0;
 
-        public static bool GetKey(KeyCode key) => s_Held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
-        public static bool GetMouseButton(int button) => s_Held.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => s_Down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => s_Up.Contains(KeyCode.Mouse0 + button);
-        public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-        public static void ResetInputAxes() { s_Axes.Clear(); s_Held.Clear(); }
 
         // ---- stand-in API (queued now, seen during the next frame) ----
         // Touches for the next frame only (then none).
         public static void SetTouches(params Touch[] touches) { s_QueuedTouches = touches ?? new Touch[0]; }
         // A key pressed in the next frame (GetKeyDown, GetKey) and released in the frame after (GetKeyUp).
         public static void PressKey(KeyCode key) { s_KeyQueue.Add((key, true)); s_KeyQueueNext.Add((key, false)); }
-        // A key goes down (held until SetKey(key, false)) or up, in the next frame.
-        public static void SetKey(KeyCode key, bool down) => s_KeyQueue.Add((key, down));
-        // Mouse moved to position and button (0 left) going down or up in the next frame; held until released.
-        public static void SetMouse(Vector3 position, int button, bool down) { s_MousePosition = position; s_KeyQueue.Add((KeyCode.Mouse0 + button, down)); }
-        public static void SetMousePosition(Vector3 position) { s_MousePosition = position; }
-        // A left click at position: down in the next frame, up in the frame after.
-        public static void Click(Vector3 position) { s_MousePosition = position; PressKey(KeyCode.Mouse0); }
-        public static void SetMouseScroll(Vector2 delta) { s_QueuedScroll = delta; }
-        // An axis value held until changed.
-        public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
         internal static void BeginFrame()
         {
@@ -109,8 +67,6 @@ namespace UnityEngine
             s_MousePosition = default; s_MouseScroll = default; s_QueuedScroll = default;
         }
     }
-
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 
     public enum KeyCode
     {

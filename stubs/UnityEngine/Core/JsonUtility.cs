@@ -21,8 +21,6 @@ namespace UnityEngine
             return tok.ToString(prettyPrint ? Formatting.Indented : Formatting.None);
         }
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
         public static object FromJson(string json, Type type)
         {
             if (type == null) throw new ArgumentNullException(nameof(type));

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception { public PlayerPrefsException(string error) : base(error) { } }
 
     public static class PlayerPrefs
     {
@@ -41,17 +40,11 @@ namespace UnityEngine
         static void Remove(string key) { var d = Data; d.ints.Remove(key); d.floats.Remove(key); d.strings.Remove(key); }
 
         public static void SetInt(string key, int value) { lock (s_Lock) { Remove(key); Data.ints[key] = value; s_Dirty = true; } }
-        public static void SetFloat(string key, float value) { lock (s_Lock) { Remove(key); Data.floats[key] = value; s_Dirty = true; } }
         public static void SetString(string key, string value) { lock (s_Lock) { Remove(key); Data.strings[key] = value ?? ""; s_Dirty = true; } }
-        public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) { lock (s_Lock) return Data.ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) { lock (s_Lock) return Data.floats.TryGetValue(key, out var v) ? v : defaultValue; }
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) { lock (s_Lock) return Data.strings.TryGetValue(key, out var v) ? v : defaultValue; }
         public static bool HasKey(string key) { lock (s_Lock) { var d = Data; return d.ints.ContainsKey(key) || d.floats.ContainsKey(key) || d.strings.ContainsKey(key); } }
-        public static void DeleteKey(string key) { lock (s_Lock) { Remove(key); s_Dirty = true; } }
-        public static void DeleteAll() { lock (s_Lock) { var d = Data; d.ints.Clear(); d.floats.Clear(); d.strings.Clear(); s_Dirty = true; } }
 
         public static void Save()
         {

@@ -7,7 +7,6 @@ namespace UnityEngine
         static int s_Seed;
 
         public static void InitState(int seed) { s_Seed = seed; s_Random = new System.Random(seed); }
-        public static int seed { get => s_Seed; set => InitState(value); }
 
         public static float value => (float)s_Random.NextDouble();
 
@@ -20,19 +19,5 @@ namespace UnityEngine
             return maxExclusive + 1 + s_Random.Next(0, minInclusive - maxExclusive);
         }
 
-        public static Vector2 insideUnitCircle
-        {
-            get { while (true) { var v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); if (v.sqrMagnitude <= 1f) return v; } }
-        }
-        public static Vector3 insideUnitSphere
-        {
-            get { while (true) { var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); if (v.sqrMagnitude <= 1f) return v; } }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get { while (true) { var v = insideUnitSphere; if (v.sqrMagnitude > 1e-6f) return v.normalized; } }
-        }
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
-        public static Color ColorHSV() => new Color(value, value, value, 1f);
     }
 }

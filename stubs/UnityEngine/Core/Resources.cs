@@ -15,11 +15,6 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset => m_Asset;
-    }
 
     public static class Resources
     {
@@ -38,7 +33,6 @@ namespace UnityEngine
 
         static string Normalize(string path) => (path ?? "").Replace('\\', '/').Trim('/');
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -53,62 +47,6 @@ namespace UnityEngine
             if (asset == null && type.IsAssignableFrom(typeof(TextAsset))) asset = LoadText(path, baseFile);
             return Convert(asset, type);
         }
-
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { m_Asset = Load(path, type) };
-            r.Complete();
-            return r;
-        }
-
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-        public static T[] LoadAll<T>(string path) where T : Object => Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o);
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            path = Normalize(path);
-            string dir = Path.Combine(Root, path);
-            var result = new List<Object>();
-            var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            if (Directory.Exists(dir))
-            {
-                var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
-                Array.Sort(files, StringComparer.Ordinal);
-                foreach (var f in files)
-                {
-                    var rel = Path.GetRelativePath(Root, f).Replace('\\', '/');
-                    var ext = Path.GetExtension(rel);
-                    if (ext.Length > 0) rel = rel.Substring(0, rel.Length - ext.Length);
-                    if (!seen.Add(rel)) continue;
-                    var o = Load(rel, systemTypeInstance);
-                    if (o != null) result.Add(o);
-                }
-            }
-            else
-            {
-                var o = Load(path, systemTypeInstance);
-                if (o != null) result.Add(o);
-            }
-            return result.ToArray();
-        }
-
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o);
-        public static Object[] FindObjectsOfTypeAll(Type type)
-        {
-            var l = new List<Object>();
-            foreach (var go in EngineLoop.s_Objects.ToArray())
-            {
-                if (go.m_Destroyed) continue;
-                if (type.IsInstanceOfType(go)) l.Add(go);
-                foreach (var c in go.m_Components) if (type.IsInstanceOfType(c)) l.Add(c);
-            }
-            foreach (var so in EngineLoop.s_ScriptableObjects.ToArray()) if (!so.m_Destroyed && type.IsInstanceOfType(so)) l.Add(so);
-            return l.ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
 
         // ---- loading ----
         static Object Convert(Object asset, Type type)

@@ -9,12 +9,6 @@ namespace UnityEngine
 
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            var t = TypeFinder.Find(className, typeof(ScriptableObject));
-            return t == null ? null : CreateInstance(t);
-        }
-
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = CreateRaw(type);
@@ -54,6 +48,5 @@ namespace UnityEngine
             EngineLoop.s_ScriptableObjects.Remove(this);
         }
 
-        public void SetDirty() { }
     }
 }

@@ -9,12 +9,9 @@ namespace UnityEngine
         byte[] m_Bytes;
 
         public TextAsset() { }
-        public TextAsset(string text) { m_Text = text ?? ""; }
         internal TextAsset(string text, byte[] bytes) { m_Text = text ?? ""; m_Bytes = bytes; }
 
         public string text => m_Text;
-        public byte[] bytes => m_Bytes ?? Encoding.UTF8.GetBytes(m_Text);
-        public long dataSize => bytes.Length;
         public override string ToString() => m_Text;
     }
 }

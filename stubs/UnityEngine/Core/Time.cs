@@ -9,25 +9,9 @@ namespace UnityEngine
 
         public static float deltaTime => EngineLoop.FrameDeltaTime * s_TimeScale;
         public static float unscaledDeltaTime => EngineLoop.FrameDeltaTime;
-        public static float smoothDeltaTime => deltaTime;
         public static float time => s_Time;
-        public static float unscaledTime => s_UnscaledTime;
-        public static float realtimeSinceStartup => s_UnscaledTime;
-        public static double realtimeSinceStartupAsDouble => s_UnscaledTime;
-        public static double timeAsDouble => s_Time;
-        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
-        public static float fixedTime => s_FixedTime;
-        public static float fixedUnscaledTime => s_UnscaledTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount => s_FrameCount;
-        public static int captureFramerate { get; set; }
-        public static float timeScale
-        {
-            get => s_TimeScale;
-            set { if (value < 0f) { Debug.LogError("Time.timeScale can't be negative"); return; } s_TimeScale = value; }
-        }
 
         internal static void Advance()
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AnimationCurve, Keyframe and WrapMode (no engine here): keyed curves evaluated
+// Stand-in for UnityEngine.AnimationCurve and Keyframe (no engine here): keyed curves evaluated
 // with cubic Hermite interpolation from the keys' tangents, as Unity does (weights are not modelled).
 // Serialized form (JsonUtility): {"m_Curve":[{"time":0,"value":0,"inSlope":0,"outSlope":1}, ...],
 // "m_PreInfinity":2,"m_PostInfinity":2} where infinity 0 = ping-pong, 1 = loop, 2 = clamp (Unity's own layout).
@@ -7,7 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
     public enum WeightedMode { None = 0, In = 1, Out = 2, Both = 3 }
 
@@ -25,8 +24,6 @@ namespace UnityEngine
             this.time = time; this.value = value; inSlope = inTangent; outSlope = outTangent;
             inWeight = 1f / 3f; outWeight = 1f / 3f; weightedMode = WeightedMode.None;
         }
-        public Keyframe(float time, float value, float inTangent, float outTangent, float inWeight, float outWeight)
-            : this(time, value, inTangent, outTangent) { this.inWeight = inWeight; this.outWeight = outWeight; }
 
         public float inTangent { get => inSlope; set => inSlope = value; }
         public float outTangent { get => outSlope; set => outSlope = value; }
@@ -56,12 +53,6 @@ namespace UnityEngine
             }
         }
         public int length => m_Curve?.Length ?? 0;
-        public Keyframe this[int index] => m_Curve[index];
-
-        public WrapMode preWrapMode { get => ToWrap(m_PreInfinity); set => m_PreInfinity = FromWrap(value); }
-        public WrapMode postWrapMode { get => ToWrap(m_PostInfinity); set => m_PostInfinity = FromWrap(value); }
-        private static WrapMode ToWrap(int i) => i == 0 ? WrapMode.PingPong : i == 1 ? WrapMode.Loop : WrapMode.ClampForever;
-        private static int FromWrap(WrapMode m) => m == WrapMode.PingPong ? 0 : m == WrapMode.Loop ? 1 : 2;
 
         public float Evaluate(float time)
         {
@@ -92,53 +83,12 @@ namespace UnityEngine
             return (2f * s3 - 3f * s2 + 1f) * a.value + (s3 - 2f * s2 + s) * m0 + (-2f * s3 + 3f * s2) * b.value + (s3 - s2) * m1;
         }
 
-        public int AddKey(float time, float value)
-        {
-            var index = AddKey(new Keyframe(time, value));
-            if (index < 0) return index;
-            // Smooth tangent from the neighbours' slope.
-            var k = m_Curve;
-            float slope = 0f;
-            if (index > 0 && index < k.Length - 1) slope = (k[index + 1].value - k[index - 1].value) / (k[index + 1].time - k[index - 1].time);
-            else if (k.Length > 1) { var o = index > 0 ? index - 1 : index + 1; slope = (k[o].value - value) / (k[o].time - time); }
-            k[index].inTangent = slope; k[index].outTangent = slope;
-            return index;
-        }
-        public int AddKey(Keyframe key)
-        {
-            var list = new List<Keyframe>(m_Curve ?? new Keyframe[0]);
-            if (list.Exists(x => x.time == key.time)) return -1;
-            var index = list.FindIndex(x => x.time > key.time);
-            if (index < 0) index = list.Count;
-            list.Insert(index, key);
-            m_Curve = list.ToArray();
-            return index;
-        }
-        public int MoveKey(int index, Keyframe key)
-        {
-            RemoveKey(index);
-            return AddKey(key);
-        }
-        public void RemoveKey(int index)
-        {
-            var list = new List<Keyframe>(m_Curve);
-            list.RemoveAt(index);
-            m_Curve = list.ToArray();
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
             var t = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
         }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-            => new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
 
         public bool Equals(AnimationCurve other)
         {

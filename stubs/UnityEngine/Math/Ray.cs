@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Ray and Ray2D (no engine here): an origin and a normalized direction.
+// Stand-in for UnityEngine.Ray (no engine here): an origin and a normalized direction.
 using System;
 
 namespace UnityEngine
@@ -16,16 +16,4 @@ namespace UnityEngine
         public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
     }
 
-    public struct Ray2D
-    {
-        private Vector2 m_Origin;
-        private Vector2 m_Direction;
-
-        public Ray2D(Vector2 origin, Vector2 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-
-        public Vector2 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector2 direction { get => m_Direction; set => m_Direction = value.normalized; }
-        public Vector2 GetPoint(float distance) => m_Origin + m_Direction * distance;
-        public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
-    }
 }

@@ -6,7 +6,6 @@ using UnityEngine.Events;
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
-    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
 
     internal sealed class SceneRecord
     {
@@ -23,37 +22,13 @@ namespace UnityEngine.SceneManagement
         internal int m_Handle;
 
         internal SceneRecord Record => SceneManager.Find(m_Handle);
-        public int handle => m_Handle;
         public string name { get => Record?.name; set { var r = Record; if (r != null) r.name = value; } }
-        public string path => Record == null ? "" : "Assets/Scenes/" + Record.name + ".unity";
-        public int buildIndex => Record?.buildIndex ?? -1;
-        public bool isLoaded => Record?.isLoaded ?? false;
-        public bool isDirty => false;
-        public bool isSubScene { get; set; }
-        public int rootCount => GetRootGameObjects().Length;
-        public bool IsValid() => Record != null;
-
-        public GameObject[] GetRootGameObjects() { var l = new List<GameObject>(); GetRootGameObjects(l); return l.ToArray(); }
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            rootGameObjects.Clear();
-            var r = Record;
-            if (r == null) return;
-            foreach (var go in EngineLoop.s_Objects)
-                if (!go.m_Destroyed && go.m_Transform.m_Parent == null && go.m_Scene == r && !go.m_Asset) rootGameObjects.Add(go);
-        }
 
         public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
         public static bool operator !=(Scene a, Scene b) => a.m_Handle != b.m_Handle;
         public bool Equals(Scene other) => m_Handle == other.m_Handle;
         public override bool Equals(object other) => other is Scene s && s.m_Handle == m_Handle;
         public override int GetHashCode() => m_Handle;
-    }
-
-    public struct LoadSceneParameters
-    {
-        public LoadSceneMode loadSceneMode { get; set; }
-        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; }
     }
 
     public static class SceneManager
@@ -81,7 +56,6 @@ namespace UnityEngine.SceneManagement
             if (i >= 0) s_Registered[i] = (sceneName, build); else s_Registered.Add((sceneName, build));
         }
         public static IReadOnlyList<string> RegisteredScenes => s_Registered.ConvertAll(r => r.name);
-        public static void ClearRegistrations() => s_Registered.Clear();
 
         internal static SceneRecord Find(int handle) => handle != 0 && s_Records.TryGetValue(handle, out var r) ? r : null;
         internal static SceneRecord TargetRecordForNewObjects => s_Building.Count > 0 ? s_Building.Peek() : s_Active;
@@ -94,39 +68,8 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        // ---- queries ----
-        public static int sceneCount => s_Loaded.Count;
-        public static int loadedSceneCount => s_Loaded.FindAll(r => r.isLoaded).Count;
-        public static int sceneCountInBuildSettings => s_Registered.Count;
         public static Scene GetActiveScene() => s_Active.Handle;
-        public static bool SetActiveScene(Scene scene)
-        {
-            var r = scene.Record;
-            if (r == null || !r.isLoaded || r == s_DontDestroy) return false;
-            var old = s_Active;
-            s_Active = r;
-            if (old != r) Raise(() => activeSceneChanged?.Invoke(old.Handle, r.Handle));
-            return true;
-        }
-        public static Scene GetSceneAt(int index) => s_Loaded[index].Handle;
-        public static Scene GetSceneByName(string name) { var r = s_Loaded.Find(x => x.name == name); return r == null ? default : r.Handle; }
-        public static Scene GetSceneByBuildIndex(int buildIndex) { var r = s_Loaded.Find(x => x.buildIndex == buildIndex); return r == null ? default : r.Handle; }
-        public static Scene CreateScene(string sceneName)
-        {
-            var r = new SceneRecord { name = sceneName, buildIndex = -1, isLoaded = true };
-            s_Records[r.handle] = r;
-            s_Loaded.Add(r);
-            return r.Handle;
-        }
-        public static void MoveGameObjectToScene(GameObject go, Scene scene)
-        {
-            var r = scene.Record;
-            if (go == null || r == null || go.transform.parent != null) return;
-            go.m_Scene = r;
-        }
 
-        // ---- loading ----
-        static string NameOf(int buildIndex) => buildIndex >= 0 && buildIndex < s_Registered.Count ? s_Registered[buildIndex].name : null;
         static bool Known(string name)
         {
             if (name != null && s_Registered.Exists(r => r.name == name)) return true;
@@ -136,9 +79,6 @@ namespace UnityEngine.SceneManagement
 
         // Loads at the start of the next frame (as Unity does).
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, mode);
-        public static Scene LoadScene(string sceneName, LoadSceneParameters parameters) { LoadScene(sceneName, parameters.loadSceneMode); return default; }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             if (!Known(sceneName)) return;
@@ -147,26 +87,11 @@ namespace UnityEngine.SceneManagement
 
         // Progress moves 0.3 a frame up to 0.9; the frame after, if allowSceneActivation, the scene loads and the operation is done.
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(NameOf(sceneBuildIndex) ?? "#" + sceneBuildIndex, mode);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) => LoadSceneAsync(sceneName, parameters.loadSceneMode);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             if (!Known(sceneName)) return null;
             var op = new AsyncOperation();
             s_Queue.Add(new Request { name = sceneName, mode = mode, op = op });
-            return op;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
-        public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options) => UnloadSceneAsync(scene);
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            var r = scene.Record;
-            if (r == null || !s_Loaded.Contains(r) || s_Loaded.Count <= 1) { Debug.LogWarning("Unloading the last loaded scene or an invalid scene is not supported."); return null; }
-            var op = new AsyncOperation();
-            s_Queue.Add(new Request { unload = r, op = op });
             return op;
         }
 

@@ -6,8 +6,6 @@ using UnityEngine;
 // The plugin's activation settings; the game only names the type (ConfigUpdateHandler).
 public struct YandexAppMetricaConfig
 {
-    public string ApiKey;
-    public YandexAppMetricaConfig(string apiKey) { ApiKey = apiKey; }
 }
 
 public interface IYandexAppMetrica

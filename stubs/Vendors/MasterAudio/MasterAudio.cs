@@ -194,7 +194,6 @@ namespace DarkTonic.MasterAudio
     public class GroupBus
     {
         public string busName = "";
-        public float volume = 1f;
         public bool isMuted;
     }
 }

@@ -29,8 +29,6 @@ public static class ZPlayerPrefs
 
     public static bool HasKey(string key) => PlayerPrefs.HasKey(Encrypt(key));
 
-    public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(Encrypt(key));
-
     private static Aes Cipher()
     {
         if (_key == null)
