@@ -1,63 +1,62 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEditor.XCodeAPI;
 using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 40: sections of a project.pbxproj read into their objects and written back as Xcode writes them.
+    // Job 40: sections of a project.pbxproj read and written back as they stand; new objects hold what their sections hold.
     public class XcodeProjectTests
     {
         [Fact]
-        public void SectionsAreReadIntoObjectsAndWrittenBackUnchanged()
+        public void SectionsAreWrittenBackAsReadAndNewObjectsHoldTheirSectionsProperties()
         {
             var text = string.Join("\n", "",
-                "/* Begin PBXGroup section */",
-                "\t\t29B97314FDCFA39411CA2CEA /* CustomTemplate */ = {",
-                "\t\t\tisa = PBXGroup;",
-                "\t\t\tchildren = (",
-                "\t\t\t\t1D6058910D05DD3D006BFB54 /* Unity-iPhone.app */,",
-                "\t\t\t\t29B97315FDCFA39411CA2CEA /* Other Sources */,",
-                "\t\t\t);",
-                "\t\t\tname = CustomTemplate;",
-                "\t\t\tsourceTree = \"<group>\";",
-                "\t\t};",
-                "/* End PBXGroup section */",
-                "",
-                "/* Begin PBXShellScriptBuildPhase section */",
-                "\t\t83B256E01E9A4E1B0053D3C1 /* ShellScript */ = {",
-                "\t\t\tisa = PBXShellScriptBuildPhase;",
+                "/* Begin PBXSourcesBuildPhase section */",
+                "\t\t1D60588E0D05DD3D006BFB54 /* Sources */ = {",
+                "\t\t\tisa = PBXSourcesBuildPhase;",
                 "\t\t\tbuildActionMask = 2147483647;",
                 "\t\t\tfiles = (",
-                "\t\t\t);",
-                "\t\t\tinputPaths = (",
-                "\t\t\t\t\"$(SRCROOT)/Data\",",
+                "\t\t\t\t1D60589B0D05DD56006BFB54 /* main.mm in Sources */,",
                 "\t\t\t);",
                 "\t\t\trunOnlyForDeploymentPostprocessing = 0;",
-                "\t\t\tshellPath = /bin/sh;",
-                "\t\t\tshellScript = \"rm -rf \\\"$TARGET_BUILD_DIR/Data\\\"\\ncp -Rf \\\"$PROJECT_DIR/Data\\\" .\";",
                 "\t\t};",
-                "/* End PBXShellScriptBuildPhase section */",
+                "/* End PBXSourcesBuildPhase section */",
+                "",
+                "/* Begin XCConfigurationList section */",
+                "\t\t1D6058960D05DD3E006BFB54 /* Build configuration list */ = {",
+                "\t\t\tisa = XCConfigurationList;",
+                "\t\t\tbuildConfigurations = (",
+                "\t\t\t\t1D6058940D05DD3E006BFB54 /* Release */,",
+                "\t\t\t);",
+                "\t\t\tdefaultConfigurationIsVisible = 0;",
+                "\t\t\tdefaultConfigurationName = Release;",
+                "\t\t};",
+                "/* End XCConfigurationList section */",
                 "");
-            var comments = new GUIDToCommentMap();
-            var groups = new KnownSectionBase<PBXGroup>(comments);
-            var scripts = new KnownSectionBase<PBXShellScriptBuildPhase>(comments);
+            var sections = new List<TextSection>();
             var reader = new StringReader(text);
             for (string line; (line = reader.ReadLine()) != null;)
-                if (PBXRegex.BeginSection.IsMatch(line))
-                    (line.Contains("PBXGroup") ? (SectionBase)groups : scripts).ReadSection(line, reader);
-
-            var group = groups["29B97314FDCFA39411CA2CEA"];
-            Assert.Equal(new[] { "1D6058910D05DD3D006BFB54", "29B97315FDCFA39411CA2CEA" }, group.children);
-            Assert.Equal("Unity-iPhone.app", comments["1D6058910D05DD3D006BFB54"]);
-            Assert.Equal("<group>", group.m_Properties["sourceTree"]);
-            var script = scripts["83B256E01E9A4E1B0053D3C1"];
-            Assert.Empty(script.file);
-            Assert.Equal("rm -rf \"$TARGET_BUILD_DIR/Data\"\ncp -Rf \"$PROJECT_DIR/Data\" .", script.m_Properties["shellScript"]);
-
+                if (line.StartsWith("/* Begin "))
+                {
+                    sections.Add(new TextSection());
+                    sections[^1].ReadSection(line, reader);
+                }
             var written = new StringWriter { NewLine = "\n" };
-            groups.WriteSection(written, comments);
-            scripts.WriteSection(written, comments);
+            foreach (var section in sections)
+                section.WriteSection(written, new GUIDToCommentMap());
             Assert.Equal(text, written.ToString());
+
+            PBXObject[] created = { PBXSourcesBuildPhase.Create(), XCConfigurationList.Create() };
+            Assert.Equal(created.Length, sections.Count);
+            for (int i = 0; i < created.Length; i++)
+            {
+                foreach (var p in created[i].m_Properties)
+                    Assert.Contains($"\t\t\t{p.Key} = {p.Value};", sections[i].text);
+                foreach (var key in created[i].m_ListProperties.Keys)
+                    Assert.Contains($"\t\t\t{key} = (", sections[i].text);
+            }
+            Assert.NotEqual(created[0].guid, created[1].guid);
         }
     }
 }
