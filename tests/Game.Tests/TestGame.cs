@@ -6,32 +6,42 @@ using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
-using PatrolCafe.Kitchen;
 using PatrolCafe.PlayerProgress;
+using PatrolCafe.Time;
+using PatrolCafe.Ui;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
+using Zenject;
 
 namespace Game.Tests
 {
-    // What the tests of a booted game share: a fresh device, a returning player's save, and taps as the event system delivers them.
+    // What the tests of a booted game share: a fresh device, a returning player's save, a held clock, and taps as the event
+    // system delivers them.
     internal static class TestGame
     {
-        /// <summary>A fresh device: an empty persistent data folder for the game's saves.</summary>
-        public static void NewDevice() =>
+        public static DiContainer Scene => GameHost.SceneContainer;
+        public static WindowsContainer Windows => GameHost.ProjectContainer.Resolve<WindowsContainer>();
+        public static T Window<T>() where T : class, IWindowController => Windows.GetWindow<T>();
+        public static bool IsOpen<T>() where T : class, IWindowController => Window<T>()?.WindowModel.State == WindowStates.Opened;
+
+        /// <summary>A fresh device (an empty persistent data folder for the game's saves), the game started at the scene.</summary>
+        public static void Boot(string scene, int frames = 0)
+        {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            GameHost.Boot(scene);
+            GameHost.RunFrames(frames);
+        }
 
         /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), with the machines
         /// the told quests unlocked and the given girls free, opened on its next day: the standard
         /// guests' day, or one of the quests then open (`upTo`'s, or side storylines' first days, which open together).</summary>
         public static void BootPastTheStory(QuestIds upTo = QuestIds.None, params Girls[] girls)
         {
-            NewDevice();
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-            var scene = GameHost.SceneContainer;
-            var progress = scene.Resolve<IQuestsProgress>();
+            Boot("Cafe", 1);
+            var progress = Scene.Resolve<IQuestsProgress>();
             var told = true;
-            foreach (var storyline in scene.Resolve<List<ConfigStoryline>>())
+            foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
                 foreach (var quest in storyline.Quests)
                     if (told &= quest.Id != upTo)
                     {
@@ -39,29 +49,61 @@ namespace Game.Tests
                         var actions = quest is ConfigQuestCharacterEating c
                             ? quest.Actions.Concat(c.ActionsBeforeStart).Concat(c.ActionsBeforeOrder).Concat(c.ActionsOnOrderShowing).Concat(c.InOrderActions)
                             : quest.Actions;
-                        foreach (var unlock in actions.OfType<ConfigQuestActionUnlockMachine>()) scene.Resolve<MachinesProgress>().Unlock(unlock.Machine);
+                        foreach (var unlock in actions.OfType<ConfigQuestActionUnlockMachine>()) Scene.Resolve<MachinesProgress>().Unlock(unlock.Machine);
                     }
-            foreach (var girl in girls) scene.Resolve<GirlsProgress>().SetGirlAvailable(girl);
+            foreach (var girl in girls) Scene.Resolve<GirlsProgress>().SetGirlAvailable(girl);
             GameHost.RunFrames(1);
             GameHost.Boot("Cafe");
             GameHost.RunFrames(1);
         }
 
-        public static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
-
-        /// <summary>The tap lands after the scripts' Update of the next frame (views clear their click flags in theirs).</summary>
-        public static void TapNextFrame(Button button)
+        /// <summary>The device clock, held still: a test steps the game's seconds itself.</summary>
+        public class Clock : ITimeProvider
         {
-            Action tap = null;
-            tap = () => { EngineLoop.Updated -= tap; button.onClick.Invoke(); };
-            EngineLoop.Updated += tap;
+            public DateTime Now { get; set; } = DateTime.UtcNow;
         }
 
-        /// <summary>A tap on a button, in the frame run here.</summary>
+        /// <summary>The game launched again on the device's save (written by a frame), its clock held from the start.</summary>
+        public static Clock RelaunchWithHeldClock()
+        {
+            GameHost.RunFrames(1);
+            GameHost.Boot("Cafe");
+            var clock = new Clock();
+            GameHost.ProjectContainer.Rebind<ITimeProvider>().FromInstance(clock);
+            GameHost.RunFrames(1);
+            return clock;
+        }
+
+        /// <summary>The real clock's short waits of a day (order bubble, eating, dirty bubble, and with `nextGuest` the next
+        /// guest's) set to none.</summary>
+        public static void NoWaits(bool nextGuest)
+        {
+            var guests = Scene.Resolve<ConfigGuests>();
+            if (nextGuest) guests.DurationBetweenGuestsSeconds = 0;
+            guests.PauseBeforeShowOrderAppearSec = 0;
+            guests.DurationOfEatingFoodMins = 0;
+            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
+        }
+
+        public static void AssertNoExceptions() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+
+        public static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+
+        /// <summary>The player's input lands after the scripts' Update of the next frame (views clear their click flags in
+        /// theirs), in the frame run here.</summary>
+        public static void User(Action input)
+        {
+            Action once = null;
+            once = () => { EngineLoop.Updated -= once; input(); };
+            EngineLoop.Updated += once;
+            GameHost.RunFrames(1);
+        }
+
+        /// <summary>A tap on a button the player can reach, in the frame run here.</summary>
         public static void Tap(Button button)
         {
-            TapNextFrame(button);
-            GameHost.RunFrames(1);
+            Assert.True(button.gameObject.activeInHierarchy && button.interactable, button.name);
+            User(button.onClick.Invoke);
         }
 
         public static void Tap(Component window, string button) => Tap(window.transform.Find(button).GetComponent<Button>());

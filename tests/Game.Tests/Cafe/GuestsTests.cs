@@ -10,7 +10,6 @@ using PatrolCafe.Ui;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Cafe.CafeDay;
 
 using static Game.Tests.TestGame;
 
@@ -23,7 +22,8 @@ namespace Game.Tests.Cafe
         [Fact]
         public void AGuestIsSeatedServedAwardedAndLeavesAndThenTheStoryCharacterComes()
         {
-            Start();
+            BootPastTheStory();
+            NoWaits(false);
             var guests = Scene.Resolve<IGuestsModel>();
             // What a character-eating quest asks for: the character comes once one guest has been awarded.
             guests.SetSpawnCharacter(GuestCharacters.BabaYaga, new List<MachineTypes> { MachineTypes.Machine1_Drinks }, 0, 1, new List<IngredientAtKitchen>());
@@ -73,7 +73,7 @@ namespace Game.Tests.Cafe
             Assert.True(character.Order.IsCharacterOrder);
             Assert.Same(Scene.Resolve<ITableProvider>().GetCharacterTable(GuestCharacters.BabaYaga), character.Table);
             Assert.True(GameHost.RunUntil(() => character.State == GuestStates.ReadyToOrder, 600));
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

@@ -5,7 +5,6 @@ using PatrolCafe.Cafe.PlotCharacters;
 using PatrolCafe.Chars;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.Cafe.CafeDay;
 
 using static Game.Tests.TestGame;
 
@@ -18,7 +17,8 @@ namespace Game.Tests.Cafe
         [Fact]
         public void AStoryCharacterIsMadeWalkedAndDestroyedForAQuest()
         {
-            Start();
+            BootPastTheStory();
+            NoWaits(false);
             var provider = Scene.Resolve<PlotCharacterProvider>();
             var waypoints = Scene.Resolve<WayPointsContainer>();
             var entrance = waypoints.GetWayPoint(WaypointIds.Entrance);
@@ -46,7 +46,7 @@ namespace Game.Tests.Cafe
             Assert.IsAssignableFrom<IGirlModel>(provider.GetPlotCharacter(Characters.Masha));
             Assert.NotNull(Find<GirlView>());
             GameHost.RunFrames(2);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

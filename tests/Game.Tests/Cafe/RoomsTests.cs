@@ -6,7 +6,6 @@ using PatrolCafe.Ui;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Cafe.CafeDay;
 
 using static Game.Tests.TestGame;
 
@@ -19,7 +18,8 @@ namespace Game.Tests.Cafe
         [Fact]
         public void TheUnlockBubbleOpensTheRoomAndAnUpgradeRaisesTheHallBothSaved()
         {
-            Start();
+            BootPastTheStory();
+            NoWaits(false);
             var rooms = Scene.Resolve<IRoomsProgress>();
             var terrace = GameObject.Find("Terrace").transform;
             var bubble = terrace.GetComponentInChildren<GuestBubblePresenterSprite>(true);
@@ -67,7 +67,7 @@ namespace Game.Tests.Cafe
             Assert.Equal(2, rooms.GetUpgradeLevelOfRoom(RoomTypes.Hall));
             Assert.True(GameObject.Find("Hall").transform.Find("Level2").gameObject.activeSelf);
             Assert.Equal(0, money.Count);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
 
             // The next start reads both from the save.
             GameHost.Boot("Cafe");

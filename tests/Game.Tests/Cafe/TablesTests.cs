@@ -5,11 +5,10 @@ using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Cafe.Tables;
 using PatrolCafe.Config;
+using PatrolCafe.Config.Quests;
 using PatrolCafe.PlayerProgress;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Cafe.CafeDay;
 
 using static Game.Tests.TestGame;
 
@@ -22,7 +21,8 @@ namespace Game.Tests.Cafe
         [Fact]
         public void TapsCleanADirtyTableAndAWaitressesTrayCleanGivesAReward()
         {
-            Start(Girls.Aloynka);
+            BootPastTheStory(QuestIds.None, Girls.Aloynka);
+            NoWaits(false);
             Scene.Resolve<IGuestsModel>().IsAllowedToSpawnGuests = false;
             Scene.Resolve<GirlsController>().DenyStates(new[] { GirlStates.Roam, GirlStates.Order, GirlStates.Tray });
             var tables = Scene.Resolve<ITableProvider>().GetStandardTablesByState(TableStates.Free).ToArray();
@@ -59,7 +59,7 @@ namespace Game.Tests.Cafe
             var reward = rewardsRoot.GetComponentInChildren<TableCleanRewardView>().transform.Find("Amount").GetComponent<Text>().text;
             Assert.Contains(reward, new[] { "5", "1" });
             Assert.Equal(stock + int.Parse(reward), Stock());
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

@@ -8,12 +8,10 @@ using PatrolCafe.Config.Quests;
 using PatrolCafe.Orders;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Purchasing;
-using PatrolCafe.Quests;
 using PatrolCafe.Ui;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Cafe.CafeDay;
 using static Game.Tests.Ui.UiTests;
 
 using static Game.Tests.TestGame;
@@ -22,14 +20,15 @@ namespace Game.Tests.Cafe
 {
     // Job 8: a free waitress is made from her prefab at her init point, roams between the idle points, takes a seated
     // guest's order, opens her window when touched, hands over her gift through the gift window (doubled with the full
-    // version), shows the level-up window, and a girl a quest frees gets the new-girl window. (Her tray errand is driven
-    // in TablesTests.)
+    // version) and shows the level-up window. (Her tray errand is driven in TablesTests, the new-girl window of a girl a
+    // quest frees in QuestsTests' Main_day2.)
     public class WaitressesTests
     {
         [Fact]
-        public void AWaitressRoamsTakesAnOrderGivesHerGiftLevelsUpAndANewGirlIsShown()
+        public void AWaitressRoamsTakesAnOrderGivesHerGiftAndLevelsUp()
         {
-            Start(Girls.Aloynka);
+            BootPastTheStory(QuestIds.None, Girls.Aloynka);
+            NoWaits(false);
             // A gift period has passed since her last gift call (day 1's tutorial started it when she joined).
             void GiftDue() => Scene.Resolve<GirlsProgress>().SetLastGiftCallTime(Girls.Aloynka, Scene.Resolve<PatrolCafe.Time.ITimeProvider>().Now - Scene.Resolve<ConfigGirls>().GiftPeriodSpan);
             GiftDue();
@@ -90,29 +89,13 @@ namespace Game.Tests.Cafe
             Assert.Equal(2, Scene.Resolve<IGirlsProgress>().GetGirlLevel(Girls.Aloynka));
             Assert.True(GameHost.RunUntil(() => !levelUp.IsShowing, 3));
 
-            // A quest frees Varya: the new-girl window shows her until closed, then the quest action is done.
-            var config = ScriptableObject.CreateInstance<ConfigQuestActionGirlsActivator>();
-            config.Girl = Girls.Varya;
-            var action = Scene.Resolve<QuestActionFactory>().Create(config);
-            action.Start();
-            GameHost.RunFrames(2);
-            var window = Find<NewGirlWindowView>();
-            Assert.Equal("Varya joins the cafe!", window.transform.Find("Title").GetComponent<Text>().text);
-            action.Update();
-            Assert.False(action.IsCompleted);
-            Tap(window, "Close");
-            GameHost.RunFrames(1);
-            action.Update();
-            Assert.True(action.IsCompleted);
-            Assert.True(Scene.Resolve<IGirlsProgress>().IsGirlAvailable(Girls.Varya));
-
             // With the full version bought, her next gift is doubled.
             GooglePlayIAPManager.Current.MarkPurchased(Purchases.ProductIdFullVersion);
             GiftDue();
             Assert.True(GameHost.RunUntil(() => gift.IsShowing, 5));
             TakeGift();
             Assert.Equal(stones + 3, ingredients.GetIngredientsCount(IngredientId.PhilosophiersStone));
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

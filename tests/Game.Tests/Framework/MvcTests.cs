@@ -5,7 +5,6 @@ using Xunit;
 namespace Game.Tests.Framework
 {
     // Job 38: DRARITEC's MVC base classes and property checkers, driving a real window of the game.
-    [Collection("Engine")]
     public class MvcTests
     {
         [Fact]

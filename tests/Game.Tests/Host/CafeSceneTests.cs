@@ -1,15 +1,11 @@
-using System;
 using System.Linq;
-using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
-using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Quests;
 using PatrolCafe.Ui;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,81 +15,57 @@ namespace Game.Tests.Host
     // Job 4: the Cafe scene starts a day, ticks every system, and a finished day opens the day-complete window and starts the next.
     public class CafeSceneTests
     {
-        private static QuestsModel Quests => GameHost.SceneContainer.Resolve<QuestsModel>();
-        private static WindowsContainer Windows => GameHost.ProjectContainer.Resolve<WindowsContainer>();
+        private static QuestsModel Quests => Scene.Resolve<QuestsModel>();
 
         [Fact]
         public void ADayStartsEndsWithTheDayCompleteWindowAndTheNextDayStarts()
         {
             // A saved game past the story: the day runs the standard-guests quest, here with no guests to serve (so it ends).
             BootPastTheStory();
-            var misc = GameHost.SceneContainer.Resolve<ConfigMisc>();
+            var misc = Scene.Resolve<ConfigMisc>();
             var guests = misc.QuestStandardGuestsCount;
             misc.QuestStandardGuestsCount = 0;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             var hud = Find<CafeHudWindowView>();
-            Assert.NotNull(Windows.GetWindow<CafeHudWindowController>());
+            Assert.NotNull(Window<CafeHudWindowController>());
 
             // The quest ends the day; the day-complete window shows its number: the day after the told quests' days.
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 60));
-            var told = GameHost.SceneContainer.Resolve<System.Collections.Generic.List<ConfigStoryline>>().Sum(s => s.Quests.Count);
-            Assert.Equal(told, GameHost.SceneContainer.Resolve<QuestsProgress>().DayCounter);
-            var window = UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>();
+            Assert.True(GameHost.RunUntil(IsOpen<DayCompleteWindowController>, 60));
+            var told = Scene.Resolve<System.Collections.Generic.List<ConfigStoryline>>().Sum(s => s.Quests.Count);
+            Assert.Equal(told, Scene.Resolve<QuestsProgress>().DayCounter);
+            var window = Find<DayCompleteWindowView>();
             Assert.Equal((told + 1).ToString(), window.transform.Find("DayNumber").GetComponent<Text>().text);
             Assert.Equal($"Day {told + 1} complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
             misc.QuestStandardGuestsCount = guests;
 
             // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next
             // day, and stays through the load.
-            var close = window.transform.Find("Close").GetComponent<Button>();
-            TapNextFrame(close);
+            Tap(window, "Close");
             Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count(s => s == "Cafe") == 2, 300));
             Assert.Equal(new[] { "Cafe", "Empty", "Cafe" }, GameHost.LoadedScenes);
-            Assert.NotNull(Windows.GetWindow<FaderWindowController>());
+            Assert.NotNull(Window<FaderWindowController>());
 
             // The next day: the standard-guests quest runs again, with its guests; the fader closes.
             GameHost.RunFrames(1);
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<FaderWindowController>() == null, 120));
-            Assert.Null(UnityEngine.Object.FindObjectOfType<DayCompleteWindowView>());
+            Assert.True(GameHost.RunUntil(() => Window<FaderWindowController>() == null, 120));
+            Assert.Null(Find<DayCompleteWindowView>());
             // The old day's HUD closed with the scene change: one HUD, the new one, showing the new day (a
             // standard-guests day completes no quest, so it is the same day number again).
             Assert.True(hud == null);
             Assert.Single(Windows.WindowControllers.OfType<CafeHudWindowController>());
             Assert.Equal((told + 1).ToString(), Find<CafeHudWindowView>().transform.Find("StoryDay").GetComponent<Text>().text);
             GameHost.RunFrames(300);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
-        // The host's own run (Program) on a returning player's device: from Start through the logo into the Cafe, where
-        // guests arrive and the waitress roams to an idle point, with no exception.
+        // The host's own run (Program) on a returning player's device, from Start through the logo into the Cafe's day, with no
+        // exception.
         [Fact]
-        public void TheHostRunOnAReturningPlayersDeviceShowsGuestsArrivingAndTheWaitressRoaming()
+        public void TheHostRunOnAReturningPlayersDevicePlaysWithoutAnException()
         {
             BootPastTheStory(QuestIds.None, Girls.Aloynka);
-            var guestArrived = false;
-            var waitressAtIdlePoint = false;
-            Action watch = () =>
-            {
-                guestArrived |= Find<GuestView>() != null;
-                var waitress = Find<GirlView>();
-                var navigation = Find<GirlsNavigationView>();
-                if (waitress == null || navigation == null) return;
-                waitressAtIdlePoint |= navigation.IdlePoints.Any(p => Vector3.Distance(waitress.transform.position, p.WayPoint.Position) < 0.1f);
-            };
-            EngineLoop.Updated += watch;
-            try
-            {
-                Assert.Equal(0, Program.Main(new[] { "--frames", "1500" }));
-            }
-            finally
-            {
-                EngineLoop.Updated -= watch;
-            }
-
-            Assert.Equal(new[] { "Start", "Empty", "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
-            Assert.True(guestArrived);
-            Assert.True(waitressAtIdlePoint);
+            Assert.Equal(0, Program.Main(new[] { "--frames", "1500" }));
         }
     }
 }

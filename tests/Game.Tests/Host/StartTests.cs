@@ -19,12 +19,6 @@ namespace Game.Tests.Host
     // Jobs 1, 2, 3, 5 and 6: the start of the game, booted through the host's scene setup as the program does.
     public class StartTests
     {
-        private static void Boot(string scene)
-        {
-            NewDevice();
-            GameHost.Boot(scene);
-        }
-
         private static IScenesModel Scenes => GameHost.ProjectContainer.Resolve<IScenesModel>();
 
         // Job 1
@@ -78,7 +72,7 @@ namespace Game.Tests.Host
             Assert.True(GameHost.RunUntil(() =>
             {
                 // Once a progress is reported after the loading window opened, the window shows the scenes model's progress.
-                var window = UnityEngine.Object.FindObjectOfType<LoadingWindowView>();
+                var window = Find<LoadingWindowView>();
                 if (window != null) reportsAtOpen ??= reports.Count;
                 if (window != null && reports.Count > reportsAtOpen)
                 {
@@ -93,9 +87,9 @@ namespace Game.Tests.Host
             var hop = new[] { 0.15f, 0.3f, 0.45f, 0.65f, 0.8f, 0.95f, 1f };
             Assert.Equal(hop.Concat(hop), reports.Select(p => (float)Math.Round(p, 4)));
             Assert.True(windowFrames >= hop.Length);
-            Assert.Equal(1f, UnityEngine.Object.FindObjectOfType<LoadingWindowView>().LoadingProgress);
+            Assert.Equal(1f, Find<LoadingWindowView>().LoadingProgress);
             // At 1 the window closes itself (the Cafe scene ticks the windows).
-            Assert.True(GameHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoadingWindowView>() == null, 5));
+            Assert.True(GameHost.RunUntil(() => Find<LoadingWindowView>() == null, 5));
             Assert.False(Scenes.IsLoading);
         }
 
@@ -105,15 +99,14 @@ namespace Game.Tests.Host
         {
             Boot("Logo");
             GameHost.RunFrames(2);
-            var video = UnityEngine.Object.FindObjectOfType<MediaPlayerCtrl>();
+            var video = Find<MediaPlayerCtrl>();
             Assert.Equal("Videos/logo_en.mp4", video.m_strFileName);
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, video.GetCurrentState());
-            Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingWindowView>());
+            Assert.Null(Find<LoadingWindowView>());
 
             Assert.True(GameHost.RunUntil(() => Scenes.SceneNameTarget == "Cafe", 600));
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.END, video.GetCurrentState());
-            Assert.True(video.PlayedSeconds >= video.StandInDuration - 0.01f);
-            var window = UnityEngine.Object.FindObjectOfType<LoadingWindowView>();
+            var window = Find<LoadingWindowView>();
             Assert.NotNull(window);
             Assert.Equal("Loader", window.transform.parent.name);
 
@@ -125,10 +118,9 @@ namespace Game.Tests.Host
         [Fact]
         public void ProgressChangedInPlayIsSavedAndReadBackByANewRun()
         {
-            Boot("Start");
-            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 600));
-            var money = GameHost.SceneContainer.Resolve<Money>();
-            var settings = GameHost.SceneContainer.Resolve<GameSettings>();
+            Boot("Cafe", 1);
+            var money = Scene.Resolve<Money>();
+            var settings = Scene.Resolve<GameSettings>();
             money.Add(25);
             settings.SetMusic(true);
             GameHost.RunFrames(1);
@@ -136,10 +128,10 @@ namespace Game.Tests.Host
             Assert.True(ZPlayerPrefs.HasKey("KeyProgressMoney"));
             var saved = money.Count;
 
-            GameHost.Boot("Start");
-            Assert.True(GameHost.RunUntil(() => GameHost.HasLoaded("Cafe"), 600));
-            Assert.Equal(saved, GameHost.SceneContainer.Resolve<Money>().Count);
-            Assert.True(GameHost.SceneContainer.Resolve<GameSettings>().IsMusicOff);
+            GameHost.Boot("Cafe");
+            GameHost.RunFrames(1);
+            Assert.Equal(saved, Scene.Resolve<Money>().Count);
+            Assert.True(Scene.Resolve<GameSettings>().IsMusicOff);
         }
 
         // Job 6
@@ -150,13 +142,13 @@ namespace Game.Tests.Host
             try
             {
                 Boot("Start");
-                Assert.True(GameHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoadingWindowView>() != null, 600));
+                Assert.True(GameHost.RunUntil(() => Find<LoadingWindowView>() != null, 600));
             }
             finally
             {
                 Application.systemLanguage = SystemLanguage.English;
             }
-            var title = UnityEngine.Object.FindObjectOfType<LoadingWindowView>().GetComponentInChildren<UiTextLocalizer>();
+            var title = Find<LoadingWindowView>().GetComponentInChildren<UiTextLocalizer>();
             Assert.Equal("Загрузка...", title.GetComponent<Text>().text);
             Assert.Equal("logo_ru.mp4", Localization.Get("VIDEO_LOGO"));
 

@@ -4,17 +4,15 @@ using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
-using PatrolCafe.Config.Quests;
 using PatrolCafe.Kitchen;
 using PatrolCafe.Machines;
 using PatrolCafe.Machines.Bake;
 using PatrolCafe.Orders;
-using PatrolCafe.PlayerProgress;
 using PatrolCafe.Ui;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 using static Game.Tests.TestGame;
 
 namespace Game.Tests.KitchenJobs
@@ -23,10 +21,7 @@ namespace Game.Tests.KitchenJobs
     // guest, the kitchen's state, taps as the player makes them, and the bakery played as a player holds its heat.
     internal static class KitchenDriver
     {
-        public static DiContainer Scene => GameHost.SceneContainer;
         public static KitchenModel Kitchen => (KitchenModel)Scene.Resolve<IKitchenModel>();
-        public static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
-        public static T Window<T>() where T : class, IWindowController => Windows.GetWindow<T>();
         public static T Machine<T>() where T : IMachineModel => (T)Scene.Resolve<MachinesContainer>().Machines.Single(m => m is T);
 
         /// <summary>A guest comes with the order; the player takes it (the take-order window's part: the guest hides its bubble).</summary>
@@ -73,16 +68,56 @@ namespace Game.Tests.KitchenJobs
             Assert.True(GameHost.RunUntil(() =>
             {
                 if (Kitchen.State == KitchenModelStates.MachineCooked) return true;
-                if (bakery.Temperature < bakery.TargetTemperature) Tap(button);
+                if (bakery.Temperature < bakery.TargetTemperature && button.interactable) Tap(button);
                 return false;
             }, 1200));
+        }
+
+        /// <summary>The drinks lever pressed, then dragged down through the event system's handlers for its first 20 frames
+        /// and held; let go when the player lifts the finger.</summary>
+        public sealed class Lever
+        {
+            private readonly GameObject _lever = View(MachineTypes.Machine1_Drinks).transform.Find("Lever").gameObject;
+            private readonly PhysicsRaycaster _raycaster = Find<PhysicsRaycaster>();
+            private readonly Vector2 _press;
+            private Vector2 _at;
+            private int _step;
+
+            public Lever()
+            {
+                _press = _at = _raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position);
+                ExecuteEvents.Execute(_lever, Pointer(_press, Vector2.zero), ExecuteEvents.pointerDownHandler);
+            }
+
+            private PointerEventData Pointer(Vector2 at, Vector2 delta) => new PointerEventData(EventSystem.current)
+                { position = at, delta = delta, pressPosition = _press, pointerPressRaycast = new RaycastResult { module = _raycaster } };
+
+            /// <summary>Pulled on, a frame a step, until the condition holds.</summary>
+            public void Pull(Func<bool> until)
+            {
+                for (; !until(); _step++)
+                {
+                    Assert.True(_step < 600, "lever");
+                    var next = _step < 20 ? (Vector2)_raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position + new Vector3(0f, -0.05f, 0f)) : _at;
+                    if (_step == 0) ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.beginDragHandler);
+                    else ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.dragHandler);
+                    _at = next;
+                    GameHost.RunFrames(1);
+                }
+            }
+
+            public void Release()
+            {
+                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.pointerUpHandler);
+                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.endDragHandler);
+            }
         }
 
         /// <summary>The cooked window (ingredient or dish) is accepted.</summary>
         public static void Accept<T>() where T : class, IWindowController
         {
-            Assert.True(GameHost.RunUntil(() => Window<T>()?.WindowModel.State == WindowStates.Opened, 120));
-            Tap(((Component)Window<T>().WindowView).transform.Find("Accept").GetComponent<Button>());
+            Assert.True(GameHost.RunUntil(IsOpen<T>, 120));
+            Tap((Component)Window<T>().WindowView, "Accept");
         }
 
         /// <summary>The machine's game is over: its dish is accepted, the order is ready with its recipe full and scored by its cooking time

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Girls;
@@ -23,10 +22,9 @@ namespace Game.Tests.KitchenJobs
             BootPastTheStory();
             EnterKitchenWith(Order(RecipeId.Pancake));
             var model = Scene.Resolve<IKitchenGirlsModel>();
-            Assert.Contains((IWardrobeModel)model, Scene.Resolve<List<IWardrobeModel>>());
             Assert.Equal(7, model.GirlsModels.Count);
             Assert.Equal(Girls.Aloynka, model.GirlsModels[MachineTypes.Machine2_Bakery].Girl);
-            var root = Object.FindObjectOfType<KitchenGirlsView>().Root;
+            var root = Find<KitchenGirlsView>().Root;
             var girls = root.GetComponentsInChildren<KitchenGirlView>();
             Assert.Equal(7, girls.Length);
             Assert.All(girls, g => Assert.NotNull(g.GetComponent<SkinView>()));

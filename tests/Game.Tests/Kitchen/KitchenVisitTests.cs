@@ -31,13 +31,13 @@ namespace Game.Tests.KitchenJobs
             BootPastTheStory();
             var environment = Scene.Resolve<EnvironmentContainer>();
             var order = Order(RecipeId.Pancake);
-            Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
+            NoWaits(false);
             var guest = Scene.Resolve<IGuestsModel>().SpawnGuestStandard(order);
             Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ReadyToOrder, 900));
             var bubble = guest.GuestTransform.GetComponentInChildren<GuestBubblePresenterSprite>(true);
             bubble.Click();
-            Assert.True(GameHost.RunUntil(() => Window<TakeOrderWindowController>()?.WindowModel.State == WindowStates.Opened, 30));
-            Tap(((Component)Window<TakeOrderWindowController>().WindowView).transform.Find("TakeOrder").GetComponent<Button>());
+            Assert.True(GameHost.RunUntil(IsOpen<TakeOrderWindowController>, 30));
+            Tap((Component)Window<TakeOrderWindowController>().WindowView, "TakeOrder");
             Assert.True(GameHost.RunUntil(() => Window<FaderWindowController>() != null, 60));
             Assert.Equal(Environments.Cafe, environment.ActiveEnvironmentType);
             Assert.True(GameHost.RunUntil(() => Kitchen.IsActive && Window<FaderWindowController>() == null, 120));
@@ -49,10 +49,10 @@ namespace Game.Tests.KitchenJobs
             Assert.NotNull(Window<ProgressOrderWindowController>());
             Assert.NotNull(Window<OrderTimeWindowController>());
             Assert.NotNull(Window<StickersWindowController>());
-            Assert.True(UnityEngine.Object.FindObjectOfType<RecipeReadyView>().gameObject.activeSelf);
+            Assert.True(Find<RecipeReadyView>().gameObject.activeSelf);
 
             // Back: the order pauses, the cafe returns and the guest shows the back-to-kitchen bubble; tapping it goes in again.
-            Tap(UnityEngine.Object.FindObjectOfType<KitchenBackWindowView>().transform.Find("Back").GetComponent<Button>());
+            Tap(Find<KitchenBackWindowView>(), "Back");
             Assert.True(GameHost.RunUntil(() => environment.ActiveEnvironmentType == Environments.Cafe && guest.State == GuestStates.ShowingBackToKitchen, 120));
             Assert.Null(Window<ProgressOrderWindowController>());
             GameHost.RunFrames(1);
@@ -72,7 +72,7 @@ namespace Game.Tests.KitchenJobs
             Assert.True(Vector3.Distance(Scene.Resolve<CamerasContainer>().GetCameraModelOfType(CameraTypes.KitchenFocusedOnMachine).Position.Value, camera.Position.Value) < 1e-4f);
 
             // Played through: half way the girl's sticker shows; the dish is cooked, accepted, and the order handed over.
-            var stickers = UnityEngine.Object.FindObjectOfType<StickersWindowView>().transform.Find("stickerImage").GetComponent<Image>();
+            var stickers = Find<StickersWindowView>().transform.Find("stickerImage").GetComponent<Image>();
             HoldTheHeat(Machine<BakeryModel>());
             Assert.NotNull(stickers.sprite);
             var time = Window<OrderTimeWindowController>().Model;
@@ -81,7 +81,7 @@ namespace Game.Tests.KitchenJobs
             Assert.True(GameHost.RunUntil(() => Kitchen.State == KitchenModelStates.OrderIsReady, 120));
             Assert.Equal(OrderProgressState.Ready, order.State);
             Assert.True(order.KitchenRecipes.Single().IsCooked);
-            Tap(((Component)Window<CookedOrderWindowController>().WindowView).transform.Find("GiveOrder").GetComponent<Button>());
+            Tap((Component)Window<CookedOrderWindowController>().WindowView, "GiveOrder");
             Assert.True(GameHost.RunUntil(() => order.State == OrderProgressState.GivenToGuest, 2));
             Assert.True(GameHost.RunUntil(() => environment.ActiveEnvironmentType == Environments.Cafe && Window<FaderWindowController>() == null, 120));
             Assert.Null(Window<ProgressOrderWindowController>());

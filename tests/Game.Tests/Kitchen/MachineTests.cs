@@ -62,30 +62,15 @@ namespace Game.Tests.KitchenJobs
             var order = EnterKitchenWith(Order(RecipeId.Tea));
             var drinks = Play<DrinksModel>();
             var water = Scene.Resolve<DrinksWaterModel>();
-            var lever = View(MachineTypes.Machine1_Drinks).transform.Find("Lever").gameObject;
-            var raycaster = Object.FindObjectOfType<PhysicsRaycaster>();
-            var camera = raycaster.eventCamera;
-            var press = (Vector2)camera.WorldToScreenPoint(lever.transform.position);
-            PointerEventData Pointer(Vector2 at, Vector2 delta) => new PointerEventData(EventSystem.current)
-                { position = at, delta = delta, pressPosition = press, pointerPressRaycast = new RaycastResult { module = raycaster } };
-
-            ExecuteEvents.Execute(lever, Pointer(press, Vector2.zero), ExecuteEvents.pointerDownHandler);
-            var at = press;
-            for (int i = 0; i < 20; i++)
-            {
-                var next = (Vector2)camera.WorldToScreenPoint(lever.transform.position + new Vector3(0f, -0.05f, 0f));
-                if (i == 0) ExecuteEvents.Execute(lever, Pointer(next, next - at), ExecuteEvents.beginDragHandler);
-                else ExecuteEvents.Execute(lever, Pointer(next, next - at), ExecuteEvents.dragHandler);
-                at = next;
-                GameHost.RunFrames(1);
-            }
+            var lever = new Lever();
+            var frames = 0;
+            lever.Pull(() => ++frames > 20);
             Assert.InRange(drinks.ArmNormalizedPosition, 0.45f, 0.55f);
             Assert.InRange(drinks.NormalizedWaterLevel, 0.01f, 0.3f);
 
             // Held until the water the springing lever still pours will land in the band's middle, then let go.
-            Assert.True(GameHost.RunUntil(() => drinks.NormalizedWaterLevel + drinks.ArmNormalizedPosition * drinks.ArmNormalizedPosition / 4f >= water.NormalizedLevelY.Value, 300));
-            ExecuteEvents.Execute(lever, Pointer(at, Vector2.zero), ExecuteEvents.pointerUpHandler);
-            ExecuteEvents.Execute(lever, Pointer(at, Vector2.zero), ExecuteEvents.endDragHandler);
+            lever.Pull(() => drinks.NormalizedWaterLevel + drinks.ArmNormalizedPosition * drinks.ArmNormalizedPosition / 4f >= water.NormalizedLevelY.Value);
+            lever.Release();
             Assert.True(GameHost.RunUntil(() => drinks.ArmNormalizedPosition == 0f, 60));
             Assert.Equal(DrinksWaterZone.Green, water.WaterZone);
             Assert.True(GameHost.RunUntil(() => Kitchen.State == KitchenModelStates.MachineCooked, 120));
@@ -165,7 +150,7 @@ namespace Game.Tests.KitchenJobs
             var dispenser = Play<DispenserModel>();
             var view = View(MachineTypes.Machine4_Dispenser).transform;
             var input = view.Find("DispenserInput").GetComponent<DispenserInputView>();
-            var camera = Object.FindObjectOfType<PhysicsRaycaster>().eventCamera;
+            var camera = Find<PhysicsRaycaster>().eventCamera;
             var cup = view.Find("Cup");
             var start = cup.position.x;
             input.StartDrag(camera.WorldToScreenPoint(input.transform.position));

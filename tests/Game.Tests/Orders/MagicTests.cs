@@ -11,12 +11,9 @@ using PatrolCafe.Kitchen;
 using PatrolCafe.Magic;
 using PatrolCafe.Orders;
 using PatrolCafe.PlayerProgress;
-using PatrolCafe.Time;
 using PatrolCafe.Ui;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
@@ -25,34 +22,12 @@ namespace Game.Tests.Orders
     // with their effects and cooldowns.
     public class MagicTests
     {
-        // The device clock, held still so a test steps the magics' seconds itself.
-        private class Clock : ITimeProvider
-        {
-            public DateTime Now { get; set; } = DateTime.UtcNow;
-        }
-
-        private static DiContainer Scene => GameHost.SceneContainer;
-
-        // The first quest opens the magics (ConfigMagic.OpenQuestId): once it is saved as done, the app is launched again,
-        // with a held clock.
+        // The first quest opens the magics (ConfigMagic.OpenQuestId): a save past it, launched again with a held clock.
         private static Clock LaunchDay2()
         {
-            NewDevice();
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-            var quests = Scene.Resolve<QuestsProgress>();
-            if (!quests.IsQuestCompleted(QuestIds.Tutorial01)) quests.SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
-            GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
-            var clock = new Clock();
-            GameHost.ProjectContainer.Rebind<ITimeProvider>().FromInstance(clock);
-            GameHost.RunFrames(1);
-            Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
-            Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
-            return clock;
+            BootPastTheStory(QuestIds.Main_day2);
+            return RelaunchWithHeldClock();
         }
-
-        // A tap lands after the scripts' Update, as the event system delivers it.
 
         private static IMagic Magic(Girls girl) => Scene.ResolveAll<IMagic>().Single(m => m.Girl == girl);
 
@@ -74,11 +49,11 @@ namespace Game.Tests.Orders
 
             // The HUD's magic button opens the magic window; the purchasable girls' magics show locked.
             Scene.Resolve<IGirlsProgress>().SetGirlAvailable(Girls.Aloynka);
-            var hud = UnityEngine.Object.FindObjectOfType<CafeHudWindowView>();
+            var hud = Find<CafeHudWindowView>();
             Assert.True(hud.transform.Find("MagicMenu").gameObject.activeSelf);
             Tap(hud, "MagicMenu");
             GameHost.RunFrames(1);
-            var window = UnityEngine.Object.FindObjectOfType<MagicWindowView>();
+            var window = Find<MagicWindowView>();
             Assert.NotNull(window);
             Assert.True(window.transform.Find("ProgressVarya/Lock").gameObject.activeSelf);
             Assert.False(window.transform.Find("ProgressAloynka/Lock").gameObject.activeSelf);
@@ -115,7 +90,7 @@ namespace Game.Tests.Orders
             spawner.CreateWithData<ProgressOrderWindowController, ProgressOrderWindowData>(new ProgressOrderWindowData(order));
             GameHost.RunFrames(1);
             order.StartCooking();
-            Tap(UnityEngine.Object.FindObjectOfType<ProgressOrderWindowView>(), "Magic");
+            Tap(Find<ProgressOrderWindowView>(), "Magic");
             GameHost.RunFrames(1); // the controller reads the click in its next Update
             Assert.True(Scene.Resolve<FreezeDelay>().IsOn);
             for (var i = 0; i < 60; i++) order.Update();
@@ -132,7 +107,7 @@ namespace Game.Tests.Orders
             GameHost.RunFrames(1);
             Tap(UnityEngine.Object.FindObjectsOfType<MagicWindowView>().Single(w => w != window), "MagicSnejka");
             Assert.True(Scene.Resolve<FreezeDelay>().IsOn);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Teleport cleans the tables dirty at its cast one at a time, spread evenly over its 10 s.

@@ -9,7 +9,6 @@ using PatrolCafe.Quests;
 using PatrolCafe.Ui;
 using UnityEngine;
 using Xunit;
-using Zenject;
 
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
@@ -17,14 +16,10 @@ namespace Game.Tests.Orders
     // Job 26: orders (random, by machines, from recipe ids), their timer and award level, the award and its hand-out.
     public class OrdersTests
     {
-        private static DiContainer Scene => GameHost.SceneContainer;
-
         // A fresh player owning the bakery and the drinks machine (as the first quest unlocks them).
         private static void BootDay1()
         {
-            NewDevice();
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
+            Boot("Cafe", 1);
             Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine2_Bakery);
             Scene.Resolve<IMachinesProgress>().Unlock(MachineTypes.Machine1_Drinks);
         }

@@ -5,7 +5,6 @@ using PatrolCafe.Input;
 using PatrolCafe.Kitchen;
 using PatrolCafe.Machines;
 using PatrolCafe.TestMachines;
-using UnityEngine;
 using Xunit;
 
 using static Game.Tests.TestGame;
@@ -17,29 +16,27 @@ namespace Game.Tests.Orders
         [Fact]
         public void PickingAnIngredientRunsTheMachineThatCooksIt()
         {
-            NewDevice();
-            GameHost.Boot(TestMachinesScene.Name);
-            GameHost.RunFrames(2);
-            var kitchen = GameHost.SceneContainer.Resolve<IKitchenModel>();
+            Boot(TestMachinesScene.Name, 2);
+            var kitchen = Scene.Resolve<IKitchenModel>();
             Assert.False(kitchen.IsActive);
 
             // The window lists the ingredients by machine; the player picks the pancakes (a tap lands after Update).
-            var window = UnityEngine.Object.FindObjectOfType<SelectIngredientWindowView>();
+            var window = Find<SelectIngredientWindowView>();
             var pancakes = window.GetComponentsInChildren<IngredientButtonView>().Single(b => b.IngredientId == IngredientId.Pancakes);
-            TapNextFrame(pancakes.GetComponent<UnityEngine.UI.Button>());
-            GameHost.RunFrames(2);
+            Tap(pancakes.GetComponent<UnityEngine.UI.Button>());
+            GameHost.RunFrames(1);
 
             // The kitchen cooks a one-ingredient order; the bakery slides in, and a tap on it starts its game.
             Assert.True(kitchen.IsActive);
             Assert.Equal(MachineTypes.Machine2_Bakery, kitchen.SelectedMachine);
-            Assert.Null(UnityEngine.Object.FindObjectOfType<SelectIngredientWindowView>());
-            var bakery = GameHost.SceneContainer.Resolve<MachinesContainer>().GetMachine(MachineTypes.Machine2_Bakery);
+            Assert.Null(Find<SelectIngredientWindowView>());
+            var bakery = Scene.Resolve<MachinesContainer>().GetMachine(MachineTypes.Machine2_Bakery);
             Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && bakery.CanBeClicked, 300));
             Assert.False(bakery.IsActive);
-            UnityEngine.Object.FindObjectOfType<PatrolCafe.Machines.Bake.BakeView>().transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
+            Find<PatrolCafe.Machines.Bake.BakeView>().transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
             Assert.True(GameHost.RunUntil(() => bakery.IsActive, 300));
             Assert.Equal(KitchenModelStates.PlayingMachine, kitchen.State);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

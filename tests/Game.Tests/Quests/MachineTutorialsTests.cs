@@ -18,6 +18,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.KitchenJobs.KitchenDriver;
 
+using static Game.Tests.Quests.QuestsTests;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
@@ -26,32 +27,14 @@ namespace Game.Tests.Quests
     // fader's spotlight on what to do next, the machine played through it; the order served ends the day.
     public class MachineTutorialsTests
     {
-
         // The day's special guest, come to the cafe.
         private static IGuest BootOn(QuestIds quest)
         {
             BootPastTheStory(quest);
-            QuestsTests.NoWaits();
+            NoWaits(true);
             Assert.Equal(quest, Scene.Resolve<QuestsModel>().CurrentQuestId);
             Assert.True(GameHost.RunUntil(() => Scene.Resolve<IGuestsModel>().GuestCharacter != null, 60));
             return Scene.Resolve<IGuestsModel>().GuestCharacter;
-        }
-
-        // The next dialog's phrase, tapped away.
-        private static string Phrase()
-        {
-            Assert.True(GameHost.RunUntil(() => Find<DialogWindowView>() != null, 600), "no dialog");
-            var view = Find<DialogWindowView>();
-            var text = view.GetComponentsInChildren<Text>().Last().text;
-            Tap(view.transform.Find("Next").GetComponent<Button>());
-            Assert.True(GameHost.RunUntil(() => !ReferenceEquals(Find<DialogWindowView>(), view), 60));
-            return text;
-        }
-
-        private static TutorialFaderWindowModel Spotlight()
-        {
-            Assert.True(GameHost.RunUntil(() => Window<TutorialFaderWindowController>()?.WindowModel.State == WindowStates.Opened, 60), "no spotlight");
-            return Window<TutorialFaderWindowController>().Model;
         }
 
         // The guest served: the day ends done with its quest; the day-complete window closed, the next day's quest.

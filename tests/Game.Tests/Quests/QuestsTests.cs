@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Cafe.Guests;
@@ -11,7 +10,6 @@ using PatrolCafe.Machines;
 using PatrolCafe.Machines.Bake;
 using PatrolCafe.Machines.Drinks;
 using PatrolCafe.Machines.Freezer;
-using PatrolCafe.Machines.Magic;
 using PatrolCafe.Machines.Mixer;
 using PatrolCafe.Cafe.Items;
 using PatrolCafe.Cafe.Rooms;
@@ -23,44 +21,29 @@ using PatrolCafe.PlayerProgress;
 using PatrolCafe.Quests;
 using PatrolCafe.Ui;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
+using static Game.Tests.KitchenJobs.KitchenDriver;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
     // Jobs 27-30: the day's quest picked across the storylines, quest actions and conditions from data, tutorials.
     public class QuestsTests
     {
-        private static DiContainer Scene => GameHost.SceneContainer;
         private static QuestsModel Quests => Scene.Resolve<QuestsModel>();
-        private static WindowsContainer Windows => GameHost.ProjectContainer.Resolve<WindowsContainer>();
-
-        private static void Boot()
-        {
-            NewDevice();
-            GameHost.Boot("Cafe");
-        }
-
-
 
         private static void Tap<TView>(string button) where TView : Component
         {
-            Assert.True(GameHost.RunUntil(() => Find<TView>() != null, 600), typeof(TView).Name);
-            TestGame.Tap(Find<TView>().transform.Find(button).GetComponent<Button>());
+            Button Button() => Find<TView>()?.transform.Find(button).GetComponent<Button>();
+            Assert.True(GameHost.RunUntil(() => Button() is { } b && b.gameObject.activeInHierarchy && b.interactable, 600), typeof(TView).Name + " " + button);
+            TestGame.Tap(Button());
         }
 
         private static GuestBubblePresenterSprite Bubble(Component owner) => owner.GetComponentInChildren<GuestBubblePresenterSprite>(true);
 
-        private static BaseMachineView Machine(string name) => UnityEngine.Object.FindObjectsOfType<BaseMachineView>().Single(v => v.name == name);
-
         // The player taps the machine on the kitchen table.
-        private static void Choose(string machine) => Machine(machine).transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
-
-        private static bool IsOpen<TController>() where TController : class, IWindowController =>
-            Windows.GetWindow<TController>()?.WindowModel.State == WindowStates.Opened;
+        private static void Choose(MachineTypes machine) => View(machine).transform.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
 
         // The phrases of the next dialog window, tapped through one by one.
         private static List<string> ReadDialog()
@@ -76,54 +59,13 @@ namespace Game.Tests.Quests
             return phrases;
         }
 
-        private static string Phrase() => ReadDialog().Single();
+        internal static string Phrase() => ReadDialog().Single();
 
         // The tutorial fader's spotlight on what the player is to tap next.
-        private static bool Spotlight() => Windows.GetWindow<TutorialFaderWindowController>()?.WindowModel.State == WindowStates.Opened;
-
-        private static void WaitForSpotlight() => Assert.True(GameHost.RunUntil(Spotlight, 10), "no spotlight");
-
-        // The drinks lever dragged down through the event system and let go.
-        private sealed class Lever
+        internal static TutorialFaderWindowModel Spotlight()
         {
-            private readonly GameObject _lever = Machine("Drinks").transform.Find("Lever").gameObject;
-            private readonly PhysicsRaycaster _raycaster = Find<PhysicsRaycaster>();
-            private Vector2 _press, _at;
-
-            private PointerEventData Pointer(Vector2 at, Vector2 delta) => new PointerEventData(EventSystem.current)
-                { position = at, delta = delta, pressPosition = _press, pointerPressRaycast = new RaycastResult { module = _raycaster } };
-
-            public void Pull(Func<bool> until)
-            {
-                _press = _at = _raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position);
-                ExecuteEvents.Execute(_lever, Pointer(_press, Vector2.zero), ExecuteEvents.pointerDownHandler);
-                for (var step = 0; !until(); step++)
-                {
-                    Assert.True(step < 600, "lever");
-                    var next = step < 12 ? (Vector2)_raycaster.eventCamera.WorldToScreenPoint(_lever.transform.position + new Vector3(0f, -0.05f, 0f)) : _at;
-                    if (step == 0) ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.beginDragHandler);
-                    else ExecuteEvents.Execute(_lever, Pointer(next, next - _at), ExecuteEvents.dragHandler);
-                    _at = next;
-                    GameHost.RunFrames(1);
-                }
-            }
-
-            public void Release()
-            {
-                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.pointerUpHandler);
-                ExecuteEvents.Execute(_lever, Pointer(_at, Vector2.zero), ExecuteEvents.endDragHandler);
-            }
-        }
-
-        // The stove tapped whenever the heat sinks under the band's middle, until the bakery has cooked.
-        private static void HoldTheHeat(BakeryModel bakery, IKitchenModel kitchen)
-        {
-            var stove = Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>();
-            Assert.True(GameHost.RunUntil(() =>
-            {
-                if (bakery.Temperature < bakery.TargetTemperature) TestGame.Tap(stove);
-                return kitchen.State == KitchenModelStates.MachineCooked;
-            }, 1200));
+            Assert.True(GameHost.RunUntil(IsOpen<TutorialFaderWindowController>, 60), "no spotlight");
+            return Window<TutorialFaderWindowController>().Model;
         }
 
         // A guest served as a player does: order bubble, the order taken (by `takeOrder` when the day leads it), each dish
@@ -141,26 +83,26 @@ namespace Game.Tests.Quests
             while (true)
             {
                 // A dish's next machine (the magic machine, say) starts by itself once its part before is cooked.
-                Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && Windows.GetWindow<FaderWindowController>() == null
+                Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.Idle && Window<FaderWindowController>() == null
                     || kitchen.State == KitchenModelStates.PlayingMachine || kitchen.State == KitchenModelStates.OrderIsReady, 600));
                 if (kitchen.State == KitchenModelStates.OrderIsReady) break;
                 var machine = kitchen.SelectedMachine;
                 if (play?.Invoke(machine) == true) continue;
-                var view = KitchenDriver.View(machine).transform;
-                if (kitchen.State == KitchenModelStates.Idle) view.Find("Clickable").GetComponent<ClickableMonoBehaviour>().Click();
+                var view = View(machine).transform;
+                if (kitchen.State == KitchenModelStates.Idle) Choose(machine);
                 Assert.True(GameHost.RunUntil(() => kitchen.State == KitchenModelStates.PlayingMachine, 300));
-                if (machine == MachineTypes.Machine2_Bakery) HoldTheHeat((BakeryModel)machines.GetMachine(machine), kitchen);
+                if (machine == MachineTypes.Machine2_Bakery) HoldTheHeat((BakeryModel)machines.GetMachine(machine));
                 else if (machine == MachineTypes.Machine7_Magic)
                 {
                     // Each flask that can pour is poured until the main flask is full, then sprayed.
-                    var magic = (MagicMachineModel)machines.GetMachine(machine);
+                    var spray = view.Find("MainFlask/Spray").GetComponent<Button>();
                     Assert.True(GameHost.RunUntil(() =>
                     {
                         var pour = view.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == "Pour" && b.gameObject.activeInHierarchy);
                         if (pour != null) TestGame.Tap(pour);
-                        return magic.IsSprayReady;
+                        return spray.interactable;
                     }, 60));
-                    TestGame.Tap(view.Find("MainFlask/Spray").GetComponent<Button>());
+                    TestGame.Tap(spray);
                 }
                 else if (machine == MachineTypes.Machine6_Mixer)
                 {
@@ -200,33 +142,23 @@ namespace Game.Tests.Quests
                     lever.Release();
                 }
                 Assert.True(GameHost.RunUntil(() => Find<CookedRecipeWindowView>() ?? (Component)Find<CookedIngredientWindowView>() != null, 20000));
-                TestGame.Tap(((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>()).transform.Find("Accept").GetComponent<Button>());
+                TestGame.Tap((Component)Find<CookedRecipeWindowView>() ?? Find<CookedIngredientWindowView>(), "Accept");
                 Assert.True(GameHost.RunUntil(() => kitchen.State != KitchenModelStates.MachineCooked, 60));
             }
             Tap<CookedOrderWindowView>("GiveOrder");
             Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ShowingAwardBubble && !kitchen.IsActive, 300));
             Bubble(guest.GuestTransform).Click();
-            Assert.True(GameHost.RunUntil(() => Find<AwardWindowView>()?.transform.Find("TakeAward").gameObject.activeSelf == true, 60));
             Tap<AwardWindowView>("TakeAward");
         }
 
         // The day-complete window's close: the fader covers the scene, which reloads and starts the next day.
         internal static void NextDay()
         {
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>()?.Model.State == WindowStates.Opened, 600));
+            Assert.True(GameHost.RunUntil(IsOpen<DayCompleteWindowController>, 600));
             var loads = GameHost.LoadedScenes.Count;
             Tap<DayCompleteWindowView>("Close");
             Assert.True(GameHost.RunUntil(() => GameHost.LoadedScenes.Count == loads + 2, 300));
             GameHost.RunFrames(1);
-        }
-
-        // The real clock's short waits of a day (next guest, order bubble, eating, dirty bubble) set to none.
-        internal static void NoWaits()
-        {
-            Scene.Resolve<ConfigGuests>().DurationBetweenGuestsSeconds = 0;
-            Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
-            Scene.Resolve<ConfigGuests>().DurationOfEatingFoodMins = 0;
-            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
         }
 
         // Job 27
@@ -234,14 +166,13 @@ namespace Game.Tests.Quests
         public void EachDayTakesTheNextQuestWhoseConditionsHoldAcrossTheStorylinesElseTheStandardGuests()
         {
             // Day 1: of the storylines' first quests only the tutorial's holds (the others wait for it).
-            Boot();
-            GameHost.RunFrames(1);
+            Boot("Cafe", 1);
             Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
 
             // A day on a save with every storyline told: nothing is left, so the standard guests come, and the day ends
             // with the count of guests served.
             BootPastTheStory();
-            NoWaits();
+            NoWaits(true);
             Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             var guests = Scene.Resolve<IGuestsModel>();
@@ -251,9 +182,9 @@ namespace Game.Tests.Quests
             GameHost.RunFrames(2);
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             Serve(second);
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 60));
             Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.StandardGuests));
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 27: once the main storyline is told, each day picks one of the side storylines' first days at random; its
@@ -263,13 +194,13 @@ namespace Game.Tests.Quests
         {
             // A saved game with the main storyline told and no side one: the day is a side storyline's first.
             BootPastTheStory(QuestIds.Foma_story_day1);
-            NoWaits();
+            NoWaits(true);
             var sides = Scene.Resolve<List<ConfigStoryline>>().Where(s => s.Id > StorylineIds.Tutorial).ToDictionary(s => s.Quests[0].Id, s => s.Id);
             var side = sides[Quests.CurrentQuestId];
             var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 60));
             Serve(guests.GuestCharacter);
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 900));
 
             // The game launched again: its day is another side storyline's, whose tab the story book does not open yet.
             GameHost.Boot("Cafe");
@@ -284,7 +215,7 @@ namespace Game.Tests.Quests
             var note = book.transform.Find("Notes").Cast<Transform>().Single(n => n.gameObject.activeSelf);
             var quest = Scene.Resolve<List<ConfigStoryline>>().Single(s => s.Id == side).Quests[0];
             Assert.Equal(UnityUi.Localization.Localization.Get(quest.StoryNoteLockKey), note.Find("Text").GetComponent<Text>().text);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 30
@@ -297,7 +228,7 @@ namespace Game.Tests.Quests
             Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
             var stones = Scene.Resolve<MagicIngredientsProgress>();
             stones.SubtractIngredients(IngredientId.PhilosophiersStone, stones.GetIngredientsCount(IngredientId.PhilosophiersStone));
-            NoWaits();
+            NoWaits(true);
             var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.GuestCharacter?.State == GuestStates.ReadyToOrder, 900));
             var foma = guests.GuestCharacter;
@@ -307,17 +238,17 @@ namespace Game.Tests.Quests
             Assert.Equal("I'd like something magical today!", Phrase());
             Assert.True(GameHost.RunUntil(() => Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer), 5));
             Assert.Equal(new[] { "This guest wants a magic dish, but we are short of magic ingredients.", "Decline the order this time." }, ReadDialog());
-            WaitForSpotlight();
+            Spotlight();
             Assert.NotNull(Find<TakeOrderWindowView>());
             Tap<TakeOrderWindowView>("Decline");
 
             // He leaves unserved: the hint is done for good, the quest is rejected and what it lent is taken back.
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 900));
             Assert.Null(Find<TutorialFaderWindowView>());
             Assert.True(Scene.Resolve<DynamicTutorialsProgress>().IsTutorialCompleted(PatrolCafe.DynamicTutorial.DynamicTutorials.IngredientsLack));
             Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Main_day3));
             Assert.False(Scene.Resolve<IMachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer));
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 28
@@ -326,7 +257,7 @@ namespace Game.Tests.Quests
         {
             // A saved game with the tutorial done: the next day runs the main storyline's first quest from its data.
             BootPastTheStory(QuestIds.Main_day2);
-            NoWaits();
+            NoWaits(true);
             Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
             Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
             var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
@@ -335,13 +266,13 @@ namespace Game.Tests.Quests
             // The cat walks in; then the dialog, a pause, the mirror and Masha's window.
             Assert.Equal(new[] { "Meow! A new helper is coming today.", "Hello! I'm Masha, glad to work with you!" }, ReadDialog());
             Assert.True(Vector3.Distance(talking, cat.Position) < 0.1f);
-            Assert.True(GameHost.RunUntil(() => IsOpen<MagicItemRewardWindowController>(), 100000));
-            Assert.Equal("Magic mirror", UnityEngine.Object.FindObjectOfType<MagicItemRewardWindowView>().GetComponentInChildren<Text>().text);
+            Assert.True(GameHost.RunUntil(IsOpen<MagicItemRewardWindowController>, 100000));
+            Assert.Equal("Magic mirror", Find<MagicItemRewardWindowView>().GetComponentInChildren<Text>().text);
             Tap<MagicItemRewardWindowView>("Close");
-            Assert.True(GameHost.RunUntil(() => IsOpen<NewGirlWindowController>(), 600));
-            Assert.Equal("Masha joins the cafe!", UnityEngine.Object.FindObjectOfType<NewGirlWindowView>().transform.Find("Title").GetComponent<Text>().text);
+            Assert.True(GameHost.RunUntil(IsOpen<NewGirlWindowController>, 600));
+            Assert.Equal("Masha joins the cafe!", Find<NewGirlWindowView>().transform.Find("Title").GetComponent<Text>().text);
             Tap<NewGirlWindowView>("Close");
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 600));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 600));
 
             // Done: its effects, kept until now, are merged into the saved progress, and the cat has gone.
             var progress = Scene.Resolve<QuestsProgress>();
@@ -364,11 +295,11 @@ namespace Game.Tests.Quests
             Assert.Same(Scene.Resolve<ITableProvider>().GetCharacterTable(GuestCharacters.Foma), foma.Table);
             Assert.True(foma.Order.HasMagicRecipe);
             Serve(foma, () => { Assert.Equal("I'd like something magical today!", Phrase()); Tap<TakeOrderWindowView>("TakeOrder"); });
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 900));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 900));
             Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine5_Freezer));
             NextDay();
             Assert.Equal(QuestIds.Main_day4, Quests.CurrentQuestId);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 29: the cooking tutorial, the first thing a new player meets, leads the first order through the kitchen and
@@ -376,11 +307,8 @@ namespace Game.Tests.Quests
         [Fact]
         public void TheCookingTutorialLeadsTheFirstOrderThroughTheKitchenAndEndsAfterOneMoreGuest()
         {
-            Boot();
-            GameHost.RunFrames(1);
-            Scene.Resolve<ConfigGuests>().PauseBeforeShowOrderAppearSec = 0;
-            Scene.Resolve<ConfigGuests>().DurationOfEatingFoodMins = 0;
-            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
+            Boot("Cafe", 1);
+            NoWaits(false);
             var kitchen = Scene.Resolve<IKitchenModel>();
             var machines = Scene.Resolve<MachinesContainer>();
             var bakery = (BakeryModel)machines.GetMachine(MachineTypes.Machine2_Bakery);
@@ -392,21 +320,21 @@ namespace Game.Tests.Quests
             Assert.True(GameHost.RunUntil(() => guests.Guests.Any(), 10));
             var guest = guests.Guests.Single();
             Assert.Equal(new[] { "The guest is ready to order.", "Let's find out what they want!" }, ReadDialog());
-            WaitForSpotlight();
+            Spotlight();
             Assert.True(Find<TutorialFaderWindowView>().transform.Find("Tap/Finger").gameObject.activeSelf);
             Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
             Bubble(guest.GuestTransform).Click();
             Assert.Equal("This is the order. Take it!", Phrase());
-            var takeOrder = Windows.GetWindow<TakeOrderWindowController>().Model;
+            var takeOrder = Window<TakeOrderWindowController>().Model;
             Assert.True(takeOrder.CanOnlyTakeOrder.Value);
             Assert.False(takeOrder.IsDeclineOrderButtonActive);
-            WaitForSpotlight();
+            Spotlight();
             Tap<TakeOrderWindowView>("TakeOrder");
 
             // In the kitchen only the pancakes may be picked first; the stove is tapped once and the heat, risen to the
             // band's middle, sinks into the yellow band, where baking stops for the hint.
             Assert.Equal("Welcome to the kitchen. Choose the pancakes first.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Button Recipe(int index) => Find<ProgressOrderWindowView>().transform.Find("Recipes/Recipe" + index + "/wideButton").GetComponent<Button>();
             TestGame.Tap(Recipe(0));
             GameHost.RunFrames(2);
@@ -415,40 +343,40 @@ namespace Game.Tests.Quests
             Assert.True(GameHost.RunUntil(() => kitchen.SelectedRecipe == RecipeId.Pancake, 5));
             Assert.Equal("Tap the stove.", Phrase());
             Assert.False(kitchen.IsButtonBackAllowed);
-            WaitForSpotlight();
-            Choose("Bakery");
+            Spotlight();
+            Choose(MachineTypes.Machine2_Bakery);
             Assert.Equal("Press the button to heat the stove.", Phrase());
-            WaitForSpotlight();
-            TestGame.Tap(Machine("Bakery").transform.Find("BakeButton").GetComponent<Button>());
+            Spotlight();
+            TestGame.Tap(View(MachineTypes.Machine2_Bakery), "BakeButton");
             Assert.Equal("The heat is dropping. Press again to keep it in the green zone.", Phrase());
             Assert.True(bakery.IsInYellowZone && !bakery.IsInGreenZone && bakery.Progress < 1f);
-            HoldTheHeat(bakery, kitchen);
+            HoldTheHeat(bakery);
             Assert.Equal("The pancakes are ready!", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Tap<CookedRecipeWindowView>("Accept");
 
             // The tea: the lever is pulled until the tutorial stops it in the band, then let go.
             Assert.Equal("Now the tea. Tap the drinks machine.", Phrase());
-            WaitForSpotlight();
-            Choose("Drinks");
+            Spotlight();
+            Choose(MachineTypes.Machine1_Drinks);
             Assert.Equal("Pull the lever down.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             var lever = new Lever();
             lever.Pull(() => Find<DialogWindowView>() != null);
             Assert.True(drinks.IsTutorialStopped);
             Assert.Equal("Now let the lever go.", Phrase());
             lever.Release();
             Assert.Equal("The tea is ready!", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Tap<CookedRecipeWindowView>("Accept");
             Assert.Equal("The order is ready. Give it to the guest.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Assert.True(kitchen.IsButtonBackAllowed);
             Tap<CookedOrderWindowView>("GiveOrder");
 
             // Back in the cafe: the award bubble, the award, and the player is left to serve the next guest.
             Assert.Equal("The guest has finished. Tap the bubble to get paid.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Bubble(guest.GuestTransform).Click();
             Assert.Equal("Our first earnings!", Phrase());
             Tap<AwardWindowView>("TakeAward");
@@ -458,14 +386,14 @@ namespace Game.Tests.Quests
             // The first guest leaves a dirty table: the hint points at it until it is cleaned.
             var table = guest.Table;
             Assert.Equal("The table is dirty. Tap it to clean it.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             var tableBubble = Bubble(UnityEngine.Object.FindObjectsOfType<TableView>().Single(v => v.Name == table.Name));
             Assert.True(GameHost.RunUntil(() => { tableBubble.Click(); return table.State.Value == TableStates.Free; }, 10));
             Assert.True(GameHost.RunUntil(() => Find<TutorialFaderWindowView>() == null, 60));
 
             // The next guest, served by the player, ends the tutorial and the day; the cat leaves and Alyonka starts work.
             Serve(guests.Guests.Single(g => g != guest));
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 600));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 600));
             Assert.Equal(QuestIds.Tutorial01, Scene.Resolve<QuestsProgress>().GetLastCompletedQuestOfStoryline(StorylineIds.Tutorial));
             Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine1_Drinks));
             Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Aloynka));
@@ -476,7 +404,7 @@ namespace Game.Tests.Quests
             // The next day is the main storyline's first.
             NextDay();
             Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 29: the room tutorials point at the terrace's seal and the unlock button, then at the HUD's upgrade button, the
@@ -485,8 +413,7 @@ namespace Game.Tests.Quests
         public void TheRoomTutorialsLeadTheUnlockOfTheTerraceAndTheUpgradeOfTheHall()
         {
             // A saved game after the special guest's day, as Main_day2 left it: the terrace ready, the hall's upgrade allowed.
-            Boot();
-            GameHost.RunFrames(1);
+            Boot("Cafe", 1);
             var quests = Scene.Resolve<QuestsProgress>();
             quests.SetQuestCompleted(new QuestInfo(StorylineIds.Tutorial, QuestIds.Tutorial01));
             quests.SetQuestCompleted(new QuestInfo(StorylineIds.Main, QuestIds.Main_day2));
@@ -503,11 +430,11 @@ namespace Game.Tests.Quests
 
             Assert.Equal(new[] { "Look, the terrace can be opened now!" }, ReadDialog());
             Assert.Equal("Tap the seal on it.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Bubble(GameObject.Find("Terrace").transform).Click();
             Assert.Equal("Opening a room costs coins.", Phrase());
             Assert.Equal("We have enough. Tap the button.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Tap<UnlockUpgradeRoomWindowView>("Unlock");
             Assert.Equal(1, rooms.GetUpgradeLevelOfRoom(RoomTypes.Terrace));
             Tap<NewRoomWindowView>("Close");
@@ -516,22 +443,22 @@ namespace Game.Tests.Quests
 
             Assert.Equal(new[] { "The hall can be made nicer now.", "Guests like a nice hall.", "An upgrade costs coins too.", "Tap the upgrade button." },
                 Enumerable.Range(0, 4).Select(_ => Phrase()));
-            WaitForSpotlight();
+            Spotlight();
             Tap<CafeHudWindowView>("RoomUpgrade");
             Assert.Equal("Choose the hall.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Tap<EnableRoomsUpgradeWindowView>("Hall");
             Assert.Equal("Tap the button to upgrade.", Phrase());
-            WaitForSpotlight();
+            Spotlight();
             Tap<UnlockUpgradeRoomWindowView>("Unlock");
             Assert.Equal("The hall looks great!", Phrase());
-            Assert.True(GameHost.RunUntil(() => Windows.GetWindow<DayCompleteWindowController>() != null, 60));
+            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 60));
             Assert.Equal(2, rooms.GetUpgradeLevelOfRoom(RoomTypes.Hall));
             Assert.Equal(money - 100 - 50, Scene.Resolve<IMoney>().Count);
             Assert.True(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.Main_day4));
             NextDay();
             Assert.Equal(QuestIds.Main_day5, Quests.CurrentQuestId);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
     }
 }

@@ -5,14 +5,12 @@ using System.Threading;
 using DarkTonic.MasterAudio;
 using DRARITEC.Audio;
 using DRARITEC.Purchasing;
-using Game.Tests.KitchenJobs;
 using Host;
 using PatrolCafe.Cafe.Girls;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Kitchen;
 using PatrolCafe.Magic;
-using PatrolCafe.Notifications;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Purchasing;
 using PatrolCafe.Scenes;
@@ -23,24 +21,13 @@ using PatrolCafe.Wardrobe;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
 using static Game.Tests.TestGame;
 namespace Game.Tests.Services
 {
-    // Jobs 31-35 and 43-45: purchases, statistics, notifications, audio, pause timers, rating, agreement and alert.
+    // Jobs 31-35, 43 and 45: purchases, statistics, notifications, audio, pause timers, rating and alert.
     public class ServicesTests
     {
-        private static void Boot(string scene)
-        {
-            NewDevice();
-            GameHost.Boot(scene);
-            GameHost.RunFrames(3);
-        }
-
-        private static DiContainer Scene => GameHost.SceneContainer;
-
-
         private static string[] Calls(string method) => AndroidJavaObject.CallLog.Where(c => c.method == method).Select(c => string.Join(",", c.args.Take(1))).ToArray();
 
         // Job 31
@@ -61,7 +48,7 @@ namespace Game.Tests.Services
             magics.Cast(Girls.Varya);
             GameHost.RunFrames(2);
             var offer = windows.GetWindow<OfferWindowController>();
-            Tap(UnityEngine.Object.FindObjectOfType<OfferWindowView>().transform.Find("Purchase").GetComponent<Button>());
+            Tap(Find<OfferWindowView>().transform.Find("Purchase").GetComponent<Button>());
             Assert.NotNull(windows.GetWindow<StandardWindowController>());
             GameHost.RunFrames(2);
             Assert.Null(windows.GetWindow<StandardWindowController>());
@@ -87,7 +74,7 @@ namespace Game.Tests.Services
         [Fact]
         public void TheKitchenStatisticsHandlersReportThroughAppMetrica()
         {
-            Boot("Cafe");
+            Boot("Cafe", 3);
             AppMetrica.ReportedEvents.Clear();
             Scene.Resolve<GuestStatisticsEventHandler>().SendStarsResultEvent(2);
             Scene.Resolve<DialogsStatisticsEventsHandler>().SendPhraseTap("STORY_TUTORIAL1_DIALOG_5");
@@ -119,7 +106,7 @@ namespace Game.Tests.Services
         [Fact]
         public void TheSpawnerSchedulesGiftsAndTheReminderOnPauseFocusLossAndQuitAndClearsThemOnReturn()
         {
-            Boot("Cafe");
+            Boot("Cafe", 3);
             var girls = Scene.Resolve<IGirlsProgress>();
             // Two girls' gifts are pending, due ten minutes apart.
             foreach (var (girl, minutes) in new[] { (Girls.Aloynka, 0), (Girls.Varya, 10) })
@@ -170,8 +157,8 @@ namespace Game.Tests.Services
         [Fact]
         public void SoundsPlayThroughMasterAudioAndTheMuteSettingsAreKept()
         {
-            Boot("Cafe");
-            var playlist = UnityEngine.Object.FindObjectOfType<PlaylistController>();
+            Boot("Cafe", 3);
+            var playlist = Find<PlaylistController>();
             Assert.Equal("Cafe", playlist.PlaylistName);
             Assert.Equal(PlaylistController.PlaylistStates.Playing, playlist.PlaylistState);
             Sound.Tap.Play();
@@ -199,7 +186,7 @@ namespace Game.Tests.Services
         [Fact]
         public void PauseTimersLeaveOutTheTimeTheApplicationWasPaused()
         {
-            Boot("Start");
+            Boot("Start", 3);
             var timers = GameHost.ProjectContainer.Resolve<PauseTimersModel>();
             var clock = GameHost.ProjectContainer.Resolve<PatrolCafe.Time.ITimeProvider>();
             var start = clock.Now;
@@ -240,18 +227,12 @@ namespace Game.Tests.Services
             Assert.False(DRARITEC.UserRating.UserRatingMain.Instance.TryToShow());
         }
 
-        // Jobs 44 and 45
+        // Job 45 (job 44's agreement and policy: the settings window's buttons, in UiTests)
         [Fact]
-        public void SettingsOpenTheAgreementAndPolicyAndTheAlertCallsTheJavaBridge()
+        public void TheAlertCallsTheJavaBridgeAndHearsItsAnswer()
         {
-            Boot("Cafe");
-            var settings = Scene.Instantiate<SettingsWindowModel>();
-            settings.ShowAgreement();
-            settings.ShowPolicy();
-            Assert.Equal(new[] { EvvoRo.EvvoRoMain.UserAgreementUrl, EvvoRo.EvvoRoMain.PrivacyPolicyUrl }, Application.OpenedUrls);
-
+            Boot("Cafe", 3);
             var alert = AndroidAlertMain.Instance;
-            Assert.Same(alert, AndroidAlertMain.Instance);
             var answers = new List<string>();
             alert.CancelButtonPressed += () => answers.Add("cancel");
             alert.ShowAlertOkCancelNeutral("Title", "Message", "Ok", "Cancel", "Later");

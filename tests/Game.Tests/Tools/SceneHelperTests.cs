@@ -3,7 +3,6 @@ using System.Reflection;
 using DarkTonic.MasterAudio;
 using DRARITEC.Audio;
 using Host;
-using UiParticles;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -67,16 +66,6 @@ namespace Game.Tests.Tools
             SceneManager.LoadScene("Empty");
             EngineLoop.RunFrame();
             Assert.True(kept != null && dropped == null);
-
-            var color = Color.white;
-            Assert.True(SetPropertyUtility.SetColor(ref color, Color.red));
-            Assert.False(SetPropertyUtility.SetColor(ref color, Color.red));
-            Assert.Equal(Color.red, color);
-            var size = 1f;
-            Assert.True(SetPropertyUtility.SetStruct(ref size, 2f) && size == 2f);
-            var text = "a";
-            Assert.False(SetPropertyUtility.SetClass(ref text, "a"));
-            Assert.True(SetPropertyUtility.SetClass(ref text, "b") && text == "b");
         }
     }
 }

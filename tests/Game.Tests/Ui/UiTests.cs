@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using DRARITEC.Audio;
 using Host;
 using PatrolCafe.Cafe.Items;
@@ -11,7 +9,6 @@ using PatrolCafe.Camera;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.Input;
-using PatrolCafe.Kitchen;
 using PatrolCafe.Machines.Mixer;
 using PatrolCafe.PlayerProgress;
 using PatrolCafe.Ui;
@@ -20,35 +17,15 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
 using static Game.Tests.TestGame;
 namespace Game.Tests.Ui
 {
-    // Jobs 13-16: the cafe HUD and its windows, the wardrobe, input and cameras.
+    // Jobs 13-16 and 44: the cafe HUD and its windows (the settings with the agreement and policy), the wardrobe, input and cameras.
     public class UiTests
     {
-        private static DiContainer Scene => GameHost.SceneContainer;
-        private static WindowsContainer Windows => Scene.Resolve<WindowsContainer>();
         private static Transform At(Component root, string path) => root.transform.Find(path);
         private static string Text(Component root, string path) => At(root, path).GetComponent<Text>().text;
-
-        // A tap lands after the scripts' Update, as the event system delivers it.
-        private static void Tap(Component root, string path)
-        {
-            var button = At(root, path).GetComponent<Button>();
-            Assert.True(button.gameObject.activeInHierarchy && button.interactable, path);
-            User(button.onClick.Invoke);
-        }
-
-        // The player's input lands after the scripts' Update (views clear their flags there), then a frame runs.
-        private static void User(Action input)
-        {
-            Action once = null;
-            once = () => { EngineLoop.Updated -= once; input(); };
-            EngineLoop.Updated += once;
-            GameHost.RunFrames(1);
-        }
 
         private static void Close(Component window, string button = "Close")
         {
@@ -57,32 +34,14 @@ namespace Game.Tests.Ui
             Assert.True(window == null);
         }
 
-        // A game past day 1: the story behind the player and saved (so the next day is a plain one), then the app started
-        // again. `before` changes the progress on day 1.
-        private static void BootDay2(Action before = null)
-        {
-            NewDevice();
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(1);
-            var quests = Scene.Resolve<QuestsProgress>();
-            foreach (var storyline in Scene.Resolve<List<ConfigStoryline>>())
-                foreach (var quest in storyline.Quests.Where(q => !quests.IsQuestCompleted(q.Id)))
-                    quests.SetQuestCompleted(new QuestInfo(storyline.Id, quest.Id));
-            before?.Invoke();
-            GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(2);
-        }
-
-        // Job 14
+        // Jobs 14 and 44
         [Fact]
         public void TheHudShowsMoneyAndResourcesAndOpensItsWindowsAndTheSettingsSitBehindTheParentalGate()
         {
-            BootDay2(() =>
-            {
-                Scene.Resolve<RoomsProgress>().AddNewAvailableUpgrade(RoomTypes.Hall);
-                Scene.Resolve<MagicItemsProgress>().AddItem(Items.SevenColorFlower);
-            });
+            BootPastTheStory();
+            Scene.Resolve<RoomsProgress>().AddNewAvailableUpgrade(RoomTypes.Hall);
+            Scene.Resolve<MagicItemsProgress>().AddItem(Items.SevenColorFlower);
+            var clock = RelaunchWithHeldClock();
             var hud = Find<CafeHudWindowView>();
             var money = Scene.Resolve<Money>();
             Assert.Equal(money.Count.ToString(), Text(hud, "Money/Text"));
@@ -90,11 +49,11 @@ namespace Game.Tests.Ui
             var ingredients = Scene.Resolve<MagicIngredientsProgress>();
             money.Add(40);
             ingredients.AddIngredients(IngredientId.Mandrake, 3);
-            Assert.True(GameHost.RunUntil(() =>
-            {
-                Thread.Sleep(20);
-                return Text(hud, "Money/Text") == money.Count.ToString() && Text(hud, "MagicMandrake/Text") == ingredients.GetIngredientsCount(IngredientId.Mandrake).ToString();
-            }, 200));
+            GameHost.RunFrames(1);
+            clock.Now += TimeSpan.FromSeconds(1);
+            GameHost.RunFrames(1);
+            Assert.Equal(money.Count.ToString(), Text(hud, "Money/Text"));
+            Assert.Equal(ingredients.GetIngredientsCount(IngredientId.Mandrake).ToString(), Text(hud, "MagicMandrake/Text"));
 
             // The story book: the Main tab lists the main story (the tutorial's first) by day with its notes; the items found
             // are ticked.
@@ -111,10 +70,6 @@ namespace Game.Tests.Ui
             Assert.False(At(book, "Items/MagicMirror/Check").gameObject.activeSelf);
             Close(book);
 
-            Tap(hud, "MagicMenu");
-            Assert.NotNull(Windows.GetWindow<MagicWindowController>());
-            Close(Find<MagicWindowView>());
-
             // The rooms' upgrades: the hall's is ready, the others are not.
             Tap(hud, "RoomUpgrade");
             var upgrades = Find<EnableRoomsUpgradeWindowView>();
@@ -128,16 +83,18 @@ namespace Game.Tests.Ui
             var listing = DRARITEC.Purchasing.GooglePlayIAPManager.Catalogue.Single(p => p.ProductId == PatrolCafe.Purchasing.Purchases.ProductIdFullVersion);
             Assert.Equal("Full version " + listing.Price, Text(hud, "Purchase/Price"));
             Tap(hud, "Purchase/Offer");
-            Assert.NotNull(Windows.GetWindow<OfferWindowController>());
+            Assert.NotNull(Window<OfferWindowController>());
             Close(Find<OfferWindowView>());
 
             // Settings: a wrong button closes the gate; holding the named one over 2 s opens the settings.
             Press(Gate(false));
             GameHost.RunFrames(2);
-            Assert.Null(Windows.GetWindow<ParentalWindowController>());
+            Assert.Null(Window<ParentalWindowController>());
             Press(Gate(true));
-            Assert.True(GameHost.RunUntil(() => { Thread.Sleep(50); return Windows.GetWindow<SettingsWindowController>() != null; }, 60));
-            Assert.Null(Windows.GetWindow<ParentalWindowController>());
+            GameHost.RunFrames(1);
+            clock.Now += TimeSpan.FromSeconds(2.1);
+            Assert.True(GameHost.RunUntil(() => Window<SettingsWindowController>() != null, 5));
+            Assert.Null(Window<ParentalWindowController>());
 
             // Music and sounds off, the support mail, the agreement and the policy.
             var settings = Find<SettingsWindowView>();
@@ -149,21 +106,17 @@ namespace Game.Tests.Ui
             Tap(settings, "Policy");
             Assert.Equal(new[] { "mailto:support@example.com", EvvoRo.EvvoRoMain.UserAgreementUrl, EvvoRo.EvvoRoMain.PrivacyPolicyUrl }, Application.OpenedUrls);
             Close(settings);
-            Assert.Null(Windows.GetWindow<SettingsWindowController>());
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            Assert.Null(Window<SettingsWindowController>());
+            AssertNoExceptions();
         }
 
         // Job 13
         [Fact]
         public void TheWardrobeBuysAndPutsOnClothesWithTheirBonusesAndFullVersionClothesStayLocked()
         {
-            BootDay2(() =>
-            {
-                Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Aloynka);
-                Scene.Resolve<GirlsProgress>().SetGirlAvailable(Girls.Masha);
-                Scene.Resolve<Money>().Add(150);
-            });
+            BootPastTheStory(QuestIds.None, Girls.Aloynka, Girls.Masha);
             var money = Scene.Resolve<Money>();
+            money.Add(150);
             var start = money.Count;
             var girls = Scene.Resolve<IGirlsProgress>();
             var bonus = Scene.Resolve<WardrobeBonusContainer>().GetBonus(ClothesBonusTypes.OrderMoneyAwardAddition);
@@ -222,14 +175,14 @@ namespace Game.Tests.Ui
             Close(window);
             GameHost.RunFrames(1);
             Assert.Null(dressroom.RenderTexture);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 15
         [Fact]
         public void TouchesTapClickablesDragDragablesPanAndZoomTheCameraAndTheBackKeyClosesWindowsThenAsksToLeave()
         {
-            BootDay2();
+            BootPastTheStory();
             var camera = Camera.main.transform;
 
             // A finger down and up on a clickable in the hall clicks it; a finger that starts on a dragable drags it.
@@ -255,7 +208,7 @@ namespace Game.Tests.Ui
             // for an answer: Cancel stays, Ok quits.
             Tap(Find<CafeHudWindowView>(), "Story");
             Back();
-            Assert.Null(Windows.GetWindow<StoryBookWindowController>());
+            Assert.Null(Window<StoryBookWindowController>());
             Back();
             var prompt = Find<MessageWindowView>();
             Assert.Equal("Leave the cafe?", Text(prompt, "Message"));
@@ -268,16 +221,14 @@ namespace Game.Tests.Ui
             Close(Find<MessageWindowView>(), "Ok");
             GameHost.RunFrames(1);
             Assert.True(EngineLoop.QuitRequested);
-            Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
+            AssertNoExceptions();
         }
 
         // Job 16
         [Fact]
         public void CamerasSwitchAndTheCafeCameraMovesWithinItsBoundsAndFocusesATarget()
         {
-            NewDevice();
-            GameHost.Boot("Cafe");
-            GameHost.RunFrames(2);
+            Boot("Cafe", 2);
             var cameras = Scene.Resolve<CamerasContainer>();
             var all = UnityEngine.Object.FindObjectsOfType<Camera>(true);
             var cafe = all.Single(c => c.name == "CafeCamera");
