@@ -18,9 +18,6 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     public MEDIAPLAYER_STATE GetCurrentState() => _state;
 
-    // Seconds played so far (stand-in only).
-    public float PlayedSeconds => _position;
-
     public void Play()
     {
         if (string.IsNullOrEmpty(m_strFileName))
