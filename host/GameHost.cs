@@ -115,6 +115,7 @@ namespace Host
 
         private static void BuildLogo(Scene scene)
         {
+            StartAsFirstScene(scene);
             var context = NewSceneContext<InstallerSceneLogo>();
             new GameObject("SceneStarter").AddComponent<SceneStarter>();
             // The logo's video player is the blank MediaPlayerCtrl child the view's _mediaPlayerCtrl field gets.
