@@ -10,8 +10,6 @@ namespace Zenject
   {
     [SerializeField] private List<MonoInstaller> _monoInstallers = new List<MonoInstaller>();
     [SerializeField] private List<ScriptableObjectInstaller> _scriptableObjectInstallers = new List<ScriptableObjectInstaller>();
-    private List<InstallerBase> _normalInstallers = new List<InstallerBase>();
-    private List<Type> _normalInstallerTypes = new List<Type>();
 
     private readonly List<ITickable> _tickables = new List<ITickable>();
     private readonly List<ILateTickable> _lateTickables = new List<ILateTickable>();
@@ -24,11 +22,9 @@ namespace Zenject
     public List<MonoInstaller> Installers { get => _monoInstallers; set => _monoInstallers = value ?? new List<MonoInstaller>(); }
     public List<ScriptableObjectInstaller> ScriptableObjectInstallers { get => _scriptableObjectInstallers; set => _scriptableObjectInstallers = value ?? new List<ScriptableObjectInstaller>(); }
 
-    /// <summary>Zenject's order: plain installers, installer types, ScriptableObject installers, then MonoInstallers.</summary>
+    /// <summary>Zenject's order: ScriptableObject installers, then MonoInstallers.</summary>
     protected void InstallInstallers()
     {
-      foreach (var installer in _normalInstallers.ToList()) InstallOne(installer, true);
-      foreach (var type in _normalInstallerTypes.ToList()) InstallOne(Container.Instantiate(type), false);
       foreach (var installer in _scriptableObjectInstallers.ToList()) InstallOne(installer, true);
       foreach (var installer in _monoInstallers.ToList()) InstallOne(installer, true);
     }
@@ -78,13 +74,13 @@ namespace Zenject
   /// <summary>
   /// The project container, made on first use of Instance: a DontDestroyOnLoad GameObject. If Resources holds a
   /// "ProjectContext" prefab carrying a ProjectContext, that prefab is instantiated and its installers run; then
-  /// every type in DefaultInstallerTypes is installed. The host may add more with Install(...). Its Update/LateUpdate
-  /// tick the ITickable/ILateTickable bound in the project container.
+  /// PostInstall is raised, before anything resolves. Its Update/LateUpdate tick the ITickable/ILateTickable bound in
+  /// the project container.
   /// </summary>
   public class ProjectContext : Context
   {
     public const string ProjectContextResourcePath = "ProjectContext";
-    public static readonly List<Type> DefaultInstallerTypes = new List<Type>();
+    public static event Action PostInstall;
 
     private static ProjectContext _instance;
 
@@ -114,27 +110,8 @@ namespace Zenject
       context.Container = new DiContainer();
       context.Container.Bind(typeof(Context), typeof(ProjectContext)).FromInstance(context);
       context.InstallInstallers();
-      context.Install(DefaultInstallerTypes.Cast<object>().ToArray());
-    }
-
-    /// <summary>
-    /// Installs into the project container, in order: installer instances (InstallerBase, MonoInstaller,
-    /// ScriptableObjectInstaller) are injected; types are made (MonoInstaller types are added to this GameObject,
-    /// ScriptableObjectInstaller types created). Then NonLazy bindings resolve and the kernel takes the new tickables.
-    /// </summary>
-    public void Install(params object[] installersOrTypes)
-    {
-      foreach (var item in installersOrTypes)
-      {
-        if (item is Type type)
-        {
-          if (typeof(Component).IsAssignableFrom(type)) InstallOne(gameObject.AddComponent(type), true);
-          else if (typeof(ScriptableObject).IsAssignableFrom(type)) InstallOne(ScriptableObject.CreateInstance(type), true);
-          else InstallOne(Container.Instantiate(type), false);
-        }
-        else InstallOne(item, true);
-      }
-      ResolveAndStart();
+      PostInstall?.Invoke();
+      context.ResolveAndStart();
     }
 
     /// <summary>Forgets (and destroys) the current instance, so the next use of Instance builds a new one (tests).</summary>
@@ -161,44 +138,23 @@ namespace Zenject
 
   /// <summary>
   /// A scene's container, child of the project container. The host adds it to a GameObject of the scene, fills
-  /// Installers / ScriptableObjectInstallers (or NormalInstallers / NormalInstallerTypes) and calls Run(): it binds
+  /// Installers / ScriptableObjectInstallers and calls Run(): it binds
   /// the scene's ZenjectBinding components, runs the installers, resolves NonLazy bindings, injects the scene's
   /// MonoBehaviours that have [Inject] members and initializes IInitializables. Then every frame its Update ticks
   /// the ITickables bound in the scene container (LateUpdate: ILateTickable); OnDestroy disposes the bound IDisposables.
   /// </summary>
   public class SceneContext : Context
   {
-    public static Action<DiContainer> ExtraBindingsEarlyInstallMethod;
-    public static Action<DiContainer> ExtraBindingsInstallMethod;
-    public static Action<DiContainer> ExtraBindingsLateInstallMethod;
-
-    public event Action PreInstall;
-    public event Action PostInstall;
-    public event Action PreResolve;
-    public event Action PostResolve;
-
-    /// <summary>The container the scene container hangs from; ProjectContext.Instance.Container when not set.</summary>
-    public DiContainer ParentContainer { get; set; }
-    public bool HasInstalled { get; private set; }
     public bool HasResolved { get; private set; }
 
     public void Run()
     {
-      if (HasInstalled) throw new ZenjectException("SceneContext.Run was already called.");
-      Container = (ParentContainer ?? ProjectContext.Instance.Container).CreateSubContainer();
-      PreInstall?.Invoke();
+      Container = ProjectContext.Instance.Container.CreateSubContainer();
       Container.Bind(typeof(Context), typeof(SceneContext)).FromInstance(this);
-      ExtraBindingsEarlyInstallMethod?.Invoke(Container);
       InstallZenjectBindings();
-      ExtraBindingsInstallMethod?.Invoke(Container);
       InstallInstallers();
-      ExtraBindingsLateInstallMethod?.Invoke(Container);
-      HasInstalled = true;
-      PostInstall?.Invoke();
-      PreResolve?.Invoke();
       ResolveAndStart(InjectSceneObjects);
       HasResolved = true;
-      PostResolve?.Invoke();
     }
 
     private bool InThisScene(Component c) => c.gameObject.scene.Equals(gameObject.scene);

@@ -19,9 +19,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public delegate void LowMemoryCallback();
-
         static string s_PersistentDataPath;
 
         // Stand-in: settable. Default: env UNITY_PERSISTENT_DATA_PATH, else <temp>/unity-standin/persistent. Created on read.
@@ -46,42 +43,15 @@ namespace UnityEngine
         // Stand-in API: every URL passed to OpenURL since the last EngineLoop.Reset().
         public static readonly List<string> OpenedUrls = new List<string>();
 
-        public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static event Action quitting;
-        public static event Func<bool> wantsToQuit;
-        public static event LowMemoryCallback lowMemory;
-        public static event Action<bool> focusChanged;
-
         public static void Quit() => Quit(0);
-        public static void Quit(int exitCode)
-        {
-            if (wantsToQuit != null)
-                foreach (Func<bool> f in wantsToQuit.GetInvocationList()) if (!f()) return;
-            EngineLoop.QuitRequested = true;
-        }
+        public static void Quit(int exitCode) => EngineLoop.QuitRequested = true;
 
         public static void OpenURL(string url) { OpenedUrls.Add(url); }
-
-        internal static void RaiseLog(string condition, string stackTrace, LogType type)
-        {
-            logMessageReceived?.Invoke(condition, stackTrace, type);
-            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
-        }
-
-        internal static void RaiseQuitting()
-        {
-            try { quitting?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
-        }
 
         internal static void ResetAll()
         {
             OpenedUrls.Clear();
             isFocused = true;
-            quitting = null;
-            wantsToQuit = null;
-            lowMemory = null;
-            focusChanged = null;
         }
     }
 }

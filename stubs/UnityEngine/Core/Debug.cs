@@ -23,7 +23,6 @@ namespace UnityEngine
                 string prefix = type == LogType.Log ? "" : "[" + type + "] ";
                 Console.WriteLine(prefix + message);
             }
-            Application.RaiseLog(message, type == LogType.Exception ? message : "", type);
         }
 
         static string Str(object o) => o == null ? "Null" : Convert.ToString(o, CultureInfo.InvariantCulture);

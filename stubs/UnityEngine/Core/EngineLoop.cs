@@ -182,11 +182,10 @@ namespace UnityEngine
         public static void ApplicationPause(bool paused) => SendAll(m => m.OnApplicationPause, new object[] { paused });
         public static void ApplicationFocus(bool focused) => SendAll(m => m.OnApplicationFocus, new object[] { focused });
 
-        // The application quits: OnApplicationQuit on live scripts, Application.quitting, PlayerPrefs saved. Objects stay (Reset() destroys them).
+        // The application quits: OnApplicationQuit on live scripts, PlayerPrefs saved. Objects stay (Reset() destroys them).
         public static void Quit()
         {
             SendAll(m => m.OnApplicationQuit, null);
-            Application.RaiseQuitting();
             PlayerPrefs.Save();
         }
 

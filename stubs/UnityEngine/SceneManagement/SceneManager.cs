@@ -43,8 +43,6 @@ namespace UnityEngine.SceneManagement
         static SceneRecord s_Active, s_DontDestroy;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         static SceneManager() { ResetAll(); }
 
@@ -120,12 +118,7 @@ namespace UnityEngine.SceneManagement
             r.isLoaded = false;
             s_Loaded.Remove(r);
             s_Records.Remove(r.handle);
-            Raise(() => sceneUnloaded?.Invoke(r.Handle));
-            if (s_Active == r && s_Loaded.Count > 0)
-            {
-                s_Active = s_Loaded[0];
-                Raise(() => activeSceneChanged?.Invoke(r.Handle, s_Active.Handle));
-            }
+            if (s_Active == r && s_Loaded.Count > 0) s_Active = s_Loaded[0];
         }
 
         static void Load(string name, LoadSceneMode mode)
@@ -133,7 +126,6 @@ namespace UnityEngine.SceneManagement
             int index = s_Registered.FindIndex(x => x.name == name);
             if (index < 0) return;
             var build = s_Registered[index].build;
-            var old = s_Active;
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var r in s_Loaded.ToArray())
@@ -143,8 +135,6 @@ namespace UnityEngine.SceneManagement
                     r.isLoaded = false;
                     s_Loaded.Remove(r);
                     s_Records.Remove(r.handle);
-                    var h = r.Handle;
-                    Raise(() => sceneUnloaded?.Invoke(h));
                 }
             }
             var rec = new SceneRecord { name = name, buildIndex = index };
@@ -158,7 +148,6 @@ namespace UnityEngine.SceneManagement
             finally { s_Building.Pop(); LifeCycle.EndSuppress(); }
             rec.isLoaded = true;
             Raise(() => sceneLoaded?.Invoke(rec.Handle, mode));
-            if (mode == LoadSceneMode.Single) Raise(() => activeSceneChanged?.Invoke(old.Handle, rec.Handle));
         }
 
         static void Raise(Action a) { try { a(); } catch (Exception e) { Debug.LogException(e); } }
@@ -171,8 +160,6 @@ namespace UnityEngine.SceneManagement
             s_Building.Clear();
             s_DontDestroy = null;
             sceneLoaded = null;
-            sceneUnloaded = null;
-            activeSceneChanged = null;
             s_Active = new SceneRecord { name = "", buildIndex = -1, isLoaded = true };
             s_Records[s_Active.handle] = s_Active;
             s_Loaded.Add(s_Active);

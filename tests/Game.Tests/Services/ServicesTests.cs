@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using DarkTonic.MasterAudio;
 using DRARITEC.Audio;
 using DRARITEC.Purchasing;
@@ -21,6 +20,7 @@ using PatrolCafe.Wardrobe;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Zenject;
 
 using static Game.Tests.TestGame;
 namespace Game.Tests.Services
@@ -186,9 +186,13 @@ namespace Game.Tests.Services
         [Fact]
         public void PauseTimersLeaveOutTheTimeTheApplicationWasPaused()
         {
-            Boot("Start", 3);
+            // The device's clock, held from the start: the project's timers are made with it.
+            var clock = new Clock();
+            Action hold = () => GameHost.ProjectContainer.Rebind<PatrolCafe.Time.ITimeProvider>().FromInstance(clock);
+            ProjectContext.PostInstall += hold;
+            try { Boot("Start", 3); }
+            finally { ProjectContext.PostInstall -= hold; }
             var timers = GameHost.ProjectContainer.Resolve<PauseTimersModel>();
-            var clock = GameHost.ProjectContainer.Resolve<PatrolCafe.Time.ITimeProvider>();
             var start = clock.Now;
             var running = timers.GetPauseTimer();
             var disabled = timers.GetPauseTimer();
@@ -196,11 +200,11 @@ namespace Game.Tests.Services
             GameHost.RunFrames(1);
 
             EngineLoop.ApplicationPause(true);
-            Thread.Sleep(200);
+            clock.Now += TimeSpan.FromMinutes(5);
             EngineLoop.ApplicationPause(false);
-            var full = clock.Now - start;
-            Assert.InRange((full - running.GetUnPausedTimeSince(start)).TotalMilliseconds, 190, full.TotalMilliseconds);
-            Assert.True(disabled.GetUnPausedTimeSince(start) >= full);
+            clock.Now += TimeSpan.FromMinutes(1);
+            Assert.Equal(TimeSpan.FromMinutes(1), running.GetUnPausedTimeSince(start));
+            Assert.Equal(TimeSpan.FromMinutes(6), disabled.GetUnPausedTimeSince(start));
         }
 
         // Job 43
