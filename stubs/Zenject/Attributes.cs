@@ -43,6 +43,4 @@ namespace Zenject
 
   public interface ITickable { void Tick(); }
   public interface ILateTickable { void LateTick(); }
-  public interface IFixedTickable { void FixedTick(); }
-  public interface IInitializable { void Initialize(); }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Zenject's contexts (no Zenject here): ProjectContext (one per run, DontDestroyOnLoad), SceneContext (child container, Run), ZenjectBinding, and the kernel that initializes, ticks and disposes what is bound.
+// Stand-in for Zenject's contexts (no Zenject here): ProjectContext (one per run, DontDestroyOnLoad), SceneContext (child container, Run), ZenjectBinding, and the kernel that ticks and disposes what is bound.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,9 +13,7 @@ namespace Zenject
 
     private readonly List<ITickable> _tickables = new List<ITickable>();
     private readonly List<ILateTickable> _lateTickables = new List<ILateTickable>();
-    private readonly List<IFixedTickable> _fixedTickables = new List<IFixedTickable>();
     private readonly List<IDisposable> _disposables = new List<IDisposable>();
-    private readonly List<IInitializable> _initialized = new List<IInitializable>();
     private bool _disposed;
 
     public DiContainer Container { get; protected set; }
@@ -37,20 +35,13 @@ namespace Zenject
       if (i.IsEnabled) i.InstallBindings();
     }
 
-    /// <summary>After installing, in Zenject's order: the kernel takes the ITickable/ILateTickable/IFixedTickable/IDisposable bound here
-    /// (its binding comes before the installers'), NonLazy bindings resolve, then new IInitializables are initialized.</summary>
+    /// <summary>After installing, in Zenject's order: the kernel takes the ITickable/ILateTickable/IDisposable bound here
+    /// (its binding comes before the installers'), then NonLazy bindings resolve.</summary>
     protected void ResolveAndStart(Action beforeKernel = null)
     {
-      Collect(_tickables); Collect(_lateTickables); Collect(_fixedTickables); Collect(_disposables);
+      Collect(_tickables); Collect(_lateTickables); Collect(_disposables);
       Container.ResolveRoots();
       beforeKernel?.Invoke();
-      var initializables = Container.ResolveAllLocal(typeof(IInitializable)).Cast<IInitializable>().ToList();
-      foreach (var i in initializables)
-      {
-        if (_initialized.Contains(i)) continue;
-        _initialized.Add(i);
-        i.Initialize();
-      }
     }
 
     private void Collect<T>(List<T> into)
@@ -61,7 +52,6 @@ namespace Zenject
 
     protected void Tick() { foreach (var t in _tickables.ToList()) t.Tick(); }
     protected void LateTick() { foreach (var t in _lateTickables.ToList()) t.LateTick(); }
-    protected void FixedTick() { foreach (var t in _fixedTickables.ToList()) t.FixedTick(); }
 
     protected void DisposeAll()
     {
@@ -127,7 +117,6 @@ namespace Zenject
 
     private void Update() => Tick();
     private void LateUpdate() => LateTick();
-    private void FixedUpdate() => FixedTick();
 
     private void OnDestroy()
     {
@@ -140,7 +129,7 @@ namespace Zenject
   /// A scene's container, child of the project container. The host adds it to a GameObject of the scene, fills
   /// Installers / ScriptableObjectInstallers and calls Run(): it binds
   /// the scene's ZenjectBinding components, runs the installers, resolves NonLazy bindings, injects the scene's
-  /// MonoBehaviours that have [Inject] members and initializes IInitializables. Then every frame its Update ticks
+  /// MonoBehaviours that have [Inject] members. Then every frame its Update ticks
   /// the ITickables bound in the scene container (LateUpdate: ILateTickable); OnDestroy disposes the bound IDisposables.
   /// </summary>
   public class SceneContext : Context
@@ -180,7 +169,6 @@ namespace Zenject
 
     private void Update() { if (HasResolved) Tick(); }
     private void LateUpdate() { if (HasResolved) LateTick(); }
-    private void FixedUpdate() { if (HasResolved) FixedTick(); }
     private void OnDestroy() { if (HasResolved) DisposeAll(); }
   }
 

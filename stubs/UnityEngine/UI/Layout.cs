@@ -20,14 +20,8 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public interface ILayoutElement
-    {
-    }
-    public interface ILayoutController { }
-    public interface ILayoutGroup : ILayoutController { }
-
     [RequireComponent(typeof(RectTransform))]
-    public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
+    public abstract class LayoutGroup : UIBehaviour
     {
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
 
@@ -44,7 +38,6 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-
         [SerializeField] protected Vector2 m_Spacing = Vector2.zero;
 
         public Vector2 spacing { get => m_Spacing; set => m_Spacing = value; }
