@@ -16,7 +16,7 @@ using Zenject;
 
 namespace Game.Tests
 {
-    // What the tests of a booted game share: a fresh device, a returning player's save, a held clock, and taps as the event
+    // What the tests of a booted game share: a fresh device, a returning player's save, the device's clock, and taps as the event
     // system delivers them.
     internal static class TestGame
     {
@@ -29,8 +29,20 @@ namespace Game.Tests
         public static void Boot(string scene, int frames = 0)
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            GameHost.Boot(scene);
+            Launch(scene, DateTime.UtcNow);
             GameHost.RunFrames(frames);
+        }
+
+        /// <summary>The device's clock, as the game's project context got it at its launch.</summary>
+        public static Clock Device { get; private set; }
+
+        /// <summary>The game launched at the scene, its clock the device's from the time given.</summary>
+        private static void Launch(string scene, DateTime at)
+        {
+            Action clock = () => GameHost.ProjectContainer.Rebind<ITimeProvider>().FromInstance(Device = new Clock(at));
+            ProjectContext.PostInstall += clock;
+            try { GameHost.Boot(scene); }
+            finally { ProjectContext.PostInstall -= clock; }
         }
 
         /// <summary>A saved game whose storylines are told (in their order, up to the quest `upTo` if given), with the machines
@@ -53,36 +65,35 @@ namespace Game.Tests
                     }
             foreach (var girl in girls) Scene.Resolve<GirlsProgress>().SetGirlAvailable(girl);
             GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
+            Launch("Cafe", Device.Now);
             GameHost.RunFrames(1);
         }
 
-        /// <summary>The device clock, held still: a test steps the game's seconds itself.</summary>
+        /// <summary>The device clock: it runs with the frames (each lasts EngineLoop.FrameDeltaTime) unless held, when only
+        /// the test moves it on.</summary>
         public class Clock : ITimeProvider
         {
-            public DateTime Now { get; set; } = DateTime.UtcNow;
+            private DateTime _at;
+            private int _frame;
+            public bool Held;
+
+            public Clock(DateTime at) => Now = at;
+
+            public DateTime Now
+            {
+                get => Held ? _at : _at.AddSeconds((Time.frameCount - _frame) * EngineLoop.FrameDeltaTime);
+                set { _at = value; _frame = Time.frameCount; }
+            }
         }
 
         /// <summary>The game launched again on the device's save (written by a frame), its clock held from the start.</summary>
         public static Clock RelaunchWithHeldClock()
         {
             GameHost.RunFrames(1);
-            GameHost.Boot("Cafe");
-            var clock = new Clock();
-            GameHost.ProjectContainer.Rebind<ITimeProvider>().FromInstance(clock);
+            Launch("Cafe", Device.Now);
+            Device.Held = true;
             GameHost.RunFrames(1);
-            return clock;
-        }
-
-        /// <summary>The real clock's short waits of a day (order bubble, eating, dirty bubble, and with `nextGuest` the next
-        /// guest's) set to none.</summary>
-        public static void NoWaits(bool nextGuest)
-        {
-            var guests = Scene.Resolve<ConfigGuests>();
-            if (nextGuest) guests.DurationBetweenGuestsSeconds = 0;
-            guests.PauseBeforeShowOrderAppearSec = 0;
-            guests.DurationOfEatingFoodMins = 0;
-            Scene.Resolve<ConfigTables>().PauseBeforeBubble = 0;
+            return Device;
         }
 
         public static void AssertNoExceptions() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);

@@ -23,7 +23,6 @@ namespace Game.Tests.Cafe
         public void AGuestIsSeatedServedAwardedAndLeavesAndThenTheStoryCharacterComes()
         {
             BootPastTheStory();
-            NoWaits(false);
             var guests = Scene.Resolve<IGuestsModel>();
             // What a character-eating quest asks for: the character comes once one guest has been awarded.
             guests.SetSpawnCharacter(GuestCharacters.BabaYaga, new List<MachineTypes> { MachineTypes.Machine1_Drinks }, 0, 1, new List<IngredientAtKitchen>());
@@ -66,8 +65,7 @@ namespace Game.Tests.Cafe
             Assert.DoesNotContain(guest, guests.Guests);
 
             // The next spawn is the character, at its own table.
-            Scene.Resolve<ConfigGuests>().DurationBetweenGuestsSeconds = 0;
-            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 10));
+            Assert.True(GameHost.RunUntil(() => guests.GuestCharacter != null, 600));
             var character = (GuestCharacterModel)guests.GuestCharacter;
             Assert.Equal(GuestCharacters.BabaYaga, character.Character);
             Assert.True(character.Order.IsCharacterOrder);

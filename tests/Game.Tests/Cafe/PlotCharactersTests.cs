@@ -18,7 +18,6 @@ namespace Game.Tests.Cafe
         public void AStoryCharacterIsMadeWalkedAndDestroyedForAQuest()
         {
             BootPastTheStory();
-            NoWaits(false);
             var provider = Scene.Resolve<PlotCharacterProvider>();
             var waypoints = Scene.Resolve<WayPointsContainer>();
             var entrance = waypoints.GetWayPoint(WaypointIds.Entrance);

@@ -19,7 +19,6 @@ namespace Game.Tests.Cafe
         public void TheUnlockBubbleOpensTheRoomAndAnUpgradeRaisesTheHallBothSaved()
         {
             BootPastTheStory();
-            NoWaits(false);
             var rooms = Scene.Resolve<IRoomsProgress>();
             var terrace = GameObject.Find("Terrace").transform;
             var bubble = terrace.GetComponentInChildren<GuestBubblePresenterSprite>(true);

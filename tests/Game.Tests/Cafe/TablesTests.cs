@@ -22,7 +22,6 @@ namespace Game.Tests.Cafe
         public void TapsCleanADirtyTableAndAWaitressesTrayCleanGivesAReward()
         {
             BootPastTheStory(QuestIds.None, Girls.Aloynka);
-            NoWaits(false);
             Scene.Resolve<IGuestsModel>().IsAllowedToSpawnGuests = false;
             Scene.Resolve<GirlsController>().DenyStates(new[] { GirlStates.Roam, GirlStates.Order, GirlStates.Tray });
             var tables = Scene.Resolve<ITableProvider>().GetStandardTablesByState(TableStates.Free).ToArray();
@@ -32,9 +31,8 @@ namespace Game.Tests.Cafe
 
             // A guest who ate leaves the table dirty; its bubble shows, and three taps on it clean it.
             tables[0].State.Value = TableStates.Dirty;
-            GameHost.RunFrames(2);
             var bubble = views.Single(v => v.Name == tables[0].Name).GetComponentInChildren<GuestBubblePresenterSprite>(true);
-            Assert.True(bubble.gameObject.activeSelf);
+            Assert.True(GameHost.RunUntil(() => bubble.gameObject.activeSelf, 120));
             for (var tap = 0; tap < 3; tap++)
             {
                 Assert.Equal(TableStates.Dirty, tables[0].State.Value);

@@ -28,7 +28,6 @@ namespace Game.Tests.Cafe
         public void AWaitressRoamsTakesAnOrderGivesHerGiftAndLevelsUp()
         {
             BootPastTheStory(QuestIds.None, Girls.Aloynka);
-            NoWaits(false);
             // A gift period has passed since her last gift call (day 1's tutorial started it when she joined).
             void GiftDue() => Scene.Resolve<GirlsProgress>().SetLastGiftCallTime(Girls.Aloynka, Scene.Resolve<PatrolCafe.Time.ITimeProvider>().Now - Scene.Resolve<ConfigGirls>().GiftPeriodSpan);
             GiftDue();

@@ -1,6 +1,7 @@
 using System.Linq;
 using Host;
 using PatrolCafe.Cafe.Girls;
+using PatrolCafe.Cafe.Guests;
 using PatrolCafe.Config;
 using PatrolCafe.Config.Quests;
 using PatrolCafe.PlayerProgress;
@@ -20,23 +21,25 @@ namespace Game.Tests.Host
         [Fact]
         public void ADayStartsEndsWithTheDayCompleteWindowAndTheNextDayStarts()
         {
-            // A saved game past the story: the day runs the standard-guests quest, here with no guests to serve (so it ends).
+            // A saved game past the story: the day runs the standard-guests quest, played to its end.
             BootPastTheStory();
-            var misc = Scene.Resolve<ConfigMisc>();
-            var guests = misc.QuestStandardGuestsCount;
-            misc.QuestStandardGuestsCount = 0;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
             var hud = Find<CafeHudWindowView>();
             Assert.NotNull(Window<CafeHudWindowController>());
+            var guests = Scene.Resolve<IGuestsModel>();
+            var count = Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount;
+            Game.Tests.Quests.QuestsTests.PlayTheDay(() => Assert.True(guests.AwardedGuestsCount < count));
 
-            // The quest ends the day; the day-complete window shows its number: the day after the told quests' days.
+            // The quest ends the day once its guests are served; the day-complete window shows its number: the day after the
+            // told quests' days.
+            Assert.Equal(count, guests.AwardedGuestsCount);
             Assert.True(GameHost.RunUntil(IsOpen<DayCompleteWindowController>, 60));
             var told = Scene.Resolve<System.Collections.Generic.List<ConfigStoryline>>().Sum(s => s.Quests.Count);
             Assert.Equal(told, Scene.Resolve<QuestsProgress>().DayCounter);
+            Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.StandardGuests));
             var window = Find<DayCompleteWindowView>();
             Assert.Equal((told + 1).ToString(), window.transform.Find("DayNumber").GetComponent<Text>().text);
             Assert.Equal($"Day {told + 1} complete!", window.transform.Find("DayCaption").GetComponent<Text>().text);
-            misc.QuestStandardGuestsCount = guests;
 
             // The player closes it (a tap lands after the scripts' Update); the fader covers the scene, which reloads for the next
             // day, and stays through the load.

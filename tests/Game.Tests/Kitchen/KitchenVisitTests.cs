@@ -31,7 +31,6 @@ namespace Game.Tests.KitchenJobs
             BootPastTheStory();
             var environment = Scene.Resolve<EnvironmentContainer>();
             var order = Order(RecipeId.Pancake);
-            NoWaits(false);
             var guest = Scene.Resolve<IGuestsModel>().SpawnGuestStandard(order);
             Assert.True(GameHost.RunUntil(() => guest.State == GuestStates.ReadyToOrder, 900));
             var bubble = guest.GuestTransform.GetComponentInChildren<GuestBubblePresenterSprite>(true);

@@ -96,27 +96,28 @@ namespace Game.Tests.Orders
             }
         }
 
-        // The magic ingredient of an award is drawn by the level's weights; a quest's override replaces them from its
-        // minimum level (counted from 1) up; a character's order gives none.
+        // The magic ingredient of an award is drawn from the level's ingredients; a quest's override replaces them, by its
+        // weights, from its minimum level (counted from 1) up; a character's order gives none.
         [Fact]
         public void AwardIngredientsAreDrawnByWeightAndQuestOverridesFromTheirLevel()
         {
             BootDay1();
-            var config = Scene.Resolve<ConfigAwards>();
-            config.CookingLevelAwards[2].IngredientChancesSetting.IngredientChances.ForEach(c => c.Chance = c.IngredientId == IngredientId.Mandrake ? 3 : c.IngredientId == IngredientId.FenixFeather ? 1 : 0);
+            var levels = Scene.Resolve<ConfigAwards>().CookingLevelAwards;
             var factory = Scene.Resolve<AwardFactory>();
             var top = Scene.Resolve<IOrder>();
-            var drawn = Enumerable.Range(0, 400).Select(_ => factory.Create(top)).GroupBy(a => a.MagicIngredientId).ToDictionary(g => g.Key, g => g.Count());
-            Assert.Equal(new[] { IngredientId.FenixFeather, IngredientId.Mandrake }, drawn.Keys.OrderBy(k => k.ToString()));
-            Assert.InRange(drawn[IngredientId.Mandrake] / (float)drawn[IngredientId.FenixFeather], 2.2f, 4f);
+            var shipped = levels[levels.Count - 1].IngredientChancesSetting.IngredientChances.Where(c => c.Chance > 0).Select(c => c.IngredientId).ToList();
+            Assert.All(Enumerable.Range(0, 50), _ => Assert.Contains(factory.Create(top).MagicIngredientId, shipped));
 
             var lower = Scene.Resolve<IOrder>();
             lower.StartCooking();
             Cook(lower, 13f);
             var quest = new OverrideIngredientChancesSetting { IsOverriden = true, MinAwardLevel = 3, Count = 5 };
-            quest.IngredientChances.Add(new IngredientChance(IngredientId.GorynychTear) { Chance = 1 });
+            quest.IngredientChances.Add(new IngredientChance(IngredientId.Mandrake) { Chance = 3 });
+            quest.IngredientChances.Add(new IngredientChance(IngredientId.FenixFeather) { Chance = 1 });
             Scene.Resolve<QuestIngredientChances>().SetChancesSetting(quest);
-            Assert.Equal((IngredientId.GorynychTear, 5), (factory.Create(top).MagicIngredientId, factory.Create(top).MagicIngredientCount));
+            var drawn = Enumerable.Range(0, 400).Select(_ => factory.Create(top)).GroupBy(a => (a.MagicIngredientId, a.MagicIngredientCount)).ToDictionary(g => g.Key, g => g.Count());
+            Assert.Equal(2, drawn.Count);
+            Assert.InRange(drawn[(IngredientId.Mandrake, 5)] / (float)drawn[(IngredientId.FenixFeather, 5)], 2.2f, 4f);
             var lowerAward = factory.Create(lower);
             Assert.Equal((1, 1), (lowerAward.Level, lowerAward.MagicIngredientCount));
 

@@ -31,7 +31,6 @@ namespace Game.Tests.Quests
         private static IGuest BootOn(QuestIds quest)
         {
             BootPastTheStory(quest);
-            NoWaits(true);
             Assert.Equal(quest, Scene.Resolve<QuestsModel>().CurrentQuestId);
             Assert.True(GameHost.RunUntil(() => Scene.Resolve<IGuestsModel>().GuestCharacter != null, 60));
             return Scene.Resolve<IGuestsModel>().GuestCharacter;

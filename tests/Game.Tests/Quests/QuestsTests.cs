@@ -68,6 +68,28 @@ namespace Game.Tests.Quests
             return Window<TutorialFaderWindowController>().Model;
         }
 
+        // A standard guests' day played to its end as a player would: each dirty table tapped clean, each guest served as it
+        // is ready to order (`before` checked first), until the day-complete window.
+        internal static void PlayTheDay(Action before = null)
+        {
+            var guests = Scene.Resolve<IGuestsModel>();
+            var tables = Scene.Resolve<ITableProvider>();
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                foreach (var dirty in tables.GetStandardTablesByState(TableStates.Dirty))
+                {
+                    var bubble = UnityEngine.Object.FindObjectsOfType<TableView>().Single(v => !(v is TableCharacterView) && v.Name == dirty.Name).GetComponentInChildren<GuestBubblePresenterSprite>(true);
+                    if (bubble.gameObject.activeSelf) bubble.Click();
+                }
+                if (guests.Guests.FirstOrDefault(g => g.State == GuestStates.ReadyToOrder) is { } guest)
+                {
+                    before?.Invoke();
+                    Serve(guest);
+                }
+                return Window<DayCompleteWindowController>() != null;
+            }, 20000));
+        }
+
         // A guest served as a player does: order bubble, the order taken (by `takeOrder` when the day leads it), each dish
         // cooked on its machine (by `play` when it plays that machine's part, as a machine's tutorial leads it), given,
         // award taken.
@@ -169,22 +191,9 @@ namespace Game.Tests.Quests
             Boot("Cafe", 1);
             Assert.Equal(QuestIds.Tutorial01, Quests.CurrentQuestId);
 
-            // A day on a save with every storyline told: nothing is left, so the standard guests come, and the day ends
-            // with the count of guests served.
+            // A day on a save with every storyline told: nothing is left, so the standard guests come (the day: job 4's test).
             BootPastTheStory();
-            NoWaits(true);
-            Scene.Resolve<ConfigMisc>().QuestStandardGuestsCount = 2;
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
-            var guests = Scene.Resolve<IGuestsModel>();
-            Assert.True(GameHost.RunUntil(() => guests.Guests.Count() == 2, 60));
-            var (first, second) = (guests.Guests.First(), guests.Guests.Last());
-            Serve(first);
-            GameHost.RunFrames(2);
-            Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
-            Serve(second);
-            Assert.True(GameHost.RunUntil(() => Window<DayCompleteWindowController>() != null, 60));
-            Assert.False(Scene.Resolve<QuestsProgress>().IsQuestCompleted(QuestIds.StandardGuests));
-            AssertNoExceptions();
         }
 
         // Job 27: once the main storyline is told, each day picks one of the side storylines' first days at random; its
@@ -194,7 +203,6 @@ namespace Game.Tests.Quests
         {
             // A saved game with the main storyline told and no side one: the day is a side storyline's first.
             BootPastTheStory(QuestIds.Foma_story_day1);
-            NoWaits(true);
             var sides = Scene.Resolve<List<ConfigStoryline>>().Where(s => s.Id > StorylineIds.Tutorial).ToDictionary(s => s.Quests[0].Id, s => s.Id);
             var side = sides[Quests.CurrentQuestId];
             var guests = Scene.Resolve<IGuestsModel>();
@@ -228,7 +236,6 @@ namespace Game.Tests.Quests
             Assert.Equal(QuestIds.Main_day3, Quests.CurrentQuestId);
             var stones = Scene.Resolve<MagicIngredientsProgress>();
             stones.SubtractIngredients(IngredientId.PhilosophiersStone, stones.GetIngredientsCount(IngredientId.PhilosophiersStone));
-            NoWaits(true);
             var guests = Scene.Resolve<IGuestsModel>();
             Assert.True(GameHost.RunUntil(() => guests.GuestCharacter?.State == GuestStates.ReadyToOrder, 900));
             var foma = guests.GuestCharacter;
@@ -257,7 +264,6 @@ namespace Game.Tests.Quests
         {
             // A saved game with the tutorial done: the next day runs the main storyline's first quest from its data.
             BootPastTheStory(QuestIds.Main_day2);
-            NoWaits(true);
             Assert.Equal(QuestIds.Main_day2, Quests.CurrentQuestId);
             Assert.False(Scene.Resolve<InputModel>().CanMoveCamera);
             var cat = Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot);
@@ -308,7 +314,6 @@ namespace Game.Tests.Quests
         public void TheCookingTutorialLeadsTheFirstOrderThroughTheKitchenAndEndsAfterOneMoreGuest()
         {
             Boot("Cafe", 1);
-            NoWaits(false);
             var kitchen = Scene.Resolve<IKitchenModel>();
             var machines = Scene.Resolve<MachinesContainer>();
             var bakery = (BakeryModel)machines.GetMachine(MachineTypes.Machine2_Bakery);

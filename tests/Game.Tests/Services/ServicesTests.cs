@@ -186,12 +186,9 @@ namespace Game.Tests.Services
         [Fact]
         public void PauseTimersLeaveOutTheTimeTheApplicationWasPaused()
         {
-            // The device's clock, held from the start: the project's timers are made with it.
-            var clock = new Clock();
-            Action hold = () => GameHost.ProjectContainer.Rebind<PatrolCafe.Time.ITimeProvider>().FromInstance(clock);
-            ProjectContext.PostInstall += hold;
-            try { Boot("Start", 3); }
-            finally { ProjectContext.PostInstall -= hold; }
+            Boot("Start", 3);
+            var clock = Device; // the project's timers run on the device's clock, held here
+            clock.Held = true;
             var timers = GameHost.ProjectContainer.Resolve<PauseTimersModel>();
             var start = clock.Now;
             var running = timers.GetPauseTimer();
