@@ -75,14 +75,21 @@ namespace Game.Tests
         {
             private DateTime _at;
             private int _frame;
-            public bool Held;
+            private bool _held;
 
             public Clock(DateTime at) => Now = at;
 
             public DateTime Now
             {
-                get => Held ? _at : _at.AddSeconds((Time.frameCount - _frame) * EngineLoop.FrameDeltaTime);
+                get => _held ? _at : _at.AddSeconds((Time.frameCount - _frame) * EngineLoop.FrameDeltaTime);
                 set { _at = value; _frame = Time.frameCount; }
+            }
+
+            /// <summary>Stops the clock at the time it shows.</summary>
+            public void Hold()
+            {
+                _at = Now;
+                _held = true;
             }
         }
 
@@ -91,7 +98,7 @@ namespace Game.Tests
         {
             GameHost.RunFrames(1);
             Launch("Cafe", Device.Now);
-            Device.Held = true;
+            Device.Hold();
             GameHost.RunFrames(1);
             return Device;
         }

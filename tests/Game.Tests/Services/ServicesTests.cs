@@ -188,7 +188,7 @@ namespace Game.Tests.Services
         {
             Boot("Start", 3);
             var clock = Device; // the project's timers run on the device's clock, held here
-            clock.Held = true;
+            clock.Hold();
             var timers = GameHost.ProjectContainer.Resolve<PauseTimersModel>();
             var start = clock.Now;
             var running = timers.GetPauseTimer();
