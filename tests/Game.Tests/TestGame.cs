@@ -105,6 +105,8 @@ namespace Game.Tests
 
         public static void AssertNoExceptions() => Assert.DoesNotContain(Debug.Messages, m => m.type == LogType.Exception);
 
+        public static int Sounds(DRARITEC.Audio.Sound sound) => DarkTonic.MasterAudio.MasterAudio.PlayedSounds.Count(p => p.GroupName == sound.ToString());
+
         public static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
         /// <summary>The player's input lands after the scripts' Update of the next frame (views clear their click flags in

@@ -6,9 +6,8 @@ namespace PatrolCafe.Ui
 	{
 		public ParentalWindowController(ParentalWindowModel model, ParentalWindowView view) : base(model, view)
 		{
-			// Passes the last index because Random.Range with ints excludes its maximum, so the
-			// final button is never chosen.
-			Model.SetIndex(View.ButtonsCount - 1);
+			// Random.Range with ints excludes its maximum, so the count lets every button be chosen.
+			Model.SetIndex(View.ButtonsCount);
 			View.SetTargetIndex(Model.TargetIndex, Model.DurationStr);
 		}
 

@@ -404,10 +404,17 @@ namespace PatrolCafe.Ui
 
         /// <summary>
         /// Buying also puts the outfit on: the girl's choice is saved and applied even when nothing
-        /// is charged.
+        /// is charged, and nothing is done when the money is short.
         /// </summary>
         private void PurchaseChosenClothes()
         {
+            // TotalCost is read before the clothes are marked owned; afterwards it would drop to
+            // zero.
+            if (TotalCost > 0 && !_money.Substract(TotalCost))
+            {
+                return;
+            }
+
             _girlsProgress.SetGirlCloth(_girl, ChosenDress);
             _girlsProgress.SetGirlHair(_girl, ChosenHair);
             _wardrobe.UpdateDress(_girl, ChosenDress);
@@ -419,10 +426,6 @@ namespace PatrolCafe.Ui
             {
                 return;
             }
-
-            // TotalCost is read before the clothes are marked owned; afterwards it would drop to
-            // zero.
-            _money.Substract(TotalCost);
 
             // The event is sent only when PurchaseCloth returns true; with dress and hair the same
             // type the second call is expected to return false.

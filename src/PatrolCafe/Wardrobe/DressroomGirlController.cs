@@ -17,8 +17,8 @@ namespace PatrolCafe.Wardrobe
         {
             base.Updating();
             View.SetVisible(Model.IsVisible);
-            // Called every frame; the skin view ignores an unchanged clothes type, so the mesh is
-            // swapped only on change.
+            // Called every frame; the view ignores an unchanged clothes type, so the mesh is
+            // swapped and the cloth sound played only on change.
             View.SetDress(Model.Dress, Model.DressSkin);
             View.SetHair(Model.Hair, Model.HairSkin);
         }

@@ -12,6 +12,8 @@ namespace PatrolCafe.Wardrobe
         private const Sound ClothSound = Sound.ClothOnChar;
         
         private ISkinView _skinView;
+        private ClothesTypes _dress;
+        private ClothesTypes _hair;
 
         public Quaternion Rotation => transform.localRotation;
 
@@ -27,7 +29,9 @@ namespace PatrolCafe.Wardrobe
         {
             SkinView.SetDress(dress, skinInfo);
             
-            // Plays on every call, even when the skin view ignores an unchanged type.
+            // Plays only on a change, as the skin view swaps the mesh only then.
+            if (_dress == dress) return;
+            _dress = dress;
             ClothSound.Play();
         }
 
@@ -35,6 +39,8 @@ namespace PatrolCafe.Wardrobe
         {
             SkinView.SetHair(hair, skinInfo);
             
+            if (_hair == hair) return;
+            _hair = hair;
             ClothSound.Play();
         }
     }

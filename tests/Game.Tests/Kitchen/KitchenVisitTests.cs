@@ -50,9 +50,14 @@ namespace Game.Tests.KitchenJobs
             Assert.NotNull(Window<StickersWindowController>());
             Assert.True(Find<RecipeReadyView>().gameObject.activeSelf);
 
-            // Back: the order pauses, the cafe returns and the guest shows the back-to-kitchen bubble; tapping it goes in again.
+            // Back: the order pauses, the cafe returns and the guest shows the back-to-kitchen bubble, with one chime while it
+            // waits; tapping it goes in again.
+            GameHost.RunFrames(60); // the order bubble's chime ends
+            var chimes = Sounds(DRARITEC.Audio.Sound.hint_appear_01);
             Tap(Find<KitchenBackWindowView>(), "Back");
             Assert.True(GameHost.RunUntil(() => environment.ActiveEnvironmentType == Environments.Cafe && guest.State == GuestStates.ShowingBackToKitchen, 120));
+            GameHost.RunFrames(300);
+            Assert.Equal(chimes + 1, Sounds(DRARITEC.Audio.Sound.hint_appear_01));
             Assert.Null(Window<ProgressOrderWindowController>());
             GameHost.RunFrames(1);
             bubble.Click();

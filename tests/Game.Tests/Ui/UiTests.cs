@@ -86,7 +86,10 @@ namespace Game.Tests.Ui
             Assert.NotNull(Window<OfferWindowController>());
             Close(Find<OfferWindowView>());
 
-            // Settings: a wrong button closes the gate; holding the named one over 2 s opens the settings.
+            // Settings: over repeated openings the gate names each of its four buttons; a wrong button closes the gate;
+            // holding the named one over 2 s opens the settings.
+            Assert.Equal(4, Enumerable.Range(0, 40).Select(_ => { var key = Gate(true).LocalizationKey; Back(); return key; }).Distinct().Count());
+            Assert.Null(Window<ParentalWindowController>());
             Press(Gate(false));
             GameHost.RunFrames(2);
             Assert.Null(Window<ParentalWindowController>());
@@ -172,6 +175,21 @@ namespace Game.Tests.Ui
             GameHost.RunFrames(1);
             Assert.Equal(start - 100, money.Count);
             Assert.Equal(10f, bonus.Value);
+
+            // A short purse buys nothing: the first waitress dress (80) with 50 is not charged, owned, worn or reported;
+            // the cloth sound plays once per change of the shown dress, never while nothing changes.
+            var cloth = Sounds(Sound.ClothOnChar);
+            GameHost.RunFrames(120);
+            Assert.Equal(cloth, Sounds(Sound.ClothOnChar));
+            money.Substract(money.Count - 50);
+            Choose(window, "Dresses/Waitress1");
+            Tap(window, "Buy");
+            GameHost.RunFrames(120);
+            Assert.Equal(50, money.Count);
+            Assert.Equal(ClothesTypes.RusEthnic, girls.GetGirlCloth(Girls.Masha));
+            Assert.False(Scene.Resolve<ClothesProgress>().IsClothesPurchased(ClothesTypes.Waitress1));
+            Assert.DoesNotContain(AppMetrica.ReportedEvents, e => e.ToString().Contains("Cloth_waitress"));
+            Assert.Equal(cloth + 1, Sounds(Sound.ClothOnChar));
             Close(window);
             GameHost.RunFrames(1);
             Assert.Null(dressroom.RenderTexture);

@@ -113,7 +113,8 @@ namespace PatrolCafe.Cafe.Guests
 
         public void ShowBubble(Sprite sprite)
         {
-            HintAppearSound.Play();
+            // Chimes only as the bubble appears; the back-to-kitchen bubble is shown every frame.
+            if (!_bubblePresenter.gameObject.activeSelf) HintAppearSound.Play();
             _bubblePresenter.ShowBubble(sprite);
         }
     
