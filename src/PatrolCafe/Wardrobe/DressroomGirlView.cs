@@ -27,20 +27,18 @@ namespace PatrolCafe.Wardrobe
 
         public void SetDress(ClothesTypes dress, SkinInfo skinInfo)
         {
-            SkinView.SetDress(dress, skinInfo);
-            
-            // Plays only on a change, as the skin view swaps the mesh only then.
+            // Acts only on a change: the skin is swapped and the cloth sound played then.
             if (_dress == dress) return;
             _dress = dress;
+            SkinView.SetDress(dress, skinInfo);
             ClothSound.Play();
         }
 
         public void SetHair(ClothesTypes hair, SkinInfo skinInfo)
         {
-            SkinView.SetHair(hair, skinInfo);
-            
             if (_hair == hair) return;
             _hair = hair;
+            SkinView.SetHair(hair, skinInfo);
             ClothSound.Play();
         }
     }
