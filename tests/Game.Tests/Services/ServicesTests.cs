@@ -108,11 +108,13 @@ namespace Game.Tests.Services
         {
             Boot("Cafe", 3);
             var girls = Scene.Resolve<IGirlsProgress>();
-            // Two girls' gifts are pending, due ten minutes apart.
+            // Two girls' gifts are pending, due ten minutes apart at tomorrow's noon on the device's wall clock (out of the
+            // 9am-9pm window a notification moves to 9am, where the two would fall together).
+            var noon = DateTime.UtcNow + (DateTime.Today.AddDays(1).AddHours(12) - DateTime.Now) - Scene.Resolve<ConfigGirls>().GiftPeriodSpan;
             foreach (var (girl, minutes) in new[] { (Girls.Aloynka, 0), (Girls.Varya, 10) })
             {
                 girls.SetGirlAvailable(girl);
-                girls.SetLastGiftCallTime(girl, DateTime.UtcNow.AddMinutes(-minutes));
+                girls.SetLastGiftCallTime(girl, noon.AddMinutes(-minutes));
             }
             var config = Scene.Resolve<ConfigNotifications>();
             var (aloynka, varya) = (config.GetNotificationByGirl(Girls.Aloynka).Id, config.GetNotificationByGirl(Girls.Varya).Id);
