@@ -96,9 +96,10 @@ namespace PatrolCafe.Cafe.Girls
 
 		public void UnplotGirl(Girls girl)
 		{
-			// Matches by girl identity only, so the first controller for that girl is taken even
-			// if several exist.
-			var girlController = _girls.FirstOrDefault(x => x.Model.Girl == girl);
+			// Prefers the controller of that girl in Plot state, falling back to the first
+			// controller for that girl if none is in Plot state.
+			var girlController = _girls.FirstOrDefault(x => x.Model.Girl == girl && x.Model.State.Value == GirlStates.Plot)
+				?? _girls.FirstOrDefault(x => x.Model.Girl == girl);
 
 			if (girlController == null)
 			{
