@@ -124,6 +124,9 @@ namespace PatrolCafe.Cafe.Tables
             _realGuestPoint = new WayPoint(Guest.GuestTransform.position, Guest.GuestTransform.rotation);
             
             SetFoodTableContents();
+            if(TableContents == null)
+                return;
+            
             foreach (var content in TableContents)
             {
                 content.State.Value = TableContentStates.Created;
