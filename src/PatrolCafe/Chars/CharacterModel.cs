@@ -26,6 +26,7 @@ namespace PatrolCafe.Chars
     {
       State = CharacterStates.StartingToMove;
       WayPoints = wayPoints;
+      IsMoveComplete = false;
     }
 
     public void SetIsMoveComplete(bool isMoveComplete)
