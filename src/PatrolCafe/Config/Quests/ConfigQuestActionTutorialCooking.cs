@@ -98,8 +98,8 @@ namespace PatrolCafe.Config.Quests
         }
 
         /// <summary>
-        /// Creates the list when it is null, but the lookup still returns null for a missing type,
-        /// and then reading DialogSetting throws.
+        /// Creates the list when it is null, and returns an empty setting when there is no entry
+        /// of that type.
         /// </summary>
         public DialogSetting GetDialog(TutorialDialogs dialogType)
         {
@@ -107,7 +107,7 @@ namespace PatrolCafe.Config.Quests
                 _tutorialDialogSettings = new List<TutorialDialogSetting>();
 
             var dialogSettings = _tutorialDialogSettings.FirstOrDefault(tds => tds.Type == dialogType);
-            return dialogSettings.DialogSetting;
+            return dialogSettings != null ? dialogSettings.DialogSetting : new DialogSetting();
         }
 
         /// <summary>

@@ -52,8 +52,7 @@ namespace PatrolCafe.Config.Quests
         }
         
         /// <summary>
-        /// A missing dialog type makes FirstOrDefault return null, and reading DialogSetting on it
-        /// then throws.
+        /// A missing dialog type gives an empty setting.
         /// </summary>
         public DialogSetting GetDialog(TutorialDialogs dialogType)
         {
@@ -61,7 +60,7 @@ namespace PatrolCafe.Config.Quests
                 _tutorialDialogSettings = new List<TutorialDialogSetting>();
 
             var dialogSettings = _tutorialDialogSettings.FirstOrDefault(tds => tds.Type == dialogType);
-            return dialogSettings.DialogSetting;
+            return dialogSettings != null ? dialogSettings.DialogSetting : new DialogSetting();
         }
         
         /// <summary>

@@ -19,8 +19,7 @@ namespace PatrolCafe.Config.Quests
         private List<TutorialFocusSetting> _tutorialFocusScaleSettings;
             
         /// <summary>
-        /// Throws when no dialog of the given type is configured, because the null result is
-        /// dereferenced.
+        /// Returns an empty setting when no dialog of the given type is configured.
         /// </summary>
         public DialogSetting GetDialog(TutorialDialogs dialogType)
         {
@@ -28,7 +27,7 @@ namespace PatrolCafe.Config.Quests
                 _tutorialDialogSettings = new List<TutorialDialogSetting>();
 
             var dialogSettings = _tutorialDialogSettings.FirstOrDefault(tds => tds.Type == dialogType);
-            return dialogSettings.DialogSetting;
+            return dialogSettings != null ? dialogSettings.DialogSetting : new DialogSetting();
         }
 
         /// <summary>
