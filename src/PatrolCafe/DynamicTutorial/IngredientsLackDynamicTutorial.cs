@@ -107,7 +107,7 @@ namespace PatrolCafe.DynamicTutorial
         {
             // The tutorial counts as done once the guest finishes eating after the hint, which
             // closes the focus fader.
-            if(_tutorialFader == null || Character.State != GuestStates.FinishedEating)
+            if(_tutorialFader == null || Character == null || Character.State != GuestStates.FinishedEating)
             {
                 return;
             }
