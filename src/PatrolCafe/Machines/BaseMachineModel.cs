@@ -258,8 +258,8 @@ namespace PatrolCafe.Machines
             _nextInstruction.Play();
             _prevInstruction = _nextInstruction;
             // After a hint plays, the hint-appear sound is queued next and plays on the following
-            // frame.
-            _nextInstruction = Sound.hint_appear_01;
+            // frame, after which nothing is queued.
+            _nextInstruction = _prevInstruction == Sound.hint_appear_01 ? Sound.SilentSound : Sound.hint_appear_01;
         }
 
         private void CheckReplicas()
