@@ -11,11 +11,13 @@ namespace PatrolCafe.Machines.Dispenser
 
         public void SetIsIndicatorActive(bool isActive)
         {
+            IsIndicatorActive = isActive;
             _checkIndicator.SetIsActive(isActive);
         }
 
         public void SetIsCorrectIngredient(bool isCorrect)
         {
+            IsCorrectIngredient = isCorrect;
             _checkIndicator.SetIsCorrectIndicator(isCorrect);
         }
     }
