@@ -108,6 +108,7 @@ namespace PatrolCafe.Machines.FruitCutter
 		private void OnFinished()
 		{
 			_isDefferedStarting = false;
+			View.TurnOffLaser();
 			View.StopLaser();
 			View.PlayStopAnimation();
 		}
@@ -185,7 +186,7 @@ namespace PatrolCafe.Machines.FruitCutter
 				_currentSlice = null;
 				// The laser comes back only while slices remain, which assumes Model.CutFinished
 				// removes the cut slice.
-				if( Model.Slices.Any() )
+				if( Model.IsActive && Model.Slices.Any() )
 				{
 					View.TurnOnLaser();
 				}

@@ -129,7 +129,10 @@ namespace PatrolCafe.Machines.FruitCutter
 		{
 			yield return new WaitForSeconds(timeToWait);
 
-			TurnOnLaser();
+			if (IsActive)
+			{
+				TurnOnLaser();
+			}
 		}
 
 		private void OnButtonClicked()
