@@ -176,6 +176,7 @@ namespace PatrolCafe.Machines.Dispenser
                 return;
             }
 
+            _results.Clear();
             foreach (var ingredient in downIngredients)
             {
                 var tmpIngredient = ingredient;

@@ -177,6 +177,7 @@ namespace PatrolCafe.Machines.Freezer
 				return;
 			}
 
+			_results.Clear();
 			foreach( FreezerIngredient fallenOutIngredient in fallenOutIngredients )
 			{
 				FreezerIngredient ingredient = fallenOutIngredient;

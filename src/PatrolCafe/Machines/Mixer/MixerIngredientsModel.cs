@@ -112,6 +112,7 @@ namespace PatrolCafe.Machines.Mixer {
 				return;
 			}
 
+			_results.Clear();
 			foreach (var ingredient in activeDown) {
 				// A catch on the other side sets neither flag but is still added to the results as
 				// not on the target side.
