@@ -27,11 +27,18 @@ namespace PatrolCafe.PlayerProgress
         }
 
         /// <summary>
-        /// The state argument is ignored: every call marks the room as available, and a room
-        /// already listed is only logged.
+        /// Passing false removes the room from the pending unlock list; passing true marks it as
+        /// available, and a room already listed is only logged.
         /// </summary>
         public void SetRoomUnlockAvailable( RoomTypes room, bool state )
         {
+            if( !state )
+            {
+                _unlockAvailableRooms.Remove( room );
+
+                return;
+            }
+
             if( _unlockAvailableRooms.Contains( room ) )
             {
                 Debug.LogWarningFormat( "Can't set room {0} available. {0} is already available", room.ToString() );
