@@ -54,7 +54,8 @@ namespace PatrolCafe.Quests
             switch (ConfigQuestAction.MoveType)
             {
                 case CameraMoveToTypes.Waypoint:
-                    _movableCamera.LookAt(_targetWaypoint.Position);
+                    if (_targetWaypoint != null)
+                        _movableCamera.LookAt(_targetWaypoint.Position);
                     break;
                 case CameraMoveToTypes.Guest:
                 case CameraMoveToTypes.Character:
