@@ -126,10 +126,10 @@ namespace PatrolCafe.Quests
 				_tutorialFader.FocusWorldPosition.Value = _takeOrderWindow.MagicRecipePosition;
 			}
 
-			// Waits out FaderDuration. While the fader window is Closed it also keeps waiting, so
-			// leaving this state needs a fader that is not Closed.
-			if(_timeProvider.Now.Subtract(_timeStartedFader).TotalSeconds < ConfigQuestAction.FaderDuration ||
-				_tutorialFader.State == WindowStates.Closed)
+			// Waits out FaderDuration. If the fader window is Closed earlier, the state is left
+			// at once.
+			if(_timeProvider.Now.Subtract(_timeStartedFader).TotalSeconds < ConfigQuestAction.FaderDuration &&
+				_tutorialFader.State != WindowStates.Closed)
 			{
 				return;
 			}
