@@ -51,11 +51,11 @@ namespace PatrolCafe.Quests {
         readonly TutorialCookingStatisticsEventsHandler _cookingStatistics;
 
         /// <summary>
-        /// Resolved lazily on first use and cached. It is read only after the order is cooked, when
-        /// the window is expected to exist.
+        /// Resolved lazily and cached once the window exists; null while it does not, so a caller
+        /// can try again next frame.
         /// </summary>
         CookedOrderWindowModel CookedOrderWindow =>
-            _cookedOrderWindow ?? (_cookedOrderWindow = _windowsContainer.GetWindow<CookedOrderWindowController>().Model);
+            _cookedOrderWindow ?? (_cookedOrderWindow = _windowsContainer.GetWindow<CookedOrderWindowController>()?.Model);
 
         /// <summary>
         /// Cached on first use. The cast yields null if the bakery machine is of another type, and
@@ -772,7 +772,9 @@ namespace PatrolCafe.Quests {
             if (guestShowingOrder != null) {
                 var takeOrderWindow = _windowsContainer.GetWindow<TakeOrderWindowController>();
                 // Declining stays disabled for every order taken during the tutorial.
-                takeOrderWindow.Model.IsDeclineOrderButtonActive = false;
+                if (takeOrderWindow != null) {
+                    takeOrderWindow.Model.IsDeclineOrderButtonActive = false;
+                }
             }
 
             if (_guestsModel.AwardedGuestsCount != _awarderGuestsCount) {
