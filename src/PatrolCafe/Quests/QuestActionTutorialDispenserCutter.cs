@@ -444,7 +444,7 @@ namespace PatrolCafe.Quests
             if (_timeProvider.Now.Subtract(_faderStartTime).TotalSeconds < ConfigQuestAction.FaderIndicatorDuration) return;
             _dispenserModel.AdditionalDrag = 0f;
             CloseDialogWindow();
-            _tutorialFader.Close();
+            CloseTutorialFader();
             _state = DispenserCutterTutorialStates.WaitForDispenserCompleteCooking;
         }
 
@@ -462,6 +462,7 @@ namespace PatrolCafe.Quests
             _dispenserModel.CanPlayInstruction = true;
             if (_kitchen.State == KitchenModelStates.PlayingMachine) return;
             _isDispenserCompleted = true;
+            CloseDialogWindow();
             _kitchen.IsButtonBackAllowed = true;
             _state = DispenserCutterTutorialStates.WaitForMachineInKithcen;
             _tutorialMachinesStatistics.SendCompleteEvent(MachineTypes.Machine4_Dispenser);
