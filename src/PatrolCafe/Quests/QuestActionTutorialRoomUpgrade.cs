@@ -25,9 +25,9 @@ namespace PatrolCafe.Quests
         private readonly IMoney _money;
         private readonly ConfigRooms _configRooms;
         /// <summary>
-        /// Stays at the default enum value until CheckIsEnoughResources assigns the first room from
-        /// the upgrades list. The level snapshot in Start and the enable-window button lookup both
-        /// read this default.
+        /// Set in Start to the first room from the upgrades list, and assigned again by
+        /// CheckIsEnoughResources. The level snapshot in Start and the enable-window button lookup
+        /// both read it.
         /// </summary>
         private RoomTypes _room;
         
@@ -69,6 +69,7 @@ namespace PatrolCafe.Quests
 
             TryOpeningDialog(TutorialDialogs.UpgradeRoomBegin, false);
             // Baseline for UpdateUpgradeComplete; any change from it counts as a finished upgrade.
+            _room = _roomsProgress.GetUpgradesList().FirstOrDefault();
             _prevRoomUpgradeLevel = _roomsProgress.GetUpgradeLevelOfRoom(_room);
             _state = TutotorialUpgradeRoomStates.UpgradeBegin;
         }
