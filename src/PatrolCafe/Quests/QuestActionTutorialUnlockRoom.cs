@@ -69,7 +69,7 @@ namespace PatrolCafe.Quests
 			_inputModel.CanMoveCamera = false;
 			_state = TutotorialUnlockRoomStates.UnlockDialog;
 			// The first dialog is optional; if its setting is empty, no window exists and the
-			// UnlockDialog state waits until a dialog has opened and closed.
+			// UnlockDialog state moves on without waiting.
 			TryOpeningDialog(TutorialDialogs.WhenUnlockMarkAppear, false);
 			_tutorialUnlockRoomStatistics.SendEvent("Initialized");
 		}
@@ -240,9 +240,9 @@ namespace PatrolCafe.Quests
 
 		private bool IsDialogClose()
 		{
-			// A dialog that was never opened (null) does not count as closed, so ShowDialog and
-			// Complete wait on it.
-			return _dialogWindow != null && _dialogWindow.State == WindowStates.Closed;
+			// A dialog that was never opened (null) counts as closed, so ShowDialog and
+			// Complete do not wait on it.
+			return _dialogWindow == null || _dialogWindow.State == WindowStates.Closed;
 		}
 
 		private bool IsUnlockWindowOpened()
