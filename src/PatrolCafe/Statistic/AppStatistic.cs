@@ -54,7 +54,7 @@ namespace PatrolCafe.Statistic
             // Starts at the second-to-last value and wraps the value from the step before.
             for (var i = values.Length - 2; i >= 0; i--)
             {
-                value = new Dictionary<string, string> {[values[i]] = value.ToString()};
+                value = new Dictionary<string, object> {[values[i]] = value};
             }
 
             Debug.LogFormat("Отправка статистики - stat value {0}, stat obj {1}", key, value.ToString());
