@@ -19,7 +19,7 @@ namespace PatrolCafe.Ui
 
         /// <summary>
         /// The state only moves forward. A lower value is logged and ignored, and OnClosed runs
-        /// whenever Closed is set.
+        /// once, when the state first becomes Closed.
         /// </summary>
         public WindowStates State
         {
@@ -31,9 +31,10 @@ namespace PatrolCafe.Ui
                     Debug.LogErrorFormat("Can't set state as '{0}' it's already '{1}'", value, _state);
                     return;
                 }
+                var previous = _state;
                 _state = value;
 
-                if (_state == WindowStates.Closed)
+                if (_state == WindowStates.Closed && previous != WindowStates.Closed)
                 {
                     OnClosed();
                 }
