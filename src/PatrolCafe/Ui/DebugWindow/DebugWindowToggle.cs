@@ -46,6 +46,8 @@ namespace PatrolCafe.Ui.DebugWindow
 
         private void OnToggleClicked(bool isOn)
         {
+            if (Toggled == null)
+                return;
             Toggled.Value = isOn;
         }
     }
