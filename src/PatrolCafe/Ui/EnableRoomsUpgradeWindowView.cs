@@ -56,14 +56,23 @@ namespace PatrolCafe.Ui
         public void InitializeName(RoomTypes room, string name)
         {
             var data = GetRoomButtonView(room);
-            // A room with no button makes data null, and this line throws. InitializePreview
-            // checks for that first.
+            // A room with no button makes data null; like InitializePreview, log and skip it.
+            if (data == null)
+            {
+                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
+                return;
+            }
             data.SetRoomName(name);
         }
 
         public void InitializeUpgradeLevel(RoomTypes room, int upgradeLevel)
         {
             var data = GetRoomButtonView(room);
+            if (data == null)
+            {
+                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
+                return;
+            }
             data.SetRoomUpgradeLevel(upgradeLevel);
         }
 
