@@ -96,8 +96,8 @@ namespace PatrolCafe.Ui
                 }
 
                 // Example: two non-magic rows of height 100 with spacing 10 shift the center down
-                // by 220.
-                center = center / 4 + Vector3.down * ((recipesLayoutGroup.spacing * upperNonMagicRecipesCount) + (normalReceipeRect.rect.height * upperNonMagicRecipesCount));
+                // by 220 in the recipes field's local units.
+                center = center / 4 + _rootRecipesField.TransformVector(Vector3.down * ((recipesLayoutGroup.spacing * upperNonMagicRecipesCount) + (normalReceipeRect.rect.height * upperNonMagicRecipesCount)));
 
                 return center;
             }

@@ -44,6 +44,11 @@ namespace UnityEngine
             var r = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + m_LocalPosition;
             return m_Parent == null ? r : m_Parent.TransformPoint(r);
         }
+        public Vector3 TransformVector(Vector3 v)
+        {
+            var r = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
+            return m_Parent == null ? r : m_Parent.TransformVector(r);
+        }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var l = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
