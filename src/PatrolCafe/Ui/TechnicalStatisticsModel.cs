@@ -67,7 +67,7 @@ namespace PatrolCafe.Ui
         private void UpdateValues()
         {
             // Rounded up: a 0.018 s frame gives 55.6, shown as 56.
-            CurrentFPS = Mathf.CeilToInt(1f / UnityEngine.Time.deltaTime);
+            CurrentFPS = Mathf.CeilToInt(1f / UnityEngine.Time.unscaledDeltaTime);
             
             AddFpsValue(CurrentFPS);
         }
