@@ -183,12 +183,13 @@ namespace PatrolCafe.Ui
             data.EnoughGameObject.SetActive(isEnough);
             data.EnoughCountText.gameObject.SetActive(isEnough);
             data.NotEnoughCountText.gameObject.SetActive(!isEnough);
-            // The shared button texts and states follow the last row set, not all rows. The
-            // controller sets money after the ingredients, so money decides the final state.
-            _enableText.gameObject.SetActive(isEnough);
-            _disableText.gameObject.SetActive(!isEnough);
-            _buttonDisable.SetActive(!isEnough);
-            _buttonEnable.SetActive(isEnough);
+            // The shared button texts and states follow the button's interactable state, which
+            // any short row turns off.
+            var isButtonOn = _unlockButton.interactable;
+            _enableText.gameObject.SetActive(isButtonOn);
+            _disableText.gameObject.SetActive(!isButtonOn);
+            _buttonDisable.SetActive(!isButtonOn);
+            _buttonEnable.SetActive(isButtonOn);
         }
 
         private void InitializeButtonText()
