@@ -46,16 +46,20 @@ namespace UnityUi.Localization
         {
             string lang = Application.systemLanguage.ToString();
             Debug.Log("Current system language is " + lang);
+            bool isAndroid = Application.platform == RuntimePlatform.Android;
 
-            AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale");
-            AndroidJavaObject localeInstance = localeClass.CallStatic<AndroidJavaObject>("getDefault");
+            if (isAndroid)
+            {
+                AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale");
+                AndroidJavaObject localeInstance = localeClass.CallStatic<AndroidJavaObject>("getDefault");
 
-            Debug.Log("Country: " + localeInstance.Call<string>("getCountry"));
-            Debug.Log("Language: " + localeInstance.Call<string>("getLanguage"));
+                Debug.Log("Country: " + localeInstance.Call<string>("getCountry"));
+                Debug.Log("Language: " + localeInstance.Call<string>("getLanguage"));
+            }
 
             // Hindi and Malay are resolved from the Android locale only when Unity cannot name the
             // system language.
-            if (lang == "Unknown")
+            if (isAndroid && lang == "Unknown")
             {
                 if (IsHindi()) 
                 {
@@ -69,7 +73,7 @@ namespace UnityUi.Localization
 
             // This runs for any system language, so a Filipino locale overrides every earlier
             // choice.
-            if (IsFilipino())
+            if (isAndroid && IsFilipino())
             {
                 lang = "Filipino";
             }
@@ -89,9 +93,9 @@ namespace UnityUi.Localization
             }
 
             // overwrite to english
-            if( lang == "Portuguese" && !IsBrazil()){
-                // Only Brazilian Portuguese is kept. Portuguese from any other country falls to
-                // English.
+            if( lang == "Portuguese" && isAndroid && !IsBrazil()){
+                // On Android, only Brazilian Portuguese is kept. Portuguese from any other country
+                // falls to English.
                 lang = "English";
             }
 

@@ -15,6 +15,8 @@ namespace UnityEngine
         Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42, Hungarian = 18
     }
 
+    public enum RuntimePlatform { Android = 11 }
+
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
@@ -35,6 +37,8 @@ namespace UnityEngine
             set { s_PersistentDataPath = value; PlayerPrefs.Unload(); }
         }
 
+        // The device is an Android phone.
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string identifier { get; set; } = "com.company.product";
