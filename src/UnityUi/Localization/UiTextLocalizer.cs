@@ -11,6 +11,7 @@ namespace UnityUi.Localization
         public string Key => _localizedKey;
 
         private Text _text;
+        private string _baseText;
 
         private void Awake()
         {
@@ -30,9 +31,14 @@ namespace UnityUi.Localization
                 _text = GetComponent<Text>();
             }
 
-            // With _append set, each call adds another copy, so the text grows on every enable.
+            if (_baseText == null)
+            {
+                _baseText = _text.text;
+            }
+
+            // With _append set, the localized string is added to the original text once.
             _text.text = _append ? 
-                _text.text + " " + Localization.Get(_localizedKey.Trim()) :
+                _baseText + " " + Localization.Get(_localizedKey.Trim()) :
                 _text.text = Localization.Get(_localizedKey.Trim());
         }
     }
