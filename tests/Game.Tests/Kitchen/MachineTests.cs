@@ -1,4 +1,5 @@
 using System.Linq;
+using DRARITEC.Audio;
 using Host;
 using PatrolCafe.Config;
 using PatrolCafe.Kitchen;
@@ -37,6 +38,8 @@ namespace Game.Tests.KitchenJobs
             GameHost.RunFrames(30);
             Assert.Equal(0f, bakery.Temperature);
             Assert.Equal(0f, bakery.Progress);
+            // Left idle, the stove's spoken hint comes after its chime (not the chime over and over).
+            Assert.True(GameHost.RunUntil(() => Sounds(Sound.BakeryInstruction) == 1, 720));
 
             Assert.True(GameHost.RunUntil(() => { Tap(stove); return bakery.IsUpperZones; }, 120));
             var baked = bakery.Progress;
@@ -88,6 +91,14 @@ namespace Game.Tests.KitchenJobs
             var cutter = Play<FruitCutterModel>();
             var view = (FruitCutterView)View(MachineTypes.Machine3_FruitCutter);
             var cut = view.transform.Find("CutButton").GetComponent<Button>();
+            // Left with Back while the laser runs, then played again: a tap on the cut button is one try.
+            var tries = 0;
+            view.TryToStartCut += () => tries++;
+            var start = view.LaserPosition;
+            Assert.True(GameHost.RunUntil(() => view.LaserPosition != start, 300));
+            Tap(Find<KitchenBackWindowView>(), "Back");
+            Assert.True(GameHost.RunUntil(() => Kitchen.State == KitchenModelStates.Idle, 300));
+            Play<FruitCutterModel>();
             var marks = cutter.Slices.Select(s => ((Component)s).transform.Find("Mark").gameObject).ToList();
             Assert.Equal(2, marks.Count);
             Assert.DoesNotContain(marks, m => m.activeSelf);
@@ -96,6 +107,7 @@ namespace Game.Tests.KitchenJobs
             var laser = view.LaserPosition;
             Assert.True(GameHost.RunUntil(() => view.LaserPosition != laser && !cutter.GetIsLaserOnMark(), 120));
             Tap(cut);
+            Assert.Equal(1, tries);
             Assert.Equal(0f, cutter.Progress);
             while (cutter.Slices.Any())
             {
@@ -129,6 +141,14 @@ namespace Game.Tests.KitchenJobs
             GameHost.RunFrames(2);
             Assert.Equal(0.5f, mixer.Progress);
             Assert.True(mixer.IsActing);
+            landed.Add(Land<MixerIngredientView>(i => Falling(i, IngredientId.Cream), bowl));
+            GameHost.RunFrames(2);
+            Assert.Equal(0f, mixer.Progress);
+            // A milk on its bowl's side, and the next frame a cream there: the milk counts once.
+            Assert.True(GameHost.RunUntil(() => Object.FindObjectsOfType<MixerIngredientView>().Any(i => Falling(i, IngredientId.Milk))
+                && Object.FindObjectsOfType<MixerIngredientView>().Any(i => Falling(i, IngredientId.Cream)), 20000));
+            landed.Add(Land<MixerIngredientView>(i => Falling(i, IngredientId.Milk), bowl));
+            GameHost.RunFrames(1);
             landed.Add(Land<MixerIngredientView>(i => Falling(i, IngredientId.Cream), bowl));
             GameHost.RunFrames(2);
             Assert.Equal(0f, mixer.Progress);
