@@ -46,7 +46,7 @@ public static class CafeScene
         {
             var view = Obj<CameraView>(type + "Camera", null);
             var cam = view.gameObject.AddComponent<UnityEngine.Camera>();
-            // Jobs 15-16: the cafe camera looks down on the hall from inside ConfigCamera's bounds.
+            // The cafe camera looks down on the hall from inside ConfigCamera's bounds.
             if (type == CameraTypes.Cafe) { view.gameObject.tag = "MainCamera"; cam.transform.SetPositionAndRotation(new Vector3(0f, 10f, -6f), Quaternion.Euler(45f, 0f, 0f)); }
             if (type != CameraTypes.Cafe) KitchenSetup.PlaceCamera(cam.transform, cam, type); // jobs 17-24: the kitchen cameras look at the kitchen
             Set(view, "_camera", cam);
@@ -65,7 +65,7 @@ public static class CafeScene
         Set(hall, "_objectsPerUpgradeLevel", Enumerable.Range(1, 2).Select(level => Obj<Transform>("Level" + level, hall.transform).gameObject).ToList());
         Bind(hall);
 
-        // Job 10: the terrace, a room a quest makes ready to unlock: closed until level 1, one object per upgrade level.
+        // The terrace, a room a quest makes ready to unlock: closed until level 1, one object per upgrade level.
         var terrace = Obj<RoomView>("Terrace", cafeRoot, new Vector3(8f, 0f, 0f));
         Set(terrace, "_roomType", RoomTypes.Terrace);
         Set(terrace, "_prefabBubblePresenter", bubble);
@@ -96,7 +96,7 @@ public static class CafeScene
         var navigation = Obj<GirlsNavigationView>("GirlsNavigation", cafeRoot);
         var idle = Obj<GirlsPoint>("IdlePoint", navigation.transform, new Vector3(0f, 0f, 1f));
         Set(idle, "_room", RoomTypes.Hall);
-        // Job 8: a second idle point to roam between, and the bar counter the tray errands start and end at.
+        // A second idle point to roam between, and the bar counter the tray errands start and end at.
         var idle2 = Obj<GirlsPoint>("IdlePoint2", navigation.transform, new Vector3(-3f, 0f, 1f));
         Set(idle2, "_room", RoomTypes.Hall);
         Set(navigation, "_idlePoints", new[] { idle, idle2 });
@@ -108,7 +108,7 @@ public static class CafeScene
             .Select((g, i) => { var p = Obj<InitPoint>("InitPoint" + g, initPoints.transform, new Vector3(i - 1.5f, 0f, 0f)); Set(p, "_girl", g); return p; }).ToArray());
         Bind(initPoints, BindTypes.AllInterfacesAndSelf);
 
-        // Job 11: one magic item per item the data knows, side by side in the hall.
+        // One magic item per item the data knows, side by side in the hall.
         foreach (var (item, i) in Resources.Load<ConfigMagicItems>("Configs/ConfigMagicItems").Settings.Select((setting, i) => (setting.Item, i)))
         {
             var magicItem = Obj<MagicItemView>("MagicItem" + item, cafeRoot, new Vector3(3f + i, 0f, 0f));
@@ -119,11 +119,11 @@ public static class CafeScene
         Bind(Obj<ParentGuests>("Guests", cafeRoot, new Vector3(0f, 0f, -6f)));
         Bind(Obj<TableCleanFxPlace>("TableCleanFx", cafeRoot), BindTypes.AllInterfacesAndSelf);
         Bind(Obj<TableCleanRewardsPlace>("TableCleanRewards", cafeRoot), BindTypes.AllInterfacesAndSelf);
-        // Job 13: the dressroom's girls stand on a circle around its root, the first at its start point.
+        // The dressroom's girls stand on a circle around its root, the first at its start point.
         var dressroom = Bind(Obj<DressroomView>("Dressroom", cafeRoot, new Vector3(0f, 0f, 20f)), BindTypes.AllInterfacesAndSelf);
         dressroom.StartPoint.localPosition = new Vector3(0f, 0f, -1.5f);
 
-        // Jobs 17-25: the kitchen (its places, the kitchen girls' view and every machine view with its parts), as host/KitchenSetup.cs builds it.
+        // The kitchen (its places, the kitchen girls' view and every machine view with its parts), as host/KitchenSetup.cs builds it.
         KitchenSetup.Build();
 
         // Notifications: the manager and the listener NotificationSpawner takes.

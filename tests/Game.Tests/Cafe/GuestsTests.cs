@@ -15,7 +15,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
-    // Job 7: a guest comes on the spawn timer, walks to a free table, sits, orders through the take-order window, is
+    // A guest comes on the spawn timer, walks to a free table, sits, orders through the take-order window, is
     // served (the kitchen hands the order over), gets the award window, eats and leaves; then a story character comes.
     public class GuestsTests
     {

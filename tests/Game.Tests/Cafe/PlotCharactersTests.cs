@@ -10,7 +10,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
-    // Job 12: what the quests' character actions do: the provider has the story character made at a waypoint from its
+    // What the quests' character actions do: the provider has the story character made at a waypoint from its
     // prefab, walks it to another, destroys it; a waitress character goes to the waitresses instead.
     public class PlotCharactersTests
     {

@@ -11,7 +11,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
-    // Job 10: a room made ready to unlock shows its bubble, which opens the unlock window; the money requirement is checked,
+    // A room made ready to unlock shows its bubble, which opens the unlock window; the money requirement is checked,
     // unlocking opens the room, an upgrade from the HUD's upgrade list raises the hall, and both are kept in the save.
     public class RoomsTests
     {

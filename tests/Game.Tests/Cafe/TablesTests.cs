@@ -14,7 +14,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
-    // Job 9 (and job 8's trays): a dirty table shows its bubble; taps clean it with the effect at the clean-effect place;
+    // A dirty table shows its bubble; taps clean it with the effect at the clean-effect place;
     // a waitress carries the tray off another dirty table, which gives a coin or ingredient reward at the rewards place.
     public class TablesTests
     {

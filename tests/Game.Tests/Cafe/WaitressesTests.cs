@@ -18,7 +18,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.Cafe
 {
-    // Job 8: a free waitress is made from her prefab at her init point, roams between the idle points, takes a seated
+    // A free waitress is made from her prefab at her init point, roams between the idle points, takes a seated
     // guest's order, opens her window when touched, hands over her gift through the gift window (doubled with the full
     // version) and shows the level-up window. (Her tray errand is driven in TablesTests, the new-girl window of a girl a
     // quest frees in QuestsTests' Main_day2.)

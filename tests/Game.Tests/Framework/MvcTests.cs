@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests.Framework
 {
-    // Job 38: DRARITEC's MVC base classes and property checkers, driving a real window of the game.
+    // DRARITEC's MVC base classes and property checkers, driving a real window of the game.
     public class MvcTests
     {
         [Fact]

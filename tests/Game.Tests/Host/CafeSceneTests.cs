@@ -13,7 +13,7 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Host
 {
-    // Job 4: the Cafe scene starts a day, ticks every system, and a finished day opens the day-complete window and starts the next.
+    // The Cafe scene starts a day, ticks every system, and a finished day opens the day-complete window and starts the next.
     public class CafeSceneTests
     {
         private static QuestsModel Quests => Scene.Resolve<QuestsModel>();

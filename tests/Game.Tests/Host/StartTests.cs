@@ -16,12 +16,11 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Host
 {
-    // Jobs 1, 2, 3, 5 and 6: the start of the game, booted through the host's scene setup as the program does.
+    // The start of the game, booted through the host's scene setup as the program does.
     public class StartTests
     {
         private static IScenesModel Scenes => GameHost.ProjectContainer.Resolve<IScenesModel>();
 
-        // Job 1
         [Fact]
         public void StartRunsLocalizationPurchasesAndPrefsInitializersThenAsksForLogo()
         {
@@ -60,7 +59,6 @@ namespace Game.Tests.Host
             }
         }
 
-        // Job 2
         [Fact]
         public void ScenesLoadThroughEmptyWithProgressAndTheLoadingWindowFollowsIt()
         {
@@ -93,7 +91,6 @@ namespace Game.Tests.Host
             Assert.False(Scenes.IsLoading);
         }
 
-        // Job 3
         [Fact]
         public void LogoPlaysItsVideoThenOpensTheLoadingWindowAndLoadsCafe()
         {
@@ -114,7 +111,6 @@ namespace Game.Tests.Host
             Assert.Equal(new[] { "Logo", "Empty", "Cafe" }, GameHost.LoadedScenes);
         }
 
-        // Job 5
         [Fact]
         public void ProgressChangedInPlayIsSavedAndReadBackByANewRun()
         {
@@ -134,7 +130,6 @@ namespace Game.Tests.Host
             Assert.True(Scene.Resolve<GameSettings>().IsMusicOff);
         }
 
-        // Job 6
         [Fact]
         public void LocalizationAnswersPerLanguageAndTheUiLocalizersSetTheirTexts()
         {

@@ -14,7 +14,7 @@ namespace Game.Tests.KitchenJobs
 {
     public class KitchenGirlsTests
     {
-        // Job 25: each machine's girl is made from her prefab; the active machine's girl stands at the table and follows
+        // Each machine's girl is made from her prefab; the active machine's girl stands at the table and follows
         // it to the centre; a new dress reaches the kitchen girls through the wardrobe (the IWardrobeModel binding).
         [Fact]
         public void TheActiveMachinesGirlStandsByItAndWearsTheWardrobesDress()

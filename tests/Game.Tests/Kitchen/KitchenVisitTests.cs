@@ -21,7 +21,7 @@ namespace Game.Tests.KitchenJobs
 {
     public class KitchenVisitTests
     {
-        // Job 17: a guest's order taken in the take-order window fades the game into the kitchen with its windows and the
+        // A guest's order taken in the take-order window fades the game into the kitchen with its windows and the
         // recipe's machine on the table; back returns to the cafe (the guest asks to go back); in again, the machine slides
         // to the centre under the zooming camera, the order's time runs, the stickers window shows the girl's sticker, and
         // the dish is cooked and given to the guest.

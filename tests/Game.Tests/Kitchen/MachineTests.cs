@@ -22,11 +22,11 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests.KitchenJobs
 {
-    // Jobs 18-24: each mini-game played through its machine's own controller and model, ending with its ingredient
+    // Each mini-game played through its machine's own controller and model, ending with its ingredient
     // cooked into the order and the order scored.
     public class MachineTests
     {
-        // Job 18: the heat falls by itself and each tap on the stove raises it; above the band the smoke turns black and
+        // The heat falls by itself and each tap on the stove raises it; above the band the smoke turns black and
         // nothing bakes; held in the band, the pancakes bake.
         [Fact]
         public void TheBakeryBakesWhileTapsHoldTheHeatInItsBand()
@@ -56,7 +56,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 19: the lever is dragged down through the event system's drag handlers and held while the glass fills; let
+        // The lever is dragged down through the event system's drag handlers and held while the glass fills; let
         // go, it springs back, and a fill that stops in the green band fills the bar and brews the tea.
         [Fact]
         public void TheDrinksLeverDraggedAndReleasedInTheGreenBandBrewsTheTea()
@@ -81,7 +81,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 20: the scanner runs over the strawberry marking where to cut; then the laser runs on its rail, a cut off
+        // The scanner runs over the strawberry marking where to cut; then the laser runs on its rail, a cut off
         // the mark is refused, a cut on each mark slices the fruit, and the last slice finishes it.
         [Fact]
         public void TheFruitCutterScansThenCutsOnTheMarksWithTheLaser()
@@ -122,7 +122,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 22: milk and cream fall into the mixer; a milk landing on the milk bowl's side scores, a cream there costs
+        // Milk and cream fall into the mixer; a milk landing on the milk bowl's side scores, a cream there costs
         // a point back; two points mix the milkshake.
         [Fact]
         public void TheMixerScoresTheTargetIngredientsLandingOnItsBowlsSide()
@@ -160,7 +160,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 23: the cup is dragged under the pipes; chocolate and caramel drop from them; a caramel caught in the cup is
+        // The cup is dragged under the pipes; chocolate and caramel drop from them; a caramel caught in the cup is
         // wrong, one on the floor is just lost; two chocolates caught go on down the checker pipe and fill the brownie.
         [Fact]
         public void TheDispenserCountsTheTargetIngredientsCaughtInTheCup()
@@ -205,7 +205,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 24: ice creams ride the conveyor; a tap sends the claw down and what it comes down on is caught (a vanilla
+        // Ice creams ride the conveyor; a tap sends the claw down and what it comes down on is caught (a vanilla
         // is wrong), what rides past falls out; two caught rainbow ice creams freeze the dish, each showing a ball.
         [Fact]
         public void TheFreezerClawCatchesTheTargetIceCreamFromTheConveyor()
@@ -246,7 +246,7 @@ namespace Game.Tests.KitchenJobs
             AssertNoErrors();
         }
 
-        // Job 21: a pancake with two philosopher's stones: once baked, the magic machine slides in; its stone flask is
+        // A pancake with two philosopher's stones: once baked, the magic machine slides in; its stone flask is
         // the one that pours, twice, filling the main flask; then the spray works the magic into the dish.
         [Fact]
         public void TheMagicMachinePoursTheFlasksThenSpraysTheMagicIntoTheDish()

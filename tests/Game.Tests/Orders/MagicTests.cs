@@ -18,7 +18,7 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
-    // Job 11: the magic items the data knows, shown in the cafe once owned; the girls' magics cast from the magic windows,
+    // The magic items the data knows, shown in the cafe once owned; the girls' magics cast from the magic windows,
     // with their effects and cooldowns.
     public class MagicTests
     {

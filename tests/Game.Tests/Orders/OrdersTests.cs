@@ -13,7 +13,7 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
-    // Job 26: orders (random, by machines, from recipe ids), their timer and award level, the award and its hand-out.
+    // Orders (random, by machines, from recipe ids), their timer and award level, the award and its hand-out.
     public class OrdersTests
     {
         // A fresh player owning the bakery and the drinks machine (as the first quest unlocks them).

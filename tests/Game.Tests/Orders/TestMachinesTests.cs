@@ -10,7 +10,7 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Orders
 {
-    // Job 36: the TestMachines scene: an ingredient picked in the select-ingredient window gets its machine running.
+    // The TestMachines scene: an ingredient picked in the select-ingredient window gets its machine running.
     public class TestMachinesTests
     {
         [Fact]

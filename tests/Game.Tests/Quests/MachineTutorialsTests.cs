@@ -22,7 +22,7 @@ using static Game.Tests.Quests.QuestsTests;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
-    // Job 29: the kitchen machines' tutorials, each in the order of its day's special guest in the main storyline
+    // The kitchen machines' tutorials, each in the order of its day's special guest in the main storyline
     // (Main_day5..8, started from a save with the quests before it done): the guest's order taken, then dialogs, the
     // fader's spotlight on what to do next, the machine played through it; the order served ends the day.
     public class MachineTutorialsTests

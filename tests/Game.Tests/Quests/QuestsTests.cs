@@ -28,7 +28,7 @@ using static Game.Tests.KitchenJobs.KitchenDriver;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Quests
 {
-    // Jobs 27-30: the day's quest picked across the storylines, quest actions and conditions from data, tutorials.
+    // The day's quest picked across the storylines, quest actions and conditions from data, tutorials.
     public class QuestsTests
     {
         private static QuestsModel Quests => Scene.Resolve<QuestsModel>();
@@ -183,7 +183,6 @@ namespace Game.Tests.Quests
             GameHost.RunFrames(1);
         }
 
-        // Job 27
         [Fact]
         public void EachDayTakesTheNextQuestWhoseConditionsHoldAcrossTheStorylinesElseTheStandardGuests()
         {
@@ -196,7 +195,7 @@ namespace Game.Tests.Quests
             Assert.Equal(QuestIds.StandardGuests, Quests.CurrentQuestId);
         }
 
-        // Job 27: once the main storyline is told, each day picks one of the side storylines' first days at random; its
+        // Once the main storyline is told, each day picks one of the side storylines' first days at random; its
         // character served, the story book opens that storyline with the day's note, and the next day is another's.
         [Fact]
         public void TheSideStorylinesDaysAreChosenAcrossTheStorylinesAndNotedInTheStoryBook()
@@ -226,7 +225,6 @@ namespace Game.Tests.Quests
             AssertNoExceptions();
         }
 
-        // Job 30
         [Fact]
         public void ASpecialGuestsMagicDishTheCafeLacksIngredientsForIsDeclinedAfterTheHintAndHisQuestRejected()
         {
@@ -258,7 +256,6 @@ namespace Game.Tests.Quests
             AssertNoExceptions();
         }
 
-        // Job 28
         [Fact]
         public void TheDayAfterTheTutorialIsTheMainStorylinesFirstAndItsDaysFollowInOrder()
         {
@@ -308,7 +305,7 @@ namespace Game.Tests.Quests
             AssertNoExceptions();
         }
 
-        // Job 29: the cooking tutorial, the first thing a new player meets, leads the first order through the kitchen and
+        // The cooking tutorial, the first thing a new player meets, leads the first order through the kitchen and
         // ends once one more guest is served on the player's own.
         [Fact]
         public void TheCookingTutorialLeadsTheFirstOrderThroughTheKitchenAndEndsAfterOneMoreGuest()
@@ -412,7 +409,7 @@ namespace Game.Tests.Quests
             AssertNoExceptions();
         }
 
-        // Job 29: the room tutorials point at the terrace's seal and the unlock button, then at the HUD's upgrade button, the
+        // The room tutorials point at the terrace's seal and the unlock button, then at the HUD's upgrade button, the
         // hall in the upgrades list and the upgrade button.
         [Fact]
         public void TheRoomTutorialsLeadTheUnlockOfTheTerraceAndTheUpgradeOfTheHall()

@@ -25,12 +25,11 @@ using Zenject;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Services
 {
-    // Jobs 31-35, 43 and 45: purchases, statistics, notifications, audio, pause timers, rating and alert.
+    // Purchases, statistics, notifications, audio, pause timers, rating and alert.
     public class ServicesTests
     {
         private static string[] Calls(string method) => AndroidJavaObject.CallLog.Where(c => c.method == method).Select(c => string.Join(",", c.args.Take(1))).ToArray();
 
-        // Job 31
         [Fact]
         public void TheFullVersionStaysUnpaidUntilTheStoreMarksItAndThenTheGatesOpen()
         {
@@ -70,7 +69,6 @@ namespace Game.Tests.Services
             Assert.Null(windows.GetWindow<OfferWindowController>());
         }
 
-        // Job 32
         [Fact]
         public void TheKitchenStatisticsHandlersReportThroughAppMetrica()
         {
@@ -102,7 +100,6 @@ namespace Game.Tests.Services
             }, AppMetrica.ReportedEvents.Select(e => e.ToString()));
         }
 
-        // Job 33
         [Fact]
         public void TheSpawnerSchedulesGiftsAndTheReminderOnPauseFocusLossAndQuitAndClearsThemOnReturn()
         {
@@ -155,7 +152,6 @@ namespace Game.Tests.Services
             Assert.Equal(scheduled.OrderBy(id => id), Calls("CancelPendingNotification").OrderBy(id => id));
         }
 
-        // Job 34
         [Fact]
         public void SoundsPlayThroughMasterAudioAndTheMuteSettingsAreKept()
         {
@@ -184,7 +180,6 @@ namespace Game.Tests.Services
             Assert.True(Scene.Instantiate<SettingsWindowModel>().IsMusicOff);
         }
 
-        // Job 35
         [Fact]
         public void PauseTimersLeaveOutTheTimeTheApplicationWasPaused()
         {
@@ -206,7 +201,6 @@ namespace Game.Tests.Services
             Assert.Equal(TimeSpan.FromMinutes(6), disabled.GetUnPausedTimeSince(start));
         }
 
-        // Job 43
         [Fact]
         public void AtTheNextDayAfterTheTargetQuestThePlayerIsAskedToRateTheGame()
         {
@@ -230,7 +224,6 @@ namespace Game.Tests.Services
             Assert.False(DRARITEC.UserRating.UserRatingMain.Instance.TryToShow());
         }
 
-        // Job 45 (job 44's agreement and policy: the settings window's buttons, in UiTests)
         [Fact]
         public void TheAlertCallsTheJavaBridgeAndHearsItsAnswer()
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 39: the IAP demo scene's buttons against the billing stand-in, which answers unpaid.
+    // The IAP demo scene's buttons against the billing stand-in, which answers unpaid.
     public class IapDemoTests
     {
         [Fact]

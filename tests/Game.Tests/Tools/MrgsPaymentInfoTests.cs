@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 42: the MRGS payment info of a purchased Google Play product: the purchase as receipt JSON and its signature.
+    // The MRGS payment info of a purchased Google Play product: the purchase as receipt JSON and its signature.
     public class MrgsPaymentInfoTests
     {
         [Fact]

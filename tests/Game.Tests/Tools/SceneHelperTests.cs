@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 46: the small components scenes carry, each placed on an object while the frame loop runs.
+    // The small components scenes carry, each placed on an object while the frame loop runs.
     public class SceneHelperTests
     {
         [Fact]

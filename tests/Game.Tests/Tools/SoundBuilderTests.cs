@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 41: SoundBuilder writes the Sound enum (under the working directory) from the MasterAudio groups.
+    // SoundBuilder writes the Sound enum (under the working directory) from the MasterAudio groups.
     public class SoundBuilderTests
     {
         [Fact]

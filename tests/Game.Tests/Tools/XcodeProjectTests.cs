@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.Tools
 {
-    // Job 40: sections of a project.pbxproj read and written back as they stand; new objects hold what their sections hold.
+    // Sections of a project.pbxproj read and written back as they stand; new objects hold what their sections hold.
     public class XcodeProjectTests
     {
         [Fact]

@@ -21,7 +21,7 @@ using Xunit;
 using static Game.Tests.TestGame;
 namespace Game.Tests.Ui
 {
-    // Jobs 13-16 and 44: the cafe HUD and its windows (the settings with the agreement and policy), the wardrobe, input and cameras.
+    // The cafe HUD and its windows (the settings with the agreement and policy), the wardrobe, input and cameras.
     public class UiTests
     {
         private static Transform At(Component root, string path) => root.transform.Find(path);
@@ -34,7 +34,6 @@ namespace Game.Tests.Ui
             Assert.True(window == null);
         }
 
-        // Jobs 14 and 44
         [Fact]
         public void TheHudShowsMoneyAndResourcesAndOpensItsWindowsAndTheSettingsSitBehindTheParentalGate()
         {
@@ -113,7 +112,6 @@ namespace Game.Tests.Ui
             AssertNoExceptions();
         }
 
-        // Job 13
         [Fact]
         public void TheWardrobeBuysAndPutsOnClothesWithTheirBonusesAndFullVersionClothesStayLocked()
         {
@@ -196,7 +194,6 @@ namespace Game.Tests.Ui
             AssertNoExceptions();
         }
 
-        // Job 15
         [Fact]
         public void TouchesTapClickablesDragDragablesPanAndZoomTheCameraAndTheBackKeyClosesWindowsThenAsksToLeave()
         {
@@ -242,7 +239,6 @@ namespace Game.Tests.Ui
             AssertNoExceptions();
         }
 
-        // Job 16
         [Fact]
         public void CamerasSwitchAndTheCafeCameraMovesWithinItsBoundsAndFocusesATarget()
         {
