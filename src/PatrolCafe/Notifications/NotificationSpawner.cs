@@ -98,9 +98,8 @@ namespace PatrolCafe.Notifications
             var girls = System.Enum.GetValues(typeof(Girls));
             foreach (Girls girl in girls)
             {
-                // The enum member with value 0 is never given a gift notification.
-                const int defaultGirl = 0;
-                if ((int)girl == defaultGirl)
+                // None is never given a gift notification.
+                if (girl == Girls.None)
                 {
                     continue;
                 }

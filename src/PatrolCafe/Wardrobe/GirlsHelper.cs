@@ -34,8 +34,8 @@ namespace PatrolCafe.Wardrobe
             var r = (int) girl;
             r <<= 1;
             var hasNext = Enum.IsDefined(typeof(Girls), r);
-            // Past the highest bit, wraps around to the first girl (value 1).
-            return (Girls) (hasNext ? r : 1);
+            // Past the highest bit, wraps around to the first girl.
+            return hasNext ? (Girls) r : Girls.Aloynka;
         }
 
         public static Girls GetPrev(this Girls girl)
