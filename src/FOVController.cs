@@ -30,8 +30,7 @@ public class FOVController : MonoBehaviour
         float vTan = Mathf.Tan(tan * 0.5f);
         float hTan = vTan * aspectRatio;
         float arc = Mathf.Atan(hTan) * 2f;
-        float final = arc * Mathf.Rad2Deg;
-        return final;
+        return arc * Mathf.Rad2Deg;
     }
 
     float GetVFOV(Camera cam, float hfov)
@@ -41,8 +40,7 @@ public class FOVController : MonoBehaviour
         float hTan = Mathf.Tan(tan * 0.5f);
         float vTan = hTan / aspectRatio;
         float arc = Mathf.Atan(vTan) * 2f;
-        float final = arc * Mathf.Rad2Deg;
-        return final;
+        return arc * Mathf.Rad2Deg;
     }
 
 }

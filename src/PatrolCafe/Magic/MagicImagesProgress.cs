@@ -34,8 +34,7 @@ namespace PatrolCafe.Magic
         /// </summary>
         private BaseMagicProgressView GetMagicProgressView(Girls girl)
         {
-            var view = _imageProgressViews.FirstOrDefault(p => p.Girl == girl);
-            return view;
+            return _imageProgressViews.FirstOrDefault(p => p.Girl == girl);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace PatrolCafe.Wardrobe
             if (view == null) return null;
 
             var model = _modelFactory.Create(girl);
-            var controller = _controllerFactory.Create(model, view);
-            return controller;
+            return _controllerFactory.Create(model, view);
         }
     }
 }

@@ -100,8 +100,7 @@ namespace PatrolCafe.Config.Quests {
                 _tutorialFocusScaleSettings = new List<TutorialFocusSetting>();
             }
 
-            var result = _tutorialFocusScaleSettings.FirstOrDefault(tfss => tfss.Type == focusScaleType);
-            return result;
+            return _tutorialFocusScaleSettings.FirstOrDefault(tfss => tfss.Type == focusScaleType);
         }
     }
 }

@@ -119,8 +119,7 @@ namespace PatrolCafe.Config.Quests
             if (_tutorialFocusScaleSettings == null)
                 _tutorialFocusScaleSettings = new List<TutorialFocusSetting>();
 
-            var tutorialFocusSetting = _tutorialFocusScaleSettings.FirstOrDefault(tfss => tfss.Type == focusScaleType);
-            return tutorialFocusSetting;
+            return _tutorialFocusScaleSettings.FirstOrDefault(tfss => tfss.Type == focusScaleType);
         }
     }
 }
