@@ -398,8 +398,7 @@ namespace PatrolCafe.Kitchen {
     }
 
     private void SetIngredientCooked() {
-      var cookedIngredientIds = this._cookedIngredientIds;
-      cookedIngredientIds.ForEach( i => this.CurrentKitchenRecipe.SetIngredientCooked( i ) );
+      this._cookedIngredientIds.ForEach( i => this.CurrentKitchenRecipe.SetIngredientCooked( i ) );
       this._cookedIngredientIds = null;
 
       if ( this.CurrentKitchenRecipe.IsCooked ) {
