@@ -56,7 +56,7 @@ namespace PatrolCafe.Machines.Bake
             TargetTemperature = 0.5f;
             // The yellow half-width is fixed at construction, while the green half-width is
             // re-rolled on each activation.
-            DeltaTargetTemperature2 = _configBake.BakeZoneHeightYellow / 2;
+            DeltaTargetTemperatureYellow = _configBake.BakeZoneHeightYellow / 2;
             SetTargetTemperatureZone();
             Instructions = new Sound[] { Sound.BakeryInstruction };
         }
@@ -76,7 +76,7 @@ namespace PatrolCafe.Machines.Bake
         /// </summary>
         public float DeltaTargetTemperature { get; private set; }
 
-        public float DeltaTargetTemperature2 { get; private set; }
+        public float DeltaTargetTemperatureYellow { get; private set; }
 
         public float Temperature { get; private set; }
 
@@ -170,17 +170,17 @@ namespace PatrolCafe.Machines.Bake
         /// <summary>
         /// В жёлтой зоне
         /// </summary>
-        public bool IsInYellowZone => Temperature >= TargetTemperature && Temperature <= TargetTemperature + DeltaTargetTemperature + DeltaTargetTemperature2 || Temperature < TargetTemperature && Temperature >= TargetTemperature - DeltaTargetTemperature - DeltaTargetTemperature2;
+        public bool IsInYellowZone => Temperature >= TargetTemperature && Temperature <= TargetTemperature + DeltaTargetTemperature + DeltaTargetTemperatureYellow || Temperature < TargetTemperature && Temperature >= TargetTemperature - DeltaTargetTemperature - DeltaTargetTemperatureYellow;
 
         /// <summary>
         /// выше зеленой и желтой зоны
         /// </summary>
-        public bool IsUpperZones => Temperature >= TargetTemperature + DeltaTargetTemperature + DeltaTargetTemperature2;
+        public bool IsUpperZones => Temperature >= TargetTemperature + DeltaTargetTemperature + DeltaTargetTemperatureYellow;
 
         /// <summary>
         /// ниже зеленой и желтой зоны
         /// </summary>
-        public bool IsLowerZones => Temperature <= TargetTemperature - DeltaTargetTemperature - DeltaTargetTemperature2;
+        public bool IsLowerZones => Temperature <= TargetTemperature - DeltaTargetTemperature - DeltaTargetTemperatureYellow;
 
         protected override bool IsReplicasCanPlaying => true;
         protected override float InstructionsDelay => _configBake.InstructionsDelay;
@@ -290,11 +290,11 @@ namespace PatrolCafe.Machines.Bake
             }
             float dt = UnityEngine.Time.deltaTime;
             // Position step under constant acceleration: x + v·dt + a·dt²/2.
-            float luft = Temperature + _temperatureVelocity * dt + Acceleration * dt * dt / 2;
-            Temperature = Mathf.Clamp01(luft);
+            float nextTemperature = Temperature + _temperatureVelocity * dt + Acceleration * dt * dt / 2;
+            Temperature = Mathf.Clamp01(nextTemperature);
             // Hitting either end of the 0..1 range kills the velocity so the heat does not keep
             // pushing against the limit.
-            if (luft > 1 || luft < 0)
+            if (nextTemperature > 1 || nextTemperature < 0)
             {
                 _temperatureVelocity = 0;
             }
@@ -377,9 +377,9 @@ namespace PatrolCafe.Machines.Bake
 
             // Target limits keep the whole green plus yellow band inside 0..1: with halves 0.1 and
             // 0.05 the target moves between 0.15 and 0.85.
-            float luft = DeltaTargetTemperature + DeltaTargetTemperature2;
-            _targetTemperatureMin = luft;
-            _targetTemperatureMax = 1 - luft;
+            float bandHalfWidth = DeltaTargetTemperature + DeltaTargetTemperatureYellow;
+            _targetTemperatureMin = bandHalfWidth;
+            _targetTemperatureMax = 1 - bandHalfWidth;
         }
 
         private void MoveTargetTemperature()

@@ -248,17 +248,17 @@ namespace PatrolCafe.Machines.Drinks
 			float burden = _configDrinks.ArmBurden;
 
 			var eventCamera = eventData.pressEventCamera;
-			var posStart = eventData.position;
+			var posCurrent = eventData.position;
 			// The pointer delta is turned back into two world points, so the movement is in world
 			// units whatever the camera.
-			Vector2 posPrev = posStart - eventData.delta;
+			Vector2 posPrev = posCurrent - eventData.delta;
 
-			Vector3 posStartWorld = eventCamera.ScreenToWorldPoint(posStart);
+			Vector3 posCurrentWorld = eventCamera.ScreenToWorldPoint(posCurrent);
 			Vector3 posPrevWorld = eventCamera.ScreenToWorldPoint(posPrev);
 
-			Vector3 delta2 = posStartWorld - posPrevWorld;
+			Vector3 deltaWorld = posCurrentWorld - posPrevWorld;
 
-			Position = RecalcPosition(delta2, Position, TopArmPos, BottomArmPos, burden);
+			Position = RecalcPosition(deltaWorld, Position, TopArmPos, BottomArmPos, burden);
 			SetStickRotation();
 		}
 
