@@ -63,7 +63,7 @@ namespace PatrolCafe.Machines.Freezer
             }
 
             // A scoop is spawned every late update in which the ingredients model reports a last
-            // correct ingredient other than Null.
+            // correct ingredient other than None.
             if (Model.LastCorrectIngredientId != IngredientId.None)
             {
                 View.CreateIceCreamBall(Model.LastCorrectIngredientId);
