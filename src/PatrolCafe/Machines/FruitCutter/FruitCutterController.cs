@@ -184,8 +184,8 @@ namespace PatrolCafe.Machines.FruitCutter
 			{
 				Model.CutFinished( _currentSlice );
 				_currentSlice = null;
-				// The laser comes back only while slices remain, which assumes Model.CutFinished
-				// removes the cut slice.
+				// The laser comes back only while the machine is on and slices remain, which assumes
+				// Model.CutFinished removes the cut slice.
 				if( Model.IsActive && Model.Slices.Any() )
 				{
 					View.TurnOnLaser();
