@@ -56,35 +56,28 @@ namespace PatrolCafe.Ui
         public void InitializeName(RoomTypes room, string name)
         {
             var data = GetRoomButtonView(room);
-            // A room with no button makes data null; like InitializePreview, log and skip it.
-            if (data == null)
+            if (data != null)
             {
-                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
-                return;
+                data.SetRoomName(name);
             }
-            data.SetRoomName(name);
         }
 
         public void InitializeUpgradeLevel(RoomTypes room, int upgradeLevel)
         {
             var data = GetRoomButtonView(room);
-            if (data == null)
+            if (data != null)
             {
-                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
-                return;
+                data.SetRoomUpgradeLevel(upgradeLevel);
             }
-            data.SetRoomUpgradeLevel(upgradeLevel);
         }
 
         public void InitializePreview(RoomTypes room, Sprite preview)
         {
             var data = GetRoomButtonView(room);
-            if (data == null)
+            if (data != null)
             {
-                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
-                return;
+                data.SetRoomPreviewSprite(preview);
             }
-            data.SetRoomPreviewSprite(preview);
         }
 
         public Vector3 GetSpecificUpgradeButtonPosition(RoomTypes type)
@@ -105,9 +98,17 @@ namespace PatrolCafe.Ui
             button.ButtonInteractible = state;
         }
 
+        /// <summary>
+        /// Null, with an error logged, for a room with no button; the callers then skip it.
+        /// </summary>
         private UpgradeRoomButton GetRoomButtonView(RoomTypes room)
         {
-            return _buttons.FirstOrDefault(p => p.Room == room);
+            var button = _buttons.FirstOrDefault(p => p.Room == room);
+            if (button == null)
+            {
+                Debug.LogErrorFormat("Вьюшка не засетана для комнаты {0}", room);
+            }
+            return button;
         }
     }
 }
