@@ -168,15 +168,14 @@ namespace PatrolCafe.Machines.Dispenser
         {
             var downIngredients = _ingredients.Where(i => i.IsDown && i.IsActive);
 
-            // An empty frame clears the results. Callers must read Results in the same frame as
-            // the landing.
+            // Results hold only the current frame's landings, so callers must read them in the
+            // same frame as the landing.
+            _results.Clear();
             if (!downIngredients.Any())
             {
-                _results.Clear();
                 return;
             }
 
-            _results.Clear();
             foreach (var ingredient in downIngredients)
             {
                 var tmpIngredient = ingredient;

@@ -169,15 +169,13 @@ namespace PatrolCafe.Machines.Freezer
 			IEnumerable<FreezerIngredient> fallenOutIngredients =
 				_ingredients.Where( i => i.IsActive && i.IsOut );
 
+			// Results hold only the grabs of the current frame.
+			_results.Clear();
 			if( !fallenOutIngredients.Any() )
 			{
-				// Results hold only the grabs of the current frame; any frame with no fallen
-				// ingredients empties the list.
-				_results.Clear();
 				return;
 			}
 
-			_results.Clear();
 			foreach( FreezerIngredient fallenOutIngredient in fallenOutIngredients )
 			{
 				FreezerIngredient ingredient = fallenOutIngredient;

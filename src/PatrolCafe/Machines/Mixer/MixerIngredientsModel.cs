@@ -105,14 +105,12 @@ namespace PatrolCafe.Machines.Mixer {
 		void HandleDownIngredients() {
 			// Ingredients already shrinking are skipped, so each catch is counted once.
 			var activeDown = _ingredients.Where(i => i.IsDown && !i.IsScaling);
+			// Results hold only the catches of the current frame.
+			_results.Clear();
 			if(!activeDown.Any()) {
-				// Results hold only the catches of the current frame and are emptied on a frame
-				// with none.
-				_results.Clear();
 				return;
 			}
 
-			_results.Clear();
 			foreach (var ingredient in activeDown) {
 				// A catch on the other side sets neither flag but is still added to the results as
 				// not on the target side.
