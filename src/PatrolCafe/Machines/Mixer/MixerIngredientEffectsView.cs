@@ -31,10 +31,10 @@ namespace PatrolCafe.Machines.Mixer
             base.DoLateUpdate();
 
             if (_isWrong)
-                PlayRightEffect();
+                PlayWrongEffect();
 
             if (_isRight)
-                PlayWrongEffect();
+                PlayRightEffect();
         }
 
         public void SetWrongIngredient()
