@@ -100,12 +100,12 @@ namespace PatrolCafe.PlayerProgress
         }
 
         /// <summary>
-        /// Clears only the unlock list; queued upgrades stay after a reset or merge and are added
-        /// to saved progress again on the next merge.
+        /// Clears both pending lists, after a merge or when the pending state is discarded.
         /// </summary>
         public override void Reset()
         {
             _unlockAvailableRooms.Clear();
+            _upgradeAvailableRooms.Clear();
         }
 
         protected override void Merge()

@@ -283,6 +283,8 @@ namespace Game.Tests.Quests
             Assert.True(Scene.Resolve<MachinesProgress>().IsUnlocked(MachineTypes.Machine6_Mixer));
             Assert.True(Scene.Resolve<RoomsProgress>().IsReadyToUnlock(RoomTypes.Terrace));
             Assert.True(Scene.Resolve<RoomsProgress>().CanUpgradeRoom(RoomTypes.Hall));
+            // Merged once: the hall's upgrade is listed once, not kept pending as well.
+            Assert.Single(Scene.Resolve<IRoomsProgress>().GetUpgradesList());
             Assert.True(Scene.Resolve<MagicItemsProgress>().HasItem(Items.MagicMirror));
             Assert.True(Scene.Resolve<GirlsProgress>().IsGirlAvailable(Girls.Masha));
             Assert.Null(Scene.Resolve<PlotCharacterProvider>().GetPlotCharacter(Characters.Kot));
