@@ -174,17 +174,17 @@ namespace PatrolCafe.Quests
 
         private void WaitForFirstCought()
         {
-            // Zero progress counts as a miss. If nothing has dropped yet, the tutorial goes back
-            // to the before-divider dialog. The wrong-catch event is still sent on every frame in
-            // this branch.
+            // With zero progress the tutorial waits while the drop falls. Once nothing is falling
+            // any more it was a miss: the wrong-catch event is sent once and the tutorial goes back
+            // to the before-divider dialog.
             if (_mixerModel.Progress == 0)
             {
                 if (!_mixerModel.HasAnyIngredientsDroped)
                 {
                     _state = TutorialMixerStates.WaitForBeforeDividerDialog;
+                    _tutorialMachinesStatistics.SendWrongCathcEvent(MachineTypes.Machine6_Mixer);
                 }
 
-                _tutorialMachinesStatistics.SendWrongCathcEvent(MachineTypes.Machine6_Mixer);
                 return;
             }
 

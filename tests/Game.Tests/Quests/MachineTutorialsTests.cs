@@ -100,9 +100,15 @@ namespace Game.Tests.Quests
                 Assert.Equal("Let the milk fall on the bowl's side.", Phrase());
                 var view = View(mixer.MachineType).transform;
                 var bowl = view.Find(mixer.IsIngredientSideLeft ? "FloorLeft" : "FloorRight").GetComponent<Collider>();
-                Land<MixerIngredientView>(i => i.IsActive && i.IsFalling && i.IngredientId == IngredientId.Milk, bowl);
+                AppMetrica.ReportedEvents.Clear();
+                bool Milk(MixerIngredientView i) => i.IsActive && i.IsFalling && i.IngredientId == IngredientId.Milk;
+                Assert.True(GameHost.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MixerIngredientView>().Any(Milk), 600));
+                GameHost.RunFrames(10);
+                Land<MixerIngredientView>(Milk, bowl);
                 Spotlight();
                 Assert.Equal("Well caught! Mix the rest yourself.", Phrase());
+                // The milk was caught: no miss is reported while it fell.
+                Assert.DoesNotContain(AppMetrica.ReportedEvents, e => e.ToString().Contains("Wrong_catch"));
                 Assert.Equal(0.5f, mixer.Progress);
                 Assert.True(GameHost.RunUntil(() => mixer.CanDropIngredients, 10));
                 Assert.True(GameHost.RunUntil(() => { var m = UnityEngine.Object.FindObjectsOfType<MixerIngredientView>().FirstOrDefault(i => i.IsActive && i.IsFalling && i.IngredientId == IngredientId.Milk);
