@@ -30,9 +30,8 @@ namespace PatrolCafe.Ui
 
             var roomType = info.Room;
             var roomLoc = info.RoomLocalized;
-            // The room line is hidden only for Hall, so a None room, meaning met, still shows
-            // its line.
-            _room.gameObject.SetActive(roomType != RoomTypes.Hall);
+            // A None room means met, so its line is hidden.
+            _room.gameObject.SetActive(roomType != RoomTypes.None);
             _room.Localize(roomLoc);
 
             var isFullVersionRequired = info.IsFullVersionRequired;
