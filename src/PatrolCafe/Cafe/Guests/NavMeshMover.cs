@@ -45,7 +45,7 @@ namespace PatrolCafe.Cafe.Guests
         private bool _finishedMoving;
         private Vector3 _debuggingDrawVector;
         /// <summary>
-        /// Null or all-null lists are ignored and any earlier route stays.
+        /// A null list is ignored and any earlier route stays; an all-null list leaves no route.
         /// </summary>
         public override void MoveTo(Tables.WayPoint[] wayPoints)
         {
@@ -54,12 +54,14 @@ namespace PatrolCafe.Cafe.Guests
                 return;
             }
 
+            // A new route starts at its first waypoint, so the step is reset before the
+            // destination is taken from it.
+            ResetCurrentStep();
             if (!UpdateWayPoints(wayPoints))
             {
                 return;
             }
             RunAgentMove(true);
-            ResetCurrentStep();
         }
 
         public bool UpdateWayPoints(Tables.WayPoint[] wayPoints)
