@@ -80,9 +80,9 @@ namespace PatrolCafe.Quests
 
         private void HandleGuests()
         {
-            // Character takes the first entry of Guests, while Guest takes GuestCharacter, so the
-            // two modes can aim at different guests.
-            IGuest guest = ConfigQuestAction.MoveType == CameraMoveToTypes.Character
+            // Guest takes the first entry of Guests, while Character takes the guest character, so
+            // the two modes can aim at different guests.
+            IGuest guest = ConfigQuestAction.MoveType == CameraMoveToTypes.Guest
                 ? _guestsModel.Guests.FirstOrDefault()
                 : _guestsModel.GuestCharacter;
 
