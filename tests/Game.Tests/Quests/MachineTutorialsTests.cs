@@ -111,7 +111,7 @@ namespace Game.Tests.Quests
                 Assert.DoesNotContain(AppMetrica.ReportedEvents, e => e.ToString().Contains("Wrong_catch"));
                 Assert.Equal(0.5f, mixer.Progress);
                 Assert.True(GameHost.RunUntil(() => mixer.CanDropIngredients, 10));
-                Assert.True(GameHost.RunUntil(() => { var m = UnityEngine.Object.FindObjectsOfType<MixerIngredientView>().FirstOrDefault(i => i.IsActive && i.IsFalling && i.IngredientId == IngredientId.Milk);
+                Assert.True(GameHost.RunUntil(() => { var m = UnityEngine.Object.FindObjectsOfType<MixerIngredientView>().FirstOrDefault(Milk);
                     if (m != null) Physics.SimulateCollision(bowl, m.GetComponent<Collider>(), Vector3.down); return Kitchen.State == KitchenModelStates.MachineCooked; }, 20000));
                 Accept<CookedRecipeWindowController>();
                 Assert.True(GameHost.RunUntil(() => Kitchen.IsButtonBackAllowed, 10));
